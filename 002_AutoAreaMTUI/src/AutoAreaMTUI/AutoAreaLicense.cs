@@ -1,0 +1,6 @@
+namespace AutoAreaMTUI
+{
+    public class AutoAreaLicense
+    {
+    }
+}

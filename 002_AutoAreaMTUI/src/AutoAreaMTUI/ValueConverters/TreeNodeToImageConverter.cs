@@ -1,0 +1,6 @@
+namespace AutoAreaMTUI.ValueConverters
+{
+    public class TreeNodeToImageConverter
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace ELLERIA.MT.WpfFramework.Controls
+{
+	public partial class DialogOkCancel : UserControl
+	{
+		public DialogOkCancel()
+		{
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace ELLERIA.AUA.Core
+{
+    public class UpdateEvents
+    {
+    }
+}

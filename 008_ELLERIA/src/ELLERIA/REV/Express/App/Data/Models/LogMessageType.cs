@@ -1,0 +1,12 @@
+namespace ELLERIA.REV.Express.App.Data.Models
+{
+    /// <summary>
+    /// Values rise with severity, so numeric comparison can filter by level.
+    /// </summary>
+    public enum LogMessageType
+    {
+        INFORMATION = 0,
+        WARNING = 1,
+        ERROR = 2
+    }
+}

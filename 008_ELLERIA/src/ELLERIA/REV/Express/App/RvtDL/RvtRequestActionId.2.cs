@@ -1,0 +1,14 @@
+using System.Collections.Concurrent;
+
+namespace ELLERIA.REV.Express.App.RvtDL
+{
+    /// <summary>
+    /// None is 0 and is the default. TestRequest is pinned to 999, so new ids can be added without
+    /// shifting it.
+    /// </summary>
+    public enum RvtRequestActionId
+    {
+        None,
+        TestRequest=999
+    }
+}

@@ -1,0 +1,17 @@
+using System.Runtime.CompilerServices;
+using System.Windows.Controls;
+
+namespace JALVORO.PL.Views
+{
+    public partial class CatalogEditorView : BaseDialogView
+    {
+        /// <summary>
+        /// Contains only XAML initialization.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CatalogEditorView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using System.Runtime.CompilerServices;
+
+namespace JALVORO.RVT.Commands
+{
+    /// <summary>
+    /// Manual transaction mode means any model change here must open its own Transaction.
+    /// </summary>
+    [
+        Regeneration(RegenerationOption.Manual),
+        Transaction(TransactionMode.Manual)
+    ]
+    public class ExportProjElementsCmd : IExternalCommand, IExternalCommandAvailability
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            // Always returns Failed, so Revit reports the command as not completed.
+            return Result.Failed;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool IsCommandAvailable(UIApplication applicationData, CategorySet selectedCategories)
+        {
+            // Always available, regardless of document state or selected categories.
+            return true;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace RENTERIX.PL.Views
+{
+    using System.Windows;
+
+    public partial class CorrectCatIdView : BaseView
+    {
+        /// <summary>
+        /// This constructor sets no DataContext; content comes from the XAML.
+        /// </summary>
+        public CorrectCatIdView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace RENTERIX.PL.Views
+{
+    using System.Windows;
+
+    public partial class MainDescriptionView : BaseView
+    {
+        /// <summary>
+        /// This is a static description page, and MainView disables the info button while it is
+        /// shown.
+        /// </summary>
+        public MainDescriptionView()
+        {
+            InitializeComponent();
+        }
+    }
+}

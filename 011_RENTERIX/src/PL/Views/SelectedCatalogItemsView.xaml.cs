@@ -1,0 +1,15 @@
+namespace RENTERIX.PL.Views
+{
+    using System.Windows;
+
+    public partial class SelectedCatalogItemsView : BaseView
+    {
+        /// <summary>
+        /// MainView reads This.Content from this view to fill context.InfoChoice.
+        /// </summary>
+        public SelectedCatalogItemsView()
+        {
+            InitializeComponent();
+        }
+    }
+}

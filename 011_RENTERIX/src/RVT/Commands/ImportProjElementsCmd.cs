@@ -1,0 +1,30 @@
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+
+namespace RENTERIX.RVT.Commands
+{
+    /// <summary>
+    /// Manual transaction mode: changes must run inside a transaction this command opens.
+    /// </summary>
+    [Transaction(TransactionMode.Manual)]
+    [Regeneration(RegenerationOption.Manual)]
+    public class ImportProjElementsCmd : IExternalCommand, IExternalCommandAvailability
+    {
+        /// <summary>
+        /// Imports catalog data into the project's elements.
+        /// </summary>
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            return Result.Succeeded;
+        }
+
+        /// <summary>
+        /// Always true, so the button is enabled in every context.
+        /// </summary>
+        public bool IsCommandAvailable(UIApplication applicationData, CategorySet selectedCategories)
+        {
+            return true;
+        }
+    }
+}

@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Controls;
+using System.Xml.Serialization;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using TCADCATCOM.CO;
+using TCADCATCOM.DL.Models;
+using TCADCATCOM.PL;
+using TCADCATCOM.PL.Models;
+namespace RENTERIX.Utils
+{
+    public static class CatalogHelper
+    {
+        /// <summary>
+        /// בדיקה האם לאלמנט רוויט יש צימוד לאלמנטים אחרים
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static Boolean IsRvtElementContainJoin(Autodesk.Revit.DB.Document doc, List<Element> elmts)
+        {
+            return true;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static Autodesk.Revit.DB.Rectangle GetActiveViewRectangle(UIDocument activeUiDoc)
+        {
+            return null;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<Int64> ConvertElementToIds(Element rvtElmnt)
+        {
+            return null;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<Int64> ConvertElementsToIds(List<Element> elements)
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<ElementId> ConvertElementsToElementIds(List<Element> elements)
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void FocusActiveView_GarbageCode(UIDocument UIdoc)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static ObservableCollection<UnitsRvtM> GetUnitsRvtM()
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static String GetEnumDescription(this Enum enumValue)
+        {
+            return null;
+        }
+
+        public enum GetRvtElements
+        {
+            SelectedRvtElements = 1,
+            VisibleRvtElements,
+            AllRvtElements,
+            SelectedRvtElementsWithoutFilter
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static String UpdateRvtAttachedData(this String inData, String newItemId)
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static String CreateSingleObjRvtAttachedData(this String newItemId)
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static String RemoveRvtAttachedData(this String inData, String newItemId)
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static RvtAttachedData SerializeRvtAttachedData(this String strRvtAttachedData)
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool IsContainId(this RvtAttachedData rvtAttachedData, String newId)
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static ObservableCollection<UnitsCatalogM> Clone1(this ObservableCollection<UnitsCatalogM> inData)
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static private String createNewBackupFileName(string fileFullPath)
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static XYZ GetCenter(this BoundingBoxXYZ boundingBox)
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static IOrderedEnumerable<Level> FindAndSortLevels(this Autodesk.Revit.DB.Document doc)
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static Level FindHostLevel(this IOrderedEnumerable<Level> levels, Double locationZ)
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static double Middle(double n1, double n2)
+        {
+            return 0;
+        }
+
+
+        public static String AssemblyDirectory
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return null;
+            }
+        }
+    }
+}
