@@ -1,0 +1,28 @@
+// Stand-in of the host program (Revit) API: the exceptions it throws.
+namespace Autodesk.Revit.Exceptions
+{
+    public class ApplicationException : System.ApplicationException
+    {
+        public ApplicationException(string message) : base(message) { }
+    }
+
+    public class InvalidOperationException : ApplicationException
+    {
+        public InvalidOperationException(string message) : base(message) { }
+    }
+
+    public class ModificationOutsideTransactionException : InvalidOperationException
+    {
+        public ModificationOutsideTransactionException(string message) : base(message) { }
+    }
+
+    public class ArgumentException : ApplicationException
+    {
+        public ArgumentException(string message) : base(message) { }
+    }
+
+    public class OperationCanceledException : ApplicationException
+    {
+        public OperationCanceledException(string message) : base(message) { }
+    }
+}
