@@ -6,6 +6,7 @@ namespace ELLERIA.MT.WpfFramework.Controls
 	{
 		public DialogOkCancel()
 		{
+			InitializeComponent();
 		}
 	}
 }

@@ -27,6 +27,9 @@ namespace ELLERIA.MT.WpfFramework.Controls
 
         public static void HideMinimizeAndMaximizeButtons(this Window window)
         {
+            nint hwnd = new WindowInteropHelper(window).Handle;
+            int style = GetWindowLong(hwnd, GWL_STYLE);
+            SetWindowLong(hwnd, GWL_STYLE, style & ~WS_MAXIMIZEBOX & ~WS_MINIMIZEBOX);
         }
     }
 }

@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Reflection;
 using log4net;
+using log4net.Appender;
 using log4net.Config;
+using log4net.Layout;
 
 namespace ELLERIA.MT.WpfFramework.Logs
 {
@@ -66,9 +68,11 @@ namespace ELLERIA.MT.WpfFramework.Logs
             if (!fileInfo.Directory.Exists)
                 Directory.CreateDirectory(fileInfo.Directory.FullName);
 
-            // The file is read as log4net XML configuration and reloaded whenever it changes. For
-            // example, name App reads <assembly folder>\Logs\App.log.
-            XmlConfigurator.ConfigureAndWatch(new FileInfo(path));
+            // Messages are appended to the log file; for example, name App writes
+            // <assembly folder>\Logs\App.log.
+            var appender = new FileAppender { File = path, AppendToFile = true, Layout = new PatternLayout("%message%newline") };
+            appender.ActivateOptions();
+            BasicConfigurator.Configure(appender);
         }
     }
 }

@@ -1,6 +1,5 @@
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.UI;
 
 namespace ELLERIA.REV.Express.App.Services
@@ -30,11 +29,13 @@ namespace ELLERIA.REV.Express.App.Services
     /// INVALID is first, so an uninitialised value is 0 and maps to an invalid type, never to a
     /// real data type. Do not reorder the members, because stored or cast integer values depend on
     /// this order. LENGHT is the length type, spelled as it stands in code.
+    /// Numbers follow declaration order; inserting a member renumbers every later one.
     /// </summary>
     public enum RVT_PARAMETER_TYPE
     {
         /// <summary>
         /// invalid: used in ParameterType.Invalid
+        /// INVALID is 0, so default values read as invalid.
         /// </summary>
         INVALID,
         /// <summary>

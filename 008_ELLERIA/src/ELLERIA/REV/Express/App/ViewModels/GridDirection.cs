@@ -2,16 +2,11 @@ using System.Windows;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using IntelliLock.Licensing;
-using Microsoft.WindowsAPICodePack.Dialogs;
-using Newtonsoft.Json;
 using ELLERIA.REV.Express.App.RvtDL;
 using ELLERIA.REV.Express.App.Services;
-using ELLERIA.REV.Express.App.Services.Debug;
-using ELLERIA.REV.Express.App.Core.Interfaces;
 using ELLERIA.REV.Express.App.Data;
 using ELLERIA.REV.Express.App.Data.Models;
 using Element = Autodesk.Revit.DB.Element;
-using MessageBox = ELLERIA.MT.WpfFramework.MessageBox;
 
 namespace ELLERIA.REV.Express.App.ViewModels
 {

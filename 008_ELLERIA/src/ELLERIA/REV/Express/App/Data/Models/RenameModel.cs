@@ -1,5 +1,6 @@
 using System.Data;
 using System.Linq;
+using ELLERIA.MT.WpfFramework.Models;
 
 namespace ELLERIA.REV.Express.App.Data.Models
 {
@@ -66,12 +67,18 @@ namespace ELLERIA.REV.Express.App.Data.Models
             CommandsInitialization();
         }
         /// <summary>
-        /// This constructor sets no fields and does not run CommandsInitialization, so every
-        /// property keeps its default.
+        /// Reads the row written by AddAsDataRowToDataTable: one column per property, named after it.
         /// </summary>
         public RenameModel(DataRow dataRow)
         {
-
+            Category = dataRow[nameof(Category)] as string;
+            Family = dataRow[nameof(Family)] as string;
+            Type = dataRow[nameof(Type)] as string;
+            FamilyNew = dataRow[nameof(FamilyNew)] as string;
+            TypeNew = dataRow[nameof(TypeNew)] as string;
+            IsTypeCanBeRenamed = dataRow[nameof(IsTypeCanBeRenamed)] is true;
+            IsFamilyCanBeRenamed = dataRow[nameof(IsFamilyCanBeRenamed)] is true;
+            CommandsInitialization();
         }
         #endregion
         #region Команды
@@ -100,10 +107,18 @@ namespace ELLERIA.REV.Express.App.Data.Models
                 // Only an entry whose type cannot be renamed gets a suffix: the count of rows in
                 // dt already holding the same Type. With no match the suffix is №0, and with two
                 // matches it is №2. Single quotes are doubled so a name such as O'Brien stays a
-                // valid DataTable filter literal. The method only changes TypeNew and adds no row
-                // to dt.
+                // valid DataTable filter literal.
                 TypeNew = $"{TypeNew} №{dt.Select($"Type='{Type?.Replace("'", "''")}'").Count()}";
             }
+            DataRow row = dt.NewRow();
+            row[nameof(Category)] = Category;
+            row[nameof(Family)] = Family;
+            row[nameof(Type)] = Type;
+            row[nameof(FamilyNew)] = FamilyNew;
+            row[nameof(TypeNew)] = TypeNew;
+            row[nameof(IsTypeCanBeRenamed)] = IsTypeCanBeRenamed;
+            row[nameof(IsFamilyCanBeRenamed)] = IsFamilyCanBeRenamed;
+            dt.Rows.Add(row);
         }
         #endregion
     }
