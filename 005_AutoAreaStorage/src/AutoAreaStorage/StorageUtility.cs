@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
+using System.Linq;
+using System.Text;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;
-using CommonRevit.Helpers;
 
 namespace AutoAreaStorage
 {
@@ -12,40 +12,55 @@ namespace AutoAreaStorage
     /// </summary>
     public class StorageUtility
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool DoesAnyStorageExist(Document doc)
         {
-            return true;
+            foreach (Schema schema in Schema.ListSchemas())
+            {
+                if (ElementsWithStorage(doc, schema).Count > 0)
+                    return true;
+            }
+            return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetElementsWithAllSchemas(Document doc)
         {
-            return null;
+            StringBuilder sb = new StringBuilder();
+            foreach (Schema schema in Schema.ListSchemas())
+                sb.Append(GetElementsWithSchema(doc, schema));
+            return sb.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetElementsWithSchema(Document doc, Schema schema)
         {
-            return null;
+            StringBuilder sb = new StringBuilder();
+            sb.AppendLine("Schema: " + schema.SchemaName + " (" + schema.GUID + ")");
+            foreach (ElementId id in ElementsWithStorage(doc, schema))
+                sb.AppendLine(PrintElementInfo(id, doc));
+            return sb.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetSchemaDetails(Schema schema)
         {
-            return null;
+            StringBuilder sb = new StringBuilder();
+            sb.AppendLine("Schema: " + schema.SchemaName);
+            sb.AppendLine("GUID: " + schema.GUID);
+            sb.AppendLine("Vendor: " + schema.VendorId);
+            sb.AppendLine("Documentation: " + schema.Documentation);
+            sb.AppendLine("Read access: " + schema.ReadAccessLevel + ", write access: " + schema.WriteAccessLevel);
+            foreach (Field field in schema.ListFields())
+                sb.AppendLine("Field: " + field.FieldName + " (" + field.ValueType.Name + ") " + field.Documentation);
+            return sb.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static List<ElementId> ElementsWithStorage(Document doc, Schema schema)
         {
-            return null;
+            return new FilteredElementCollector(doc).WherePasses(new ExtensibleStorageFilter(schema.GUID)).ToElementIds().ToList();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string PrintElementInfo(ElementId id, Document document)
         {
-            return null;
+            Element e = document.GetElement(id);
+            return "Id: " + id + ", Name: " + e.Name + ", Category: " + e.Category?.Name + ", Class: " + e.GetType().Name;
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using Newtonsoft.Json;
-using AutoAreaStorage.Properties;
 
 namespace AutoAreaStorage
 {
@@ -29,39 +28,55 @@ namespace AutoAreaStorage
         private static string _sheame_vendor_id = "ExampleVendor";
         private static string _sheame_name_app_settings = "JsonStorage";
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static IDictionary<string, string> GetData(Document doc, Element e)
         {
-            return null;
+            Entity entity = e.GetEntity(GetSchema());
+            if (!entity.IsValid())
+                return null;
+            return StrToObj<IDictionary<string, string>>(entity.Get<string>(_sheame_field_name));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static IDictionary<string, string> GetData(Transaction t, Document doc, Element e)
         {
-            return null;
+            // Reading needs no transaction; the caller's one stays as it is.
+            return GetData(doc, e);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetData(Document doc, Element e, IDictionary<string, string> dic)
         {
+            using (Transaction t = new Transaction(doc, "Set Json Data"))
+            {
+                t.Start();
+                SetData(t, doc, e, dic);
+                t.Commit();
+            }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetData(Transaction t, Document doc, Element e, IDictionary<string, string> dic)
         {
-           
+            Entity entity = new Entity(GetSchema());
+            entity.Set(_sheame_field_name, ObjToStr(dic));
+            e.SetEntity(entity);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static Schema GetSchema()
         {
-            return null;
+            Schema schema = Schema.Lookup(new Guid(_sheame_uid));
+            if (schema != null)
+                return schema;
+            SchemaBuilder builder = new SchemaBuilder(new Guid(_sheame_uid));
+            builder.SetReadAccessLevel(AccessLevel.Public);
+            builder.SetWriteAccessLevel(AccessLevel.Public);
+            builder.SetVendorId(_sheame_vendor_id);
+            builder.SetSchemaName(_sheame_name_app_settings);
+            builder.SetDocumentation(_sheame_doc);
+            builder.AddSimpleField(_sheame_field_name, typeof(string)).SetDocumentation(_sheame_doc);
+            return builder.Finish();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string ObjToStr<T>(T model)
         {
-            return null;
+            return JsonConvert.SerializeObject(model, _formatting);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -72,9 +87,16 @@ namespace AutoAreaStorage
             return JsonConvert.DeserializeObject<T>(str);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void StoreDataInWall(Wall wall, XYZ dataToStore)
         {
+            using (Transaction t = new Transaction(wall.Document, "Store Data In Wall"))
+            {
+                t.Start();
+                Entity entity = new Entity(GetSchema());
+                entity.Set(_sheame_field_name, ObjToStr(dataToStore));
+                wall.SetEntity(entity);
+                t.Commit();
+            }
         }
 
      

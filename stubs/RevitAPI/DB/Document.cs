@@ -23,6 +23,7 @@ namespace Autodesk.Revit.DB
         public bool IsReadOnly { get; set; }
         public bool IsModifiable => OpenTransaction != null;
         public View ActiveView { get; set; }
+        public ApplicationServices.Application Application { get; set; } = new ApplicationServices.Application();
         internal Transaction OpenTransaction { get; set; }
 
         /// <summary>Stand-in only: puts a new element into the document (the host's creation methods do this).</summary>
@@ -135,6 +136,8 @@ namespace Autodesk.Revit.DB
         public FilteredElementCollector OfClass(Type type) => Where(e => type.IsInstanceOfType(e));
 
         public FilteredElementCollector OfCategory(BuiltInCategory category) => Where(e => e.Category?.BuiltInCategory == category);
+
+        public FilteredElementCollector WherePasses(ElementFilter filter) => Where(filter.PassesFilter);
 
         public FilteredElementCollector WhereElementIsNotElementType() => Where(e => !(e is ElementType));
 

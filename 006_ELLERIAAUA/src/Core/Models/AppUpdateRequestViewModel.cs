@@ -20,8 +20,8 @@ namespace ELLERIA.AUA.Core.Models
             FirstName = appInfo.FirstName;
             LastName = appInfo.LastName;
             CompanyName = appInfo.Company;
-            Title = appInfo.Title;
-            Version = appInfo.Version;
+            Title = appInfo.AppName;
+            Version = appInfo.InstalledVersion;
         }
 
         [JsonProperty("clientUid")]

@@ -25,5 +25,23 @@ namespace ELLERIA.AUA.Core.Models
 
         [JsonProperty("webapiaddress")]
         public string WebApiAddress { get; set; }
+
+        [JsonProperty("clientid")]
+        public string ClientId { get; set; }
+
+        [JsonProperty("email")]
+        public string Email { get; set; }
+
+        [JsonProperty("clientcompanyname")]
+        public string ClientCompanyName { get; set; }
+
+        [JsonProperty("phone")]
+        public string Phone { get; set; }
+
+        [JsonProperty("firstname")]
+        public string FirstName { get; set; }
+
+        [JsonProperty("lastname")]
+        public string LastName { get; set; }
     }
 }

@@ -2,7 +2,6 @@
 
 using Autodesk.Revit.DB;
 using System;
-using ELLERIA.REV.AArea.App.Revit.Ext.Rvt;
 
 #endregion Namespaces
 

@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
-using ELLERIA.REV.AArea.App.Services;
 
 namespace ELLERIA.REV.AArea.App.RevitDL.Helpers
 {

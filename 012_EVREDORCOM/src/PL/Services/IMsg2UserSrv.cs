@@ -22,7 +22,7 @@ namespace EVREDOR.COM.PL.Services
         Task<bool> UpdateMessageViews(int msgId);
         Task<List<MessageToUserM>> GetAllMessagesAsync();
         Task<List<MessageToUserM>> GetPublicMessagesAsync();
-        Task<ELLERIAMessage> GetMessage(string appUserId, string msgId);
+        Task<MessageToUser> GetMessage(string appUserId, string msgId);
     }
 
 }

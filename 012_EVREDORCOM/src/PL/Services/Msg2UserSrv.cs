@@ -28,6 +28,11 @@ namespace EVREDOR.COM.PL.Services
 
         #region "Properties"
 
+        /// <summary>
+        /// Address of the message server; the client is built with it when Instance is first used.
+        /// </summary>
+        public static string ServerAddress { get; set; } = "https://messages.example/";
+
         public static Msg2UserSrv Instance
         {
             get
@@ -55,7 +60,7 @@ namespace EVREDOR.COM.PL.Services
                 System.Net.SecurityProtocolType.Tls 
                 | System.Net.SecurityProtocolType.Tls11 
                 | System.Net.SecurityProtocolType.Tls12;
-            _WebClient.BaseAddress = new Uri("https://messages.example/");
+            _WebClient.BaseAddress = new Uri(ServerAddress);
             _WebClient.DefaultRequestHeaders.Accept.Clear();
             _WebClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
             _WebClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/xml"));
@@ -64,7 +69,7 @@ namespace EVREDOR.COM.PL.Services
             _WebClient.Timeout = TimeSpan.FromSeconds(5);
         }
 
-        public async Task<ELLERIAMessage> GetMessage(string appUserId, string msgId)
+        public async Task<MessageToUser> GetMessage(string appUserId, string msgId)
         {
             try
             {
@@ -76,7 +81,7 @@ namespace EVREDOR.COM.PL.Services
                 // A non-success status throws and ends up in the catch, so the method returns
                 // null.
                 response.EnsureSuccessStatusCode();    // Throw in not success
-                ELLERIAMessage msg = await response.Content.ReadAsAsync<ELLERIAMessage>();
+                MessageToUser msg = await response.Content.ReadAsAsync<MessageToUser>();
 
                 return msg;
 
@@ -208,7 +213,7 @@ namespace EVREDOR.COM.PL.Services
 
         public bool IsServerOnLine()
         {
-            return Ping("https://messages.example/");
+            return Ping(ServerAddress);
         }
 
         public async Task<bool> UpdateMessageViews(int msgId)

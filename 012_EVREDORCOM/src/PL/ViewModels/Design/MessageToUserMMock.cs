@@ -1,5 +1,4 @@
 using System;
-using EVREDOR.COM.PL.Commands;
 using EVREDOR.COM.PL.Models;
 
 namespace EVREDOR.COM.PL.ViewModels.Design
