@@ -10,6 +10,9 @@ using JALVORO.MAIN;
 using JALVORO.PL.ViewModels;
 using JALVORO.PL.Views;
 using JALVORO.RVT;
+using RENTERIX.SL;
+using HostVM = RENTERIX.PL.ViewModels.HostVM;
+using HostView = RENTERIX.PL.Views.HostView;
 using TCADCATCOM;
 using TCADCATCOM.AL.CatalogError;
 using TCADCATCOM.AL.CatalogWeb;
@@ -30,7 +33,8 @@ namespace JALVORO
 		private static RvtEvents _rvtAppEvents;
 		private static Ribbon _rvtRibbon;
 		private static HostVM _hostVM;
-		private static HostView _hostView;
+		// The pane's view is a WPF page; it is held as an object so that this class loads where WPF is missing.
+		private static object _hostView;
 		public static nint WinHendler;
 		public static NativeWindow RvtNativeWindow;
 		private readonly ILogSrv _log=null;
@@ -113,7 +117,7 @@ namespace JALVORO
 		{
 			get
 			{
-				return _hostView;
+				return (HostView)_hostView;
 			}
 			set
 			{
@@ -123,15 +127,16 @@ namespace JALVORO
 
 		/// <summary>
 		/// The order matters: the assembly folder is resolved before it becomes the process current
-		/// directory, so relative paths used by logging setup resolve next to the add-in.
+		/// directory, so relative paths used by logging setup resolve next to the add-in; the log
+		/// service is taken once logging is set up, so that it finds the add-in's appender.
 		/// </summary>
 		public HostApp()
 		{
 			CURR_DIR = GetCurrentDir();
 			AppPath = GetAppPath();
-			_log = LogSrv.Instance;
 			Directory.SetCurrentDirectory(CURR_DIR);
 			LogConfigure.Configure_4_Log();
+			_log = LogSrv.Instance;
 		}
 
 		public Result OnShutdown(UIControlledApplication application)
@@ -169,7 +174,8 @@ namespace JALVORO
 
 		private void RevitInit(UIControlledApplication application)
 		{
-			RvtMainWindow = new RvtWindow();
+			WinHendler = application.MainWindowHandle;
+			RvtMainWindow = new RvtWindow(WinHendler);
 			RvtAppEvents = new RvtEvents(application);
 			RvtAppEvents.RegisterOnApplicationChange();
 		}
@@ -204,15 +210,16 @@ namespace JALVORO
 
 		/// <summary>
 		/// The view model is returned even when the named panel window is not found; the dock
-		/// pane's DataContext is only set when the handle is nonzero.
+		/// pane's DataContext is only set when the handle is nonzero. U is the pane view's type, a WPF
+		/// element; it is not constrained to one so that this class loads where WPF is missing.
 		/// </summary>
-		private T SetMainPanelView<T, U>() where U : System.Windows.FrameworkElement
+		private T SetMainPanelView<T, U>()
 		{
 			T val = GetService<T>();
 			nint num = WindowHelper.FindInRevitMainWindow(ResourceDecryption.PayloadLoader.DecryptResourceString(1390));
 			if (num != IntPtr.Zero)
 			{
-				((U)(object)JALVORO.RVT.Events.DckPane.Control).DataContext = val;
+				((System.Windows.FrameworkElement)(object)(U)JALVORO.RVT.Events.DckPane.Control).DataContext = val;
 			}
 			return val;
 		}

@@ -12,6 +12,8 @@ using RENTERIX.PL.ViewModels;
 using RENTERIX.PL.Views;
 using RENTERIX.RVT;
 using TCADPROGLIB;
+using Ribbon = JALVORO.RVT.Ribbon;
+using RvtEvents = JALVORO.RVT.RvtEvents;
 
 namespace RENTERIX
 {

@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using RENTERIX.RVT;
 
 namespace JALVORO.RVT
 {

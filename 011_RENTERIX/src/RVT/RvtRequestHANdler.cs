@@ -77,7 +77,7 @@ namespace RENTERIX.RVT
         /// </summary>
         public RvtRequestActionId Take()
         {
-            return RvtRequestActionId.None;
+            return RvtRequestActionId.NONE;
         }
 
         // Make a request for a given external command to the handler.

@@ -13,7 +13,9 @@ namespace RENTERIX.RVT
 
         public RvtWindow(IntPtr intPtr)
         {
-
+            _intPtr = intPtr;
+            _rvtNativeWindow = new NativeWindow();
+            _rvtNativeWindow.AssignHandle(intPtr);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using TCADCATCOM.SL;
 
 namespace RENTERIX.SL
@@ -46,6 +47,11 @@ namespace RENTERIX.SL
                 return _instance;
             }
         }
+
+        /// <summary>
+        /// The shared instance, under the name the host application reads it by.
+        /// </summary>
+        public static LogSrv Instance => App;
         #endregion
 
         #region CONSTRUCTORS
@@ -57,7 +63,7 @@ namespace RENTERIX.SL
             InitLog(fileName);
         }
 
-        public LogSrv()
+        public LogSrv() : this(APP_LOG_NAME)
         {
             
         }
@@ -80,11 +86,11 @@ namespace RENTERIX.SL
 
             log4net.Appender.RollingFileAppender appender;
 
-            appender = (log4net.Appender.RollingFileAppender)_log.Logger.Repository.GetAppenders()[0];
+            appender = _log.Logger.Repository.GetAppenders().FirstOrDefault() as log4net.Appender.RollingFileAppender;
 
             if (appender != null)
             {
-                string strFileName = appender.File;
+                string strFileName = Path.GetFileName(appender.File);
 
                 strFileName = RemovePlaceholder(strFileName, "$(REV)", "2019");
                 strFileName = RemovePlaceholder(strFileName, "$(VERS)", "1.0.0");
@@ -118,7 +124,7 @@ namespace RENTERIX.SL
                 case LOG_NAME.APP_LOG:
                     fileName = APP_LOG_NAME;
                     break;
-                case LOG_NAME.REP_LOG:
+                case LOG_NAME.DEV_LOG:
                     fileName = APP_REP_NAME;
                     break;
                 default:
@@ -127,6 +133,11 @@ namespace RENTERIX.SL
             }
 
             return fileName;
+        }
+
+        private static string RemovePlaceholder(string fileName, string placeholder, string value)
+        {
+            return fileName.Replace(placeholder, value);
         }
 
         private string GetLogFileFullName(string fileName)
@@ -144,6 +155,11 @@ namespace RENTERIX.SL
 
         #region METHODS
         public void INF(string msg)
+        {
+            Log.Info(msg);
+        }
+
+        public void Info(string msg)
         {
             Log.Info(msg);
         }
@@ -166,6 +182,11 @@ namespace RENTERIX.SL
             {
                 System.Windows.MessageBox.Show(msg);
             }
+        }
+
+        public void Error(string msg, Exception ex)
+        {
+            Log.Error(msg, ex);
         }
 
         public void FAT(string msg)

@@ -34,8 +34,8 @@ namespace RENTERIX.SL
             services.AddTransient<IWebServiceSrv, WebServiceSrv>();
             services.AddTransient<IDialogueSrv, DialogueSrv>();
             services.AddTransient<IViewSrv, ViewSrv>();
-            // Resolving ILogSrv uses the public constructor, which leaves the logger unset. The
-            // shared logger comes from LogSrv.App.
+            // Resolving ILogSrv uses the public constructor, which sets up the application
+            // logger as LogSrv.App does.
             services.AddTransient<ILogSrv, LogSrv>();
 
             HostApplicationServices.Initialize(services.BuildServiceProvider());

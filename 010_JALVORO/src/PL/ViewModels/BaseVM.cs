@@ -19,6 +19,11 @@ public class BaseVM : CommunityToolkit.Mvvm.ComponentModel.ObservableObject,
         set => _parent = value;
     }
 
+    /// <summary>
+    /// The way to Revit for the view model's requests; the host view model sets it.
+    /// </summary>
+    public RENTERIX.Services.GemsModelHandler GemsModelHandler { get; set; }
+
     #region IDisposable
     public void Dispose()
     {

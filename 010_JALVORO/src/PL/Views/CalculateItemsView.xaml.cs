@@ -1,4 +1,3 @@
-using NPOI.SS.Formula.Functions;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;

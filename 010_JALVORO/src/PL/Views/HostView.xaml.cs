@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using JALVORO.PL.ModelViews;
 using JALVORO.PL.UICustomControls;
 using JALVORO.RVT;
+using RENTERIX.RVT;
 using RevitDockablePaneView = Autodesk.Revit.UI.DockablePaneProviderData;
 
 namespace JALVORO.PL.Views
@@ -42,9 +43,22 @@ namespace JALVORO.PL.Views
             InitializeComponent();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
+        /// <summary>
+        /// The Escape-to-close handler is attached only when the page already sits in a window.
+        /// </summary>
         private void FixAppLibraries()
         {
+            var win = Window.GetWindow(this);
+            if (win is not null)
+            {
+                win.KeyDown += delegate (object sender, System.Windows.Input.KeyEventArgs e)
+                {
+                    if (e.Key == System.Windows.Input.Key.Escape)
+                    {
+                        win.Close();
+                    }
+                };
+            }
         }
 
         /// <summary>

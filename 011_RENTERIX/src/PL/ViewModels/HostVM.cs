@@ -1,5 +1,7 @@
 using System.Windows.Threading;
 
+using JALVORO.PL.ViewModels;
+using JALVORO.PL.Views;
 using RENTERIX.PL.Views;
 using RENTERIX.RVT;
 using RENTERIX.Services;
@@ -31,7 +33,10 @@ public class HostVM : BaseVM
   /// <summary>
   /// Возвращает или задает основное представление панели.
   /// </summary>
-  public BaseView MainPanelView { get; set; }
+  public BaseView MainPanelView { get => (BaseView)_mainPanelView; set => _mainPanelView = value; }
+
+  // The view is a WPF control; it is held as an object so that this class loads where WPF is missing.
+  private object _mainPanelView;
 
   /// <summary>
   /// Инициализирует новый экземпляр класса <see cref="HostVM"/>.

@@ -1,5 +1,6 @@
 using System.Windows;
 
+using JALVORO.PL.ViewModels;
 using RENTERIX.PL.Models;
 using RENTERIX.Services;
 

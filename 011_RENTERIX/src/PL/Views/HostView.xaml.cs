@@ -71,11 +71,15 @@ namespace RENTERIX.PL.Views
         }
 
         /// <summary>
-        /// Revit calls this when it registers the pane, and the data is only stored here.
+        /// Revit calls this when it registers the pane: the page itself becomes the pane's content,
+        /// opened as a tab beside the other docked panes.
         /// </summary>
         public void SetupDockablePane(DockablePaneProviderData data)
         {
             _data = data;
+            data.FrameworkElement = this;
+            data.InitialState = new DockablePaneState();
+            data.InitialState.DockPosition = DockPosition.Tabbed;
         }
     }
 }

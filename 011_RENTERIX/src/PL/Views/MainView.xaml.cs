@@ -3,6 +3,8 @@ namespace RENTERIX.PL.Views
     using System.Windows;
     using System.Windows.Controls;
 
+    using JALVORO.PL.Views;
+
     using RENTERIX.PL.ViewModels;
 
     public partial class MainView : BaseView

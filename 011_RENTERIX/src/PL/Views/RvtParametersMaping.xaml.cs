@@ -5,6 +5,8 @@ namespace RENTERIX.PL.Views
     using System.Windows.Controls;
     using System.Windows.Input;
 
+    using JALVORO.PL.Views;
+
     using RENTERIX.PL.Models;
     using RENTERIX.PL.ViewModels;
 
