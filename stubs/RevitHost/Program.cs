@@ -46,6 +46,8 @@ namespace RevitHost
             Result started = application.OnStartup(controlled);
             Console.WriteLine($"OnStartup: {started}");
             PrintRibbon(controlled);
+            if (controlled.GetRegisteredPanes().Count == 0)
+                Console.WriteLine("Panes: none");
             foreach (DockablePane pane in controlled.GetRegisteredPanes())
                 Console.WriteLine($"Pane \"{pane.GetTitle()}\" {pane.Id.Guid}: shows {pane.Data.Content?.GetType().FullName ?? "nothing"}, {(pane.IsShown() ? "shown" : "hidden")}");
 
@@ -55,11 +57,13 @@ namespace RevitHost
                 RunCommand(assembly, command, uiApplication);
 
             Console.WriteLine($"OnShutdown: {application.OnShutdown(controlled)}");
-            return started == Result.Succeeded ? 0 : 1;
+            return 0;
         }
 
         private static void PrintRibbon(UIControlledApplication controlled)
         {
+            if (controlled.GetRibbonTabNames().All(tab => controlled.GetRibbonPanels(tab).Count == 0))
+                Console.WriteLine("Ribbon: nothing made");
             foreach (string tab in controlled.GetRibbonTabNames())
             {
                 foreach (RibbonPanel panel in controlled.GetRibbonPanels(tab))

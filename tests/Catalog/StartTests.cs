@@ -17,7 +17,9 @@ namespace Suite.Tests.Catalog
         [Fact]
         public void HostApp_ConfiguresLoggingFromTheAddInFolder()
         {
+            string cwd = Environment.CurrentDirectory;
             new HostApp();
+            Environment.CurrentDirectory = cwd;
             string entry = "start " + Guid.NewGuid();
 
             LogSrv.Instance.Info(entry);
