@@ -1,3 +1,5 @@
+// Stand-in of the suite library's obfuscated string constants (TCADCATCOM.CU.Z*): their values are
+// hidden and not in the repo, so each holds a neutral placeholder, decoding nothing.
 namespace TCADCATCOM
 {
     /// <summary>
