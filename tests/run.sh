@@ -6,6 +6,8 @@ dotnet build RevitSuite.sln -nologo -v:q
 dotnet build tests/Tests.csproj -nologo -v:q
 runner="$(find "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48" -name xunit.console.exe | head -1)"
 export MONO_IOMAP=all
+# The parts log to "Logs" and "logs" beside the assembly, one folder on Windows; start without either.
+rm -rf tests/bin/Debug/net48/Logs tests/bin/Debug/net48/logs
 set +e
 mono "$runner" tests/bin/Debug/net48/Suite.Tests.dll -noshadow -nologo -xml tests/bin/results.xml
 rc=$?

@@ -151,7 +151,7 @@ namespace JALVORO
 		/// </summary>
 		public Result OnStartup(UIControlledApplication application)
 		{
-			if (!Protect.IsCanExecute())
+			if (!RENTERIX.Protect.IsCanExecute(null))
 			{
 				MsgErr(ResourceDecryption.PayloadLoader.DecryptResourceString(322));
 				return Result.Cancelled;

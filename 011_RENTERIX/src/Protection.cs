@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using Autodesk.Revit.UI;
+using Newtonsoft.Json;
 
 namespace RENTERIX
 {
@@ -25,7 +29,7 @@ namespace RENTERIX
 
 
         static bool LicPrevCheck = false;
-        static LicFilePath LicConfig = null;
+        static JALVORO.LicFilePath LicConfig = null;
         #endregion
 
         #region Public
@@ -34,31 +38,60 @@ namespace RENTERIX
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool GetLicense()
         {
-            return true;
+            // A licence found valid once is not checked again in this session.
+            if (!LicPrevCheck)
+                LicPrevCheck = LoadProtectionRT();
+            return LicPrevCheck;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool ShowRegistrationForm()
         {
-            return true;
+            return LoadProtectionRTWithForm();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static bool LoadProtectionRT()
         {
-            return true;
+            return CallLicRuntime(LicAsmMethodName);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static bool LoadProtectionRTWithForm()
         {
-            return true;
+            return CallLicRuntime(LicAsmMethodNameWithForm);
+        }
+
+        /// <summary>
+        /// Loads the licence runtime from the licence folder named in lic.config beside the add-in and
+        /// asks it; a missing configuration, runtime or refusal each tell the user and give false.
+        /// </summary>
+        static bool CallLicRuntime(string methodName)
+        {
+            string licDir = GetLicDirPath();
+            if (licDir == null)
+                return Refuse(MSG_ERR_LIC_CONFIG_FILE_NOT_FOUND);
+            string dll = Path.Combine(licDir, LicDll);
+            if (!File.Exists(dll))
+                return Refuse(MSG_ERR_LIC_FILE_NOT_FOUND);
+            object valid = Assembly.LoadFrom(dll).GetType(LicAsmName, true).GetMethod(methodName).Invoke(null, new object[] { Name, Version, licDir });
+            return valid is true || Refuse(MSG_INF_APP_LICENSE_NOT_VALID);
+        }
+
+        static bool Refuse(string msg)
+        {
+            TaskDialog.Show(Name, msg);
+            return false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static string GetLicDirPath()
         {
-            return null;
+            string path = Path.Combine(AssemblyDirectory, LicConfigName);
+            if (!File.Exists(path))
+                return null;
+            LicConfig = Read(path);
+            return LicConfig?.PathToLicDir;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -80,14 +113,15 @@ namespace RENTERIX
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void Write(string path, LicFilePath model)
+        private static void Write(string path, JALVORO.LicFilePath model)
         {
+            File.WriteAllText(path, JsonConvert.SerializeObject(model));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static LicFilePath Read(string path)
+        private static JALVORO.LicFilePath Read(string path)
         {
-            return null;
+            return JsonConvert.DeserializeObject<JALVORO.LicFilePath>(File.ReadAllText(path));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -98,10 +132,9 @@ namespace RENTERIX
 
         static string AssemblyDirectory
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return Path.GetDirectoryName(Uri.UnescapeDataString(new UriBuilder(Assembly.GetExecutingAssembly().CodeBase).Path));
             }
         }
 

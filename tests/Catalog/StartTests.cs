@@ -14,12 +14,19 @@ namespace Suite.Tests.Catalog
     /// <summary>The catalog add-in's start in the host, in the parts that run without WPF.</summary>
     public class StartTests
     {
+        // Revit creates the add-in once a session; its constructor sets up the process's logging.
+        private static readonly Lazy<HostApp> Host = new Lazy<HostApp>(() =>
+        {
+            string cwd = Environment.CurrentDirectory;
+            HostApp host = new HostApp();
+            Environment.CurrentDirectory = cwd;
+            return host;
+        });
+
         [Fact]
         public void HostApp_ConfiguresLoggingFromTheAddInFolder()
         {
-            string cwd = Environment.CurrentDirectory;
-            new HostApp();
-            Environment.CurrentDirectory = cwd;
+            Assert.NotNull(Host.Value);
             string entry = "start " + Guid.NewGuid();
 
             LogSrv.Instance.Info(entry);
@@ -78,14 +85,27 @@ namespace Suite.Tests.Catalog
             Assert.Same(view, DckPane.Control);
         }
 
-        [Fact]
-        public void MsgErr_ShowsTheHiddenTitleAsAPlaceholder()
+        [Theory]
+        [InlineData(false, "License configuration file not found.")]
+        [InlineData(true, "License file not found.")]
+        public void OnStartup_WithoutTheLicenceRuntime_RefusesAndMakesNothing(bool licConfig, string told)
         {
-            HostApp.MsgErr("no licence");
+            string config = Path.Combine(HostApp.AssemblyDirectory, "lic.config");
+            if (licConfig)
+                File.WriteAllText(config, "{\"PathToLicDir\": \"" + HostApp.AssemblyDirectory.Replace("\\", "\\\\") + "\"}");
+            UIControlledApplication app = new UIControlledApplication();
+            try
+            {
+                Assert.Equal(Result.Cancelled, Host.Value.OnStartup(app));
+            }
+            finally
+            {
+                File.Delete(config);
+            }
 
-            TaskDialog shown = TaskDialog.Shown.Last();
-            Assert.Equal("res1414", shown.Title);
-            Assert.Equal("no licence", shown.MainInstruction);
+            Assert.Equal(new[] { told, "res322" }, TaskDialog.Shown.Skip(TaskDialog.Shown.Count - 2).Select(d => d.MainInstruction));
+            Assert.Equal(new[] { UIControlledApplication.AddInsTabName }, app.GetRibbonTabNames());
+            Assert.Empty(app.GetRegisteredPanes());
         }
     }
 }
