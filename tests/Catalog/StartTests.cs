@@ -17,9 +17,7 @@ namespace Suite.Tests.Catalog
         [Fact]
         public void HostApp_ConfiguresLoggingFromTheAddInFolder()
         {
-            string cwd = Environment.CurrentDirectory;
-            new HostApp();
-            Environment.CurrentDirectory = cwd;
+            AddIn.Start();
             string entry = "start " + Guid.NewGuid();
 
             LogSrv.Instance.Info(entry);

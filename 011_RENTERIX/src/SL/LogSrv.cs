@@ -180,8 +180,17 @@ namespace RENTERIX.SL
 
             if (sendClientMsg)
             {
-                System.Windows.MessageBox.Show(msg);
+                ShowClientMsg(msg);
             }
+        }
+
+        /// <summary>
+        /// Apart from ERR and never inlined, so that ERR runs where WPF is missing.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void ShowClientMsg(string msg)
+        {
+            System.Windows.MessageBox.Show(msg);
         }
 
         public void Error(string msg, Exception ex)
