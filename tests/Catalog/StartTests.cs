@@ -14,19 +14,10 @@ namespace Suite.Tests.Catalog
     /// <summary>The catalog add-in's start in the host, in the parts that run without WPF.</summary>
     public class StartTests
     {
-        // Revit creates the add-in once a session; its constructor sets up the process's logging.
-        private static readonly Lazy<HostApp> Host = new Lazy<HostApp>(() =>
-        {
-            string cwd = Environment.CurrentDirectory;
-            HostApp host = new HostApp();
-            Environment.CurrentDirectory = cwd;
-            return host;
-        });
-
         [Fact]
         public void HostApp_ConfiguresLoggingFromTheAddInFolder()
         {
-            Assert.NotNull(Host.Value);
+            AddIn.Start();
             string entry = "start " + Guid.NewGuid();
 
             LogSrv.Instance.Info(entry);
@@ -96,7 +87,7 @@ namespace Suite.Tests.Catalog
             UIControlledApplication app = new UIControlledApplication();
             try
             {
-                Assert.Equal(Result.Cancelled, Host.Value.OnStartup(app));
+                Assert.Equal(Result.Cancelled, AddIn.Start().OnStartup(app));
             }
             finally
             {
