@@ -16,3 +16,6 @@ namespace RENTERIX.Common { }
 namespace RENTERIX.DL { }
 namespace JALVORO.UL { }
 namespace RENTERIX.Utils { }
+namespace TCADPLLIB.PL.TreeView { }
+namespace RENTERIX.PL.Common { }
+namespace JALVORO.DL { }

@@ -39,6 +39,8 @@ namespace Autodesk.Revit.DB
 
         public Element GetElement(string uniqueId) => _elements.Values.FirstOrDefault(e => e.UniqueId == uniqueId);
 
+        public Element GetElement(Reference reference) => GetElement(reference?.ElementId);
+
         public ICollection<ElementId> Delete(ElementId id)
         {
             CheckModifiable();

@@ -135,10 +135,11 @@ namespace Autodesk.Revit.UI
         public UIDocument(Document document)
         {
             Document = document;
+            Selection = new Selection.Selection(document);
         }
 
         public Document Document { get; }
-        public Selection.Selection Selection { get; } = new Selection.Selection();
+        public Selection.Selection Selection { get; }
         public View ActiveView
         {
             get => Document.ActiveView;
@@ -188,7 +189,24 @@ namespace Autodesk.Revit.UI.Selection
 {
     public class Selection
     {
+        private readonly Document _document;
         private List<ElementId> _ids = new List<ElementId>();
+
+        public Selection(Document document = null)
+        {
+            _document = document;
+        }
+
+        /// <summary>
+        /// The user picks one element that the filter allows. Stand-in: the pick is the first
+        /// element of the current selection that the filter allows; with none the user is taken to
+        /// have cancelled (Esc), as the host reports it.
+        /// </summary>
+        public Reference PickObject(ObjectType objectType, ISelectionFilter selectionFilter, string statusPrompt)
+        {
+            Element picked = _ids.Select(_document.GetElement).FirstOrDefault(e => e != null && selectionFilter.AllowElement(e));
+            return picked != null ? new Reference(picked) : throw new Exceptions.OperationCanceledException("The pick was cancelled.");
+        }
 
         public ICollection<ElementId> GetElementIds() => _ids.ToList();
 

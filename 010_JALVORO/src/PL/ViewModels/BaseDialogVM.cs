@@ -1,6 +1,7 @@
 using CommunityToolkit.Mvvm.Input;
 using System.Globalization;
 using JALVORO.PL.Views;
+using HostDialogForm = RENTERIX.PL.Views.HostDialogForm;
 
 namespace JALVORO.PL.ViewModels;
 
@@ -23,6 +24,11 @@ public class BaseDialogVM : BaseVM
         get => _dlgResult;
         set => _dlgResult = value;
     }
+
+    /// <summary>
+    /// Set by a dialog's own commands when the user made a choice, before they close it.
+    /// </summary>
+    public bool isAccepted { get; set; }
 
     #region Constructors
     public BaseDialogVM() : base()
@@ -79,6 +85,11 @@ public class BaseDialogVM : BaseVM
     {
         _hostDlgForm.Close();
     }
+
+    public void Close()
+    {
+        _close();
+    }
     #endregion
 
 
@@ -95,17 +106,15 @@ public class BaseDialogVM : BaseVM
     {
         _hostDlgForm = new()
         {
-            Content = view,
-            Title = title,
+            eHost = { Child = view },
+            Text = title,
             Width = isAutoSize ? getAutoWidth() : width,
             Height = isAutoSize ? getAutoHeight() : height,
-            MinWidth = minWidth,
-            MinHeight = minHeight,
-            ResizeMode = resizable ? System.Windows.ResizeMode.CanResize : System.Windows.ResizeMode.NoResize
+            MinimumSize = new System.Drawing.Size(minWidth, minHeight),
+            FormBorderStyle = resizable ? System.Windows.Forms.FormBorderStyle.Sizable : System.Windows.Forms.FormBorderStyle.FixedDialog
         };
 
-        // The view is the form's content and also its owner.
-        _hostDlgForm.Owner = view;
+        // The view is the form's content; the form shows it over the active window.
         return _hostDlgForm._ShowDialogTrue(view);
     }
     /// <summary>

@@ -1,3 +1,5 @@
+using TCADCATCOM.PL.Models.DebugM;
+
 namespace JALVORO.PL.ViewModels;
 
 /// <summary>
@@ -7,6 +9,9 @@ namespace JALVORO.PL.ViewModels;
 public class MainVM : BaseVM
 {
     object _infoChoice;
+    ResultList1M _rL1 = new ResultList1M();
+    bool _isProcessValid;
+    bool _isViewAllElements;
 
     /// <summary>
     /// What the info button tells about: the content of the work view shown.
@@ -15,5 +20,32 @@ public class MainVM : BaseVM
     {
         get => _infoChoice;
         set => SetProperty(ref _infoChoice, value);
+    }
+
+    /// <summary>
+    /// The calculated work items the report view lays out by room.
+    /// </summary>
+    public ResultList1M rL1
+    {
+        get => _rL1;
+        set => SetProperty(ref _rL1, value);
+    }
+
+    /// <summary>
+    /// Whether the last calculation went through, so its scope can be offered again.
+    /// </summary>
+    public bool isProcessValid
+    {
+        get => _isProcessValid;
+        set => SetProperty(ref _isProcessValid, value);
+    }
+
+    /// <summary>
+    /// Whether the report takes all the elements of the view rather than the selected ones.
+    /// </summary>
+    public bool isViewAllElements
+    {
+        get => _isViewAllElements;
+        set => SetProperty(ref _isViewAllElements, value);
     }
 }

@@ -12,16 +12,18 @@ namespace JALVORO.PL.ViewModels
         readonly Action<object> _execute;
         readonly Predicate<object> _canExecute;
 
-        public ORelayCommand(Action<object> execute)
+        public ORelayCommand(Action<object> execute) : this(execute, null)
         {
         }
         public ORelayCommand(Action<object> execute, Predicate<object> canExecute)
         {
+            _execute = execute;
+            _canExecute = canExecute;
         }
         /// <summary>
-        /// Always returns true, so a bound control stays enabled whatever the predicate says.
+        /// Without a predicate the command can always run.
         /// </summary>
-        public bool CanExecute(object parameter) { return true; }
+        public bool CanExecute(object parameter) { return _canExecute == null || _canExecute(parameter); }
         /// <summary>
         /// Forwarded to CommandManager.RequerySuggested, so WPF asks again whenever it re-checks
         /// commands, without a manual raise.
@@ -31,7 +33,7 @@ namespace JALVORO.PL.ViewModels
             add { CommandManager.RequerySuggested += value; }
             remove { CommandManager.RequerySuggested -= value; }
         }
-        public void Execute(object parameter) { }
+        public void Execute(object parameter) { _execute(parameter); }
     }
 
     /// <summary>
@@ -42,16 +44,19 @@ namespace JALVORO.PL.ViewModels
         readonly Action<T> _execute;
         readonly Predicate<T> _canExecute;
 
-        public ORelayCommand(Action<T> execute)
+        public ORelayCommand(Action<T> execute) : this(execute, null)
         { }
 
         public ORelayCommand(Action<T> execute, Predicate<T> canExecute)
-        { }
+        {
+            _execute = execute;
+            _canExecute = canExecute;
+        }
 
         [DebuggerStepThrough]
         public bool CanExecute(object parameter)
         {
-            return true;
+            return _canExecute == null || _canExecute((T)parameter);
         }
 
         public event EventHandler CanExecuteChanged
@@ -60,6 +65,6 @@ namespace JALVORO.PL.ViewModels
             remove { CommandManager.RequerySuggested -= value; }
         }
 
-        public void Execute(object parameter) { }
+        public void Execute(object parameter) { _execute((T)parameter); }
     }
 }

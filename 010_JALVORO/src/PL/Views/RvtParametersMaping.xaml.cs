@@ -19,14 +19,14 @@ public partial class RvtParametersMaping : BaseView
     {
     }
     /// <summary>
-    /// Cancels the typed input whenever RvtParametersMapingVM.IsTextAllowed rejects the composed
-    /// text, so disallowed characters never reach the box.
+    /// Cancels the typed input whenever the composed text holds anything but digits and '.', so
+    /// disallowed characters never reach the box.
     /// </summary>
     private void NumberValidationTextBox(object sender, TextCompositionEventArgs e)
     {
 #pragma warning disable CS8600
         TextBox thisSender = sender as TextBox;
-        e.Handled = !JALVORO.PL.ViewModels.RvtParametersMapingVM.IsTextAllowed(e.Text);
+        e.Handled = new System.Text.RegularExpressions.Regex("[^0-9.]+").IsMatch(e.Text);
 #pragma warning restore CS8600
     }
 }

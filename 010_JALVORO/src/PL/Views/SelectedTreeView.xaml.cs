@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using JALVORO.Common;
 using JALVORO.DM;
+using RENTERIX.PL.Models;
 
 namespace JALVORO.PL.Views;
 

@@ -33,10 +33,11 @@ namespace RENTERIX.PL.Controls
             // instance of the control shares until TreeItems is set.
             get
             {
-                return default(ObservableCollection<TreeItemM>);
+                return (ObservableCollection<TreeItemM>)GetValue(TreeItemsProperty);
             }
             set
             {
+                SetValue(TreeItemsProperty, value);
             }
         }
 
@@ -47,10 +48,11 @@ namespace RENTERIX.PL.Controls
         {
             get
             {
-                return default(string);
+                return (string)GetValue(SearchCriteriaProperty);
             }
             set
             {
+                SetValue(SearchCriteriaProperty, value);
             }
         }
 
@@ -62,19 +64,20 @@ namespace RENTERIX.PL.Controls
         {
             get
             {
-                return default(bool);
+                return (bool)GetValue(IsShowIdProperty);
             }
             set
             {
+                SetValue(IsShowIdProperty, value);
             }
         }
 
         /// <summary>
-        /// A XAML-backed control normally calls InitializeComponent here to build the TreeView
-        /// whose ItemsSource binds to TreeItems by element name.
+        /// Builds the TreeView whose ItemsSource binds to TreeItems by element name.
         /// </summary>
         public CatBrowserTreeViewCtrl()
         {
+            InitializeComponent();
         }
     }
 }

@@ -24,19 +24,20 @@ namespace RENTERIX.PL.Controls
             // directly, without this wrapper.
             get
             {
-                return default(string);
+                return (string)GetValue(SearchCriteriaProperty);
             }
             set
             {
+                SetValue(SearchCriteriaProperty, value);
             }
         }
 
         /// <summary>
-        /// A XAML-backed control normally calls InitializeComponent here to build the TextBox and
-        /// hook up its KeyUp handler.
+        /// Builds the TextBox and hooks up its KeyUp handler.
         /// </summary>
         public SearchCriteriaCtrl()
         {
+            InitializeComponent();
         }
 
         /// <summary>
@@ -45,7 +46,7 @@ namespace RENTERIX.PL.Controls
         /// <param name="obj">Объект для проверки</param>
         private bool IsNull(object obj)
         {
-            return default(bool);
+            return obj == null;
         }
 
         /// <summary>
@@ -55,6 +56,13 @@ namespace RENTERIX.PL.Controls
         /// <param name="e">Клавиша</param>
         private void TextBox_KeyEnterUpdate(object sender, KeyEventArgs e)
         {
+            if (e.Key != Key.Enter || IsNull(sender))
+            {
+                return;
+            }
+
+            // The text box hands its text to SearchCriteria on Enter, not only when it loses focus.
+            ((TextBox)sender).GetBindingExpression(TextBox.TextProperty)?.UpdateSource();
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Markup;
-using MahApps.Metro.IconPacks;
 
 namespace RENTERIX.PL.Converters
 {
@@ -22,12 +21,12 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return default(object);
+            return value is true ? FlowDirection.RightToLeft : FlowDirection.LeftToRight;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return default(object);
+            return value is FlowDirection.RightToLeft;
         }
 
         /// <summary>
@@ -36,7 +35,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            return default(object);
+            return _instance ??= new BoolToFlowDirectionConverter();
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Markup;
-using MahApps.Metro.IconPacks;
 
 namespace RENTERIX.PL.Converters
 {
@@ -22,7 +21,8 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return default(object);
+            System.Diagnostics.Debug.WriteLine($"Convert: {value} to {targetType}, parameter {parameter}");
+            return value;
         }
 
         /// <summary>
@@ -30,7 +30,8 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return default(object);
+            System.Diagnostics.Debug.WriteLine($"ConvertBack: {value} to {targetType}, parameter {parameter}");
+            return value;
         }
 
         /// <summary>
@@ -38,7 +39,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            return default(object);
+            return _instance ??= new DebugConverter();
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Markup;
-using MahApps.Metro.IconPacks;
 
 namespace RENTERIX.PL.Converters
 {
@@ -23,7 +22,13 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return default(object);
+            bool visible = value is int number && number > 0;
+            if (IsInvertParameterSet(parameter))
+            {
+                visible = !visible;
+            }
+
+            return visible ? Visibility.Visible : Visibility.Collapsed;
         }
 
         /// <summary>
@@ -32,7 +37,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return default(object);
+            return Binding.DoNothing;
         }
 
         /// <summary>
@@ -42,7 +47,7 @@ namespace RENTERIX.PL.Converters
         /// <returns></returns>
         private static bool IsInvertParameterSet(object parameter)
         {
-            return default(bool);
+            return string.Equals(parameter as string, "Invert", StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>
@@ -50,7 +55,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            return default(object);
+            return _instance ??= new IntToVisConverter();
         }
     }
 }

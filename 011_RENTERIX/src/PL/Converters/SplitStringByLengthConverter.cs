@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Data;
 using RENTERIX.PL.Common;
-using static TCADCAT.Commands.ACommandBase;
 
 namespace RENTERIX.PL.Converters
 {
@@ -17,7 +16,12 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return default(object);
+            if (value is not string text || !int.TryParse(parameter as string, out int maximumLineLength))
+            {
+                return value;
+            }
+
+            return string.Join(Environment.NewLine, SplitToLines(text, maximumLineLength));
         }
 
         /// <summary>
@@ -25,7 +29,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return default(object);
+            return Binding.DoNothing;
         }
 
         /// <summary>
@@ -36,7 +40,20 @@ namespace RENTERIX.PL.Converters
         /// <returns></returns>
         private IEnumerable<string> SplitToLines(string stringToSplit, int maximumLineLength)
         {
-            return default(IEnumerable<string>);
+            // Words go on a line while it stays within the length; a longer word stands on a line of its own.
+            string line = string.Empty;
+            foreach (string word in stringToSplit.Split(' '))
+            {
+                if (line.Length > 0 && line.Length + 1 + word.Length > maximumLineLength)
+                {
+                    yield return line;
+                    line = string.Empty;
+                }
+
+                line = line.Length > 0 ? line + " " + word : word;
+            }
+
+            yield return line;
         }
     }
 }

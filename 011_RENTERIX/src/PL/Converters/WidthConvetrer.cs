@@ -1,4 +1,3 @@
-using MahApps.Metro.IconPacks;
 using System;
 using System.Globalization;
 using System.Windows;
@@ -23,12 +22,14 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return default(object);
+            // The parameter is taken off the width, which does not go below zero.
+            double offset = double.TryParse(parameter as string, NumberStyles.Float, CultureInfo.InvariantCulture, out double number) ? number : 0;
+            return value is double width ? Math.Max(0, width - offset) : value;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return default(object);
+            return Binding.DoNothing;
         }
 
         /// <summary>
@@ -36,7 +37,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            return default(object);
+            return _instance ??= new WidthConvetrer();
         }
     }
 }

@@ -32,6 +32,9 @@ namespace RENTERIX.PL.Models
         private bool _isNote;
         private bool _isMatchSearchCriteria;
         private IDataItemM _data;
+        private string _ndFlag;
+        private JALVORO.DM.enumTreeItemType _treeItemType;
+        private object _dataHolder;
 
         public ObservableCollection<TreeItemM> Children { get => _children; set => SetProperty(ref _children, value); }
         public string ItemId { get => _itemId; set => SetProperty(ref _itemId, value); }
@@ -55,6 +58,15 @@ namespace RENTERIX.PL.Models
         /// In this field, you can store any custom data that is relevant to this item.
         /// </summary>
         public IDataItemM Data { get => _data; set => SetProperty(ref _data, value); }
+        /// <summary>
+        /// The kind of node: "catalog" for a catalog entry, anything else for a sub-node.
+        /// </summary>
+        public string NdFlag { get => _ndFlag; set => SetProperty(ref _ndFlag, value); }
+        public JALVORO.DM.enumTreeItemType TreeItemType { get => _treeItemType; set => SetProperty(ref _treeItemType, value); }
+        /// <summary>
+        /// What the node stands for in Revit, such as a section's family.
+        /// </summary>
+        public object DataHolder { get => _dataHolder; set => SetProperty(ref _dataHolder, value); }
 
         public TreeItemM() : base()
         {

@@ -1,7 +1,9 @@
 using System;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using CommunityToolkit.Mvvm.Input;
+using JALVORO.PL.ViewModels;
 using TCADCATCOM.DL.Models;
 using Window = System.Windows.Window;
 
@@ -15,8 +17,7 @@ namespace RENTERIX.PL.ViewModels
     {
         #region Fields
         /// <summary>
-        /// Never assigned in this class, so while it stays null every command only returns and
-        /// closes nothing.
+        /// Assigned by ShowDialog; while it is null every command only returns and closes nothing.
         /// </summary>
         private Views.HostDialogForm _hostDlgForm;
 
@@ -115,27 +116,34 @@ namespace RENTERIX.PL.ViewModels
         #region Methods
 
         /// <summary>
-        /// Returns true at once; the view, title and size arguments are not used.
+        /// Shows the view in a new host form and waits until it closes; true when it ended with OK.
+        /// With isAutoSize the width and height follow the culture instead of the arguments.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool ShowDialog(Views.BaseDialogView view, string title, int width = 700, int height = 450, bool isAutoSize = true, int minWidth = 700, int minHeight = 450, bool resizable = true)
+        public bool ShowDialog(JALVORO.PL.Views.BaseDialogView view, string title, int width = 700, int height = 450, bool isAutoSize = true, int minWidth = 700, int minHeight = 450, bool resizable = true)
         {
-            return true;
+            _hostDlgForm = new Views.HostDialogForm
+            {
+                eHost = { Child = view },
+                Text = title,
+                Width = isAutoSize ? getAutoWidth() : width,
+                Height = isAutoSize ? getAutoHeight() : height,
+                MinimumSize = new System.Drawing.Size(minWidth, minHeight),
+                FormBorderStyle = resizable ? System.Windows.Forms.FormBorderStyle.Sizable : System.Windows.Forms.FormBorderStyle.FixedDialog,
+            };
+            return _hostDlgForm._ShowDialogTrue(view);
         }
 
         /// <summary>
-        /// Both auto-size helpers always return 0.
+        /// Italian and Ukrainian get wider and taller dialogs than the default 700 x 450.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private int getAutoWidth()
         {
-            return 0;
+            return CultureInfo.CurrentCulture.Name switch { "it-IT" => 870, "uk-UA" => 800, _ => 700 };
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private int getAutoHeight()
         {
-            return 0;
+            return CultureInfo.CurrentCulture.Name switch { "it-IT" => 550, "uk-UA" => 500, _ => 450 };
         }
         #endregion
     }

@@ -43,7 +43,13 @@ public class LicenseIssueVM : BaseDialogVM
     return true;
   }
 
-  private void OnShowBeltatraLicense() { }
+  /// <summary>
+  /// Opens the licence runtime's registration form.
+  /// </summary>
+  private void OnShowBeltatraLicense()
+  {
+    Protect.ShowRegistrationForm();
+  }
   /// <summary>
   /// Проверяет, можно ли отобразить лицензию.
   /// </summary>

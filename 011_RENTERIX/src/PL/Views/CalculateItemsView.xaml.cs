@@ -7,6 +7,7 @@ namespace RENTERIX.PL.Views
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
+    using JALVORO.PL.Views;
     using TCADCATCOM.PL.Models.DebugM;
 
     public partial class CalculateItemsView : BaseView
@@ -205,9 +206,22 @@ namespace RENTERIX.PL.Views
 
         private List<string> getCategoryName(List<Result1M> model) => model.Select(x => x.WORKS_PARAMETR_CATEGORY).Distinct().ToList();
 
+        /// <summary>
+        /// Headers and cells are centred and every column is 70 units wide.
+        /// </summary>
         private void dtaGrdReut_AutoGeneratingColumn(object sender, DataGridAutoGeneratingColumnEventArgs e)
         {
+            Style headerStyle = new Style(typeof(System.Windows.Controls.Primitives.DataGridColumnHeader));
+            headerStyle.Setters.Add(new Setter(Control.HorizontalContentAlignmentProperty, HorizontalAlignment.Center));
+            headerStyle.Setters.Add(new Setter(Control.VerticalContentAlignmentProperty, VerticalAlignment.Center));
+            e.Column.HeaderStyle = headerStyle;
 
+            Style cellStyle = new Style(typeof(DataGridCell));
+            cellStyle.Setters.Add(new Setter(FrameworkElement.HorizontalAlignmentProperty, HorizontalAlignment.Center));
+            cellStyle.Setters.Add(new Setter(FrameworkElement.VerticalAlignmentProperty, VerticalAlignment.Center));
+            e.Column.CellStyle = cellStyle;
+
+            e.Column.Width = new DataGridLength(70);
         }
 
         private void dtaGrdReut_MouseDoubleClick(object sender, MouseButtonEventArgs e)

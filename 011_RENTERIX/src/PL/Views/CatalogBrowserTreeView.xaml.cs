@@ -2,6 +2,8 @@ namespace RENTERIX.PL.Views
 {
     using System.Windows;
 
+    using JALVORO.PL.Views;
+
     public partial class CatalogBrowserTreeView : BaseView
     {
         public CatalogBrowserTreeView()

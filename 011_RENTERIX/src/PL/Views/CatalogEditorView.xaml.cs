@@ -1,5 +1,7 @@
 namespace RENTERIX.PL.Views
 {
+    using JALVORO.PL.Views;
+
     public partial class CatalogEditorView : BaseDialogView
     {
         public CatalogEditorView()

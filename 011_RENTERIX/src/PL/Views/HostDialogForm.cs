@@ -5,6 +5,9 @@ namespace RENTERIX.PL.Views
     using System.Windows.Forms;
     using System.Windows.Forms.Integration;
     using System.Windows.Media.Imaging;
+    using System.Windows.Threading;
+
+    using JALVORO.PL.Views;
 
     /// <summary>
     /// This is a Windows Forms dialog that hosts WPF content through eHost, which fills the whole
@@ -18,9 +21,67 @@ namespace RENTERIX.PL.Views
 
         public ElementHost eHost;
 
+        private bool _isClosed;
+
+        /// <summary>
+        /// The dispatcher of the thread that made the form: the view models close the form through it.
+        /// </summary>
+        public Dispatcher Dispatcher { get; } = Dispatcher.CurrentDispatcher;
+
+        /// <summary>
+        /// What the dialog hands back: the dialog result first, then a value; null when it ended
+        /// with no result.
+        /// </summary>
+        public object[] DialogResults { get; private set; }
+
         public HostDialogForm()
         {
             InitializeComponent();
+        }
+
+        public void SetDialogResults(object[] results)
+        {
+            DialogResults = results;
+        }
+
+        /// <summary>
+        /// Keeps the results and, when the first one is a dialog result, ends the dialog with it.
+        /// </summary>
+        public void ProcessAndPassResults(object[] results)
+        {
+            SetDialogResults(results);
+            if (results?[0] is DialogResult dialogResult)
+            {
+                DialogResult = dialogResult;
+            }
+        }
+
+        /// <summary>
+        /// Closes the form once: a call made while it closes or after it has closed does nothing.
+        /// </summary>
+        public void CloseDialog()
+        {
+            if (!_isClosed)
+            {
+                Close();
+            }
+        }
+
+        /// <summary>
+        /// Shows the view the form holds as a modal dialog; the view hears when the form has closed.
+        /// True when the dialog ended accepted (OK).
+        /// </summary>
+        public bool _ShowDialogTrue(BaseDialogView view)
+        {
+            view.HostForm = this;
+            FormClosed += delegate { view.RaiseClosed(); };
+            return ShowDialog() == DialogResult.OK;
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            _isClosed = true;
+            base.OnFormClosed(e);
         }
 
         protected override void Dispose(bool disposing)

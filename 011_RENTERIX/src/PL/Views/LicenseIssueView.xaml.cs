@@ -2,6 +2,10 @@ namespace RENTERIX.PL.Views
 {
     using System.Windows;
 
+    using JALVORO.PL.Views;
+
+    using RENTERIX.PL.ViewModels;
+
     public partial class LicenseIssueView : BaseDialogView
     {
         private string _app_path;
@@ -14,8 +18,8 @@ namespace RENTERIX.PL.Views
             // Pressing the left button anywhere on the view drags the window.
             MouseLeftButtonDown += delegate { DragMove(); };
 
-            // The view model receives this view.
-            DataContext = new LicenseIssueViewModel(this);
+            // The view model starts with the licence message; the one who shows the view may change it.
+            DataContext = new LicenseIssueVM(MSG.MSG_WRN_LICENSE_ERROR);
 
             This.Loaded += This_Loaded;
         }

@@ -1,0 +1,7 @@
+namespace TCADCATCOM.PL.Models
+{
+    /// <summary>An icon a catalog item shows.</summary>
+    public class AppIcon
+    {
+    }
+}
