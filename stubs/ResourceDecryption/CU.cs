@@ -16,5 +16,7 @@ namespace TCADCATCOM
         public const string ZG = nameof(ZG);
         public const string ZH = nameof(ZH);
         public const string ZL = nameof(ZL);
+
+        public static string ZR() => nameof(ZR);
     }
 }

@@ -111,7 +111,17 @@ namespace RevitHost
             }
 
             string message = "";
-            Result result = ((IExternalCommand)command).Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
+            Result result;
+            try
+            {
+                result = ((IExternalCommand)command).Execute(new ExternalCommandData(uiApplication), ref message, new ElementSet());
+            }
+            catch (Exception ex)
+            {
+                // As Revit does, a command that throws is reported as failed with the exception's message.
+                result = Result.Failed;
+                message = ex.GetType().Name + ": " + ex.Message;
+            }
             Console.WriteLine($"Command {type.FullName}: {result}{(string.IsNullOrEmpty(message) ? "" : " (" + message + ")")}");
             int handled = ExternalEvent.ExecutePending(uiApplication);
             if (handled > 0)

@@ -46,7 +46,14 @@ namespace RENTERIX.RVT
             AccessLevel readAccess = AccessLevel.Public,
             AccessLevel writeAccess = AccessLevel.Public)
             {
-
+            this.schemaUid = new Guid(uid);
+            this.schemaName = schemaName;
+            this.fieldName = fieldName;
+            this.fieldDoc = fieldDoc;
+            this.readAccess = readAccess;
+            this.writeAccess = writeAccess;
+            this.vendorId = SD.RVT_VENDOR_ID;
+            this.schemaDescription = SD.RVT_DATA_SCEMA_DESC;
         }
 
         /// <summary>
@@ -55,7 +62,7 @@ namespace RENTERIX.RVT
         /// </summary>
         public bool SaveData(Autodesk.Revit.DB.Document rvtDoc, int eId, string data)
         {
-            return true;
+            return SaveData(rvtDoc, rvtDoc.GetElement(new Autodesk.Revit.DB.ElementId(eId)), data);
         }
 
         /// <summary>
@@ -64,16 +71,37 @@ namespace RENTERIX.RVT
         /// </summary>
         public bool SaveDataColl(Autodesk.Revit.DB.Document rvtDoc, List<object[]> dataColl)
         {
+            // Each array: the element, then its string.
+            using (Autodesk.Revit.DB.Transaction t = new Autodesk.Revit.DB.Transaction(rvtDoc, SchemaDescription))
+            {
+                t.Start();
+                foreach (object[] data in dataColl)
+                {
+                    SaveData(rvtDoc, t, (Autodesk.Revit.DB.Element)data[0], (string)data[1]);
+                }
+                t.Commit();
+            }
             return true;
         }
 
         public bool SaveData(Autodesk.Revit.DB.Document rvtDoc, Autodesk.Revit.DB.Element e, string data)
         {
+            using (Autodesk.Revit.DB.Transaction t = new Autodesk.Revit.DB.Transaction(rvtDoc, SchemaDescription))
+            {
+                t.Start();
+                SaveData(rvtDoc, t, e, data);
+                t.Commit();
+            }
             return true;
         }
 
         public bool SaveData(Autodesk.Revit.DB.Document rvtDoc, Autodesk.Revit.DB.Transaction t, Autodesk.Revit.DB.Element e, string data)
         {
+            _isElementNullException(e);
+            Schema schema = _getOrCreateSchema();
+            Entity entity = new Entity(schema);
+            entity.Set(schema.GetField(FieldName), data);
+            e.SetEntity(entity);
             return true;
         }
 
@@ -83,17 +111,24 @@ namespace RENTERIX.RVT
         /// </summary>
         public string GetData(Autodesk.Revit.DB.Document rvtDoc, Autodesk.Revit.DB.Element e, bool outOfTransaction = false)
         {
-            return null;
+            _isElementNullException(e);
+            // Out of a transaction the schema is only looked up: an element of an unknown schema holds nothing.
+            Schema schema = outOfTransaction ? Schema.Lookup(SchemaUid) : _getOrCreateSchema();
+            return schema == null ? null : _getData(schema, e);
         }
 
         private string _getData(Schema schema, Autodesk.Revit.DB.Element e)
         {
-            return null;
+            Entity entity = e.GetEntity(schema);
+            return entity.IsValid() ? entity.Get<string>(schema.GetField(FieldName)) : null;
         }
 
         private void _isElementNullException(Autodesk.Revit.DB.Element e)
         {
-
+            if (e == null)
+            {
+                throw new ArgumentNullException(nameof(e));
+            }
         }
 
         /// <summary>
@@ -101,14 +136,32 @@ namespace RENTERIX.RVT
         /// </summary>
         private Schema _getOrCreateSchema()
         {
-            return null;
+            Schema schema = Schema.Lookup(SchemaUid);
+            if (schema != null)
+            {
+                return schema;
+            }
+            SchemaBuilder schemaBuilder = new SchemaBuilder(SchemaUid);
+            schemaBuilder.SetReadAccessLevel(ReadAccess);
+            schemaBuilder.SetWriteAccessLevel(WriteAccess);
+            schemaBuilder.SetVendorId(VendorId);
+            schemaBuilder.SetSchemaName(SchemaName);
+            schemaBuilder.SetDocumentation(SchemaDescription);
+            schemaBuilder.AddSimpleField(FieldName, typeof(string)).SetDocumentation(FieldDoc);
+            return schemaBuilder.Finish();
         }
 
         public void CopyElements(Autodesk.Revit.DB.View sourceView,
             List<Autodesk.Revit.DB.ElementId> elementsToCopy,
             Autodesk.Revit.DB.Document doc, Autodesk.Revit.DB.View currentView)
         {
-
+            using (Autodesk.Revit.DB.Transaction t = new Autodesk.Revit.DB.Transaction(doc, SchemaDescription))
+            {
+                t.Start();
+                Autodesk.Revit.DB.ElementTransformUtils.CopyElements(sourceView, elementsToCopy, currentView,
+                    Autodesk.Revit.DB.Transform.Identity, new Autodesk.Revit.DB.CopyPasteOptions());
+                t.Commit();
+            }
         }
     }
 }

@@ -11,17 +11,17 @@ namespace RENTERIX.RVT
     /// </summary>
     public class RvtRequestHandler : IExternalEventHandler, INotifyPropertyChanged
     {
-        private RvtRequestAction m_request = new RvtRequestAction();
+        private JALVORO.RVT.RvtRequestAction m_request = new JALVORO.RVT.RvtRequestAction();
         /// <summary>
         /// Null until a request stores a result.
         /// </summary>
         private List<object> _ReqestResult;
-        public RvtRequestAction Request => m_request;
+        public JALVORO.RVT.RvtRequestAction Request => m_request;
 
         public List<object> ReqestResult
         {
             get { return _ReqestResult; }
-            set { _ReqestResult = value; }
+            set { _ReqestResult = value; Notify(); }
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -32,12 +32,53 @@ namespace RENTERIX.RVT
         /// </summary>
         private void Notify([CallerMemberName] string propertyName = "")
         {
-
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
+        /// <summary>
+        /// Runs the RvtReqestCmds method of the queued request; an id without one does nothing.
+        /// </summary>
         public void Execute(UIApplication uiapp)
         {
-
+            RvtReqestCmds cmds = RvtReqestCmds.Instance;
+            switch (Request.Take())
+            {
+                case RvtRequestActionId.TEST:
+                    cmds.TestCmd(uiapp, this);
+                    break;
+                case RvtRequestActionId.EXPORT_RVT_DOC_ELEMENTS:
+                    cmds.ExportProjElementsCmd(uiapp, this);
+                    break;
+                case RvtRequestActionId.EXPORT_SELECTED_ELEMENTS:
+                    cmds.ExportSelectedElements(uiapp, this);
+                    break;
+                case RvtRequestActionId.GET_ACTIVE_RVT_DOC_SELECTION:
+                case RvtRequestActionId.ADD_CATALOG_DATA:
+                    cmds.UpdateCatalogData(uiapp, this);
+                    break;
+                case RvtRequestActionId.ADD_CATALOG_DATA_BY_ID:
+                    cmds.UpdateCatalogDataById(uiapp, this);
+                    break;
+                case RvtRequestActionId.DELETE_CATALOG_DATA:
+                case RvtRequestActionId.UNLINK_CAT_DATA:
+                    cmds.UnlinkCatData(uiapp, this);
+                    break;
+                case RvtRequestActionId.GET_RVT_SELECTED_ITEMS_PROPS:
+                    cmds.GetRvtSelectedItemsProps(uiapp, this);
+                    break;
+                case RvtRequestActionId.UPDATE_CAT_DATA:
+                    cmds.UpdateRvtMapDataStore(uiapp, this);
+                    break;
+                case RvtRequestActionId.IMPORT_CAT_DATA:
+                    cmds.ImportCatData(uiapp, this);
+                    break;
+                case RvtRequestActionId.REMOVE_CAT_DATA:
+                    cmds.RemoveCatData(uiapp, this);
+                    break;
+                case RvtRequestActionId.COPY_ELEMENTS:
+                    cmds.CopyElements(uiapp, this);
+                    break;
+            }
         }
 
         /// <summary>
@@ -45,7 +86,7 @@ namespace RENTERIX.RVT
         /// </summary>
         public string GetName()
         {
-            return null;
+            return nameof(RvtRequestHandler);
         }
 
 

@@ -17,8 +17,8 @@ namespace JALVORO.RVT.Commands
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            // Always returns Failed, so Revit reports the command as not completed.
-            return Result.Failed;
+            // The ribbon runs the add-in's other half of this command; this one does the same.
+            return new RENTERIX.RVT.Commands.ImportProjElementsCmd().Execute(commandData, ref message, elements);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -12,13 +12,12 @@ namespace JALVORO.RVT.Commands
     public class ShowHideMainAppPanelCmd : IExternalCommand, IExternalCommandAvailability
     {
         /// <summary>
-        /// Ribbon invocation does nothing; the pane is registered at start by HostApp.
+        /// Shows or hides the pane that HostApp registers at start, as the ribbon's command does.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            // Always returns Failed, so Revit reports the command as not completed.
-            return Result.Failed;
+            return new RENTERIX.RVT.Commands.ShowHideMainAppPanelCmd().Execute(commandData, ref message, elements);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -27,6 +27,8 @@ namespace RENTERIX.RVT.Commands
         /// </summary>
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
+            // The ribbon has no catalog chosen; the export takes the data the elements hold, whatever its catalog.
+            RvtReqestCmds.Instance.ExportProjElementsCmd(commandData.Application.ActiveUIDocument, null);
             return Result.Succeeded;
         }
 

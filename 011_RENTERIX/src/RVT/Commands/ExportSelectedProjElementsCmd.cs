@@ -28,6 +28,7 @@ namespace RENTERIX.RVT.Commands
         /// </summary>
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
+            RvtReqestCmds.Instance.ExportSelectedElements(commandData.Application.ActiveUIDocument);
             return Result.Succeeded;
         }
 

@@ -16,6 +16,8 @@ namespace RENTERIX.RVT.Commands
         /// </summary>
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
+            // A command runs where the model may change, so the request's work is done here, with no arguments.
+            RvtReqestCmds.Instance.ImportCatData(commandData.Application, new RvtRequestHandler());
             return Result.Succeeded;
         }
 

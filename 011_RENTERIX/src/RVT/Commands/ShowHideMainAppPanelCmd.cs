@@ -18,6 +18,11 @@ namespace RENTERIX.RVT.Commands
         /// </summary>
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
+            DockablePane pane = commandData.Application.GetDockablePane(JALVORO.RVT.Events.DckPane.Id);
+            if (pane.IsShown())
+                pane.Hide();
+            else
+                pane.Show();
             return Result.Succeeded;
         }
 
