@@ -69,10 +69,11 @@ namespace Suite.Tests.Catalog
             return doc.AddElement(element);
         }
 
+        /// <summary>The catalog items the element holds, "-" for none.</summary>
         private static string Data(Element e)
         {
-            string data = new RvtExtDataStore().GetData(e.Document, e, true);
-            return data == null ? "-" : string.Join(",", data.SerializeRvtAttachedData().Ids).PadLeft(1, '-');
+            List<string> ids = new RvtExtDataStore().GetData(e.Document, e, true).SerializeRvtAttachedData().Ids;
+            return ids.Count == 0 ? "-" : string.Join(",", ids);
         }
 
         private static string Shown(int before) => TaskDialog.Shown.Skip(before).LastOrDefault()?.MainInstruction;
