@@ -26,7 +26,8 @@ namespace Suite.Tests.Catalog
             Element instance = document.AddElement(new FamilyInstance { Symbol = desk, Category = furniture, Name = "Desk 1200" });
             UIDocument uiDocument = new UIDocument(document);
             uiDocument.Selection.SetElementIds(new List<ElementId> { wall.Id, instance.Id });
-            SelectRevitItems.UIApp = new UIApplication(new UIControlledApplication(), uiDocument);
+            // Revit hands its application to the request handler, which hands it on to the picker.
+            new RENTERIX.RVT.RvtRequestHandler().Execute(new UIApplication(new UIControlledApplication(), uiDocument));
             try
             {
                 PropItem result = new SelectRevitItems(familyName).SelectRevitItem();

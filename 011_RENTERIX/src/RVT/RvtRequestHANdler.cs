@@ -40,6 +40,8 @@ namespace RENTERIX.RVT
         /// </summary>
         public void Execute(UIApplication uiapp)
         {
+            // The pane's element picker works in the application Revit hands the handler.
+            JALVORO.UIClasses.SelectRevitItems.UIApp = uiapp;
             RvtReqestCmds cmds = RvtReqestCmds.Instance;
             switch (Request.Take())
             {
