@@ -1,5 +1,4 @@
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Electrical;
 using Autodesk.Revit.UI;
 
 using System.ComponentModel;
@@ -11,7 +10,6 @@ using TCADCATCOM.DL.Models;
 
 using RENTERIX.PL.Models;
 using RENTERIX.PL.ViewModels;
-using RENTERIX.Views;
 
 namespace RENTERIX.Utils
 {

@@ -6,8 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
-using MahApps.Metro.IconPacks;
-using MahApps.Metro.IconPacks.Converter;
 using Color = System.Windows.Media.Color;
 using Image = System.Windows.Controls.Image;
 using Point = System.Windows.Point;
@@ -27,13 +25,13 @@ namespace RENTERIX.Utils
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static ImageSource GetImageSource(String name)
         {
-            return null;
+            return new BitmapImage(GetImageUri(name));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Uri GetImageUri(String name)
         {
-            return null;
+            return new Uri(string.Format(uriImageFormat, name));
         }
 
         /// <summary>
@@ -51,7 +49,25 @@ namespace RENTERIX.Utils
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static BitmapImage GeometryToImage(Geometry geometry, Color color)
         {
-            return null;
+            DrawingVisual visual = new DrawingVisual();
+            using (DrawingContext context = visual.RenderOpen())
+            {
+                context.PushTransform(new TranslateTransform(-geometry.Bounds.X, -geometry.Bounds.Y));
+                context.DrawGeometry(new SolidColorBrush(color), null, geometry);
+            }
+            RenderTargetBitmap bitmap = new RenderTargetBitmap((int)Math.Ceiling(geometry.Bounds.Width), (int)Math.Ceiling(geometry.Bounds.Height), 96, 96, PixelFormats.Pbgra32);
+            bitmap.Render(visual);
+            PngBitmapEncoder encoder = new PngBitmapEncoder();
+            encoder.Frames.Add(BitmapFrame.Create(bitmap));
+            MemoryStream stream = new MemoryStream();
+            encoder.Save(stream);
+            stream.Position = 0;
+            BitmapImage image = new BitmapImage();
+            image.BeginInit();
+            image.CacheOption = BitmapCacheOption.OnLoad;
+            image.StreamSource = stream;
+            image.EndInit();
+            return image;
         }
 
         #endregion
@@ -67,15 +83,14 @@ namespace RENTERIX.Utils
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Image GetImage(String name)
         {
-            return null;
+            return new Image { Source = GetImageSource(name) };
         }
 
         public static String AssemblyDirectory
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return System.IO.Path.GetDirectoryName(Uri.UnescapeDataString(new UriBuilder(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).Path));
             }
         }
     }
