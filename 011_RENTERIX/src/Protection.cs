@@ -113,9 +113,8 @@ namespace RENTERIX
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void Write(string path, JALVORO.LicFilePath model)
+        private static void Write(string path, LicFilePath model)
         {
-            File.WriteAllText(path, JsonConvert.SerializeObject(model));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,6 +1,6 @@
 // Stand-in of the user-message web server that 012's Msg2UserSrv calls; the real server can't be had.
-// Keeps messages, their view counts, the clients' posted data and client actions in memory, and
-// answers the calls the client makes:
+// Keeps messages, their view counts, the clients' posted data and client actions in memory (in the
+// client's own models where it has them), and answers the calls the client makes:
 //   GET  api/messages                  all messages
 //   POST api/messages/public2          the public messages (the body is the client's data, kept)
 //   GET  api/messages/viewscount/{id}  counts one view of a message; true when the message exists
@@ -13,38 +13,12 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;
+using EVREDOR.COM.BL;
+using EVREDOR.COM.PL.Models;
 using Newtonsoft.Json;
 
 namespace MessageServer
 {
-    public class Message
-    {
-        public int Id { get; set; }
-        public string Uid { get; set; }
-        public string Title { get; set; }
-        public string Content { get; set; }
-        public DateTime CreatedDateAndTime { get; set; }
-        public DateTime ModifiedDateAndTime { get; set; }
-        public bool IsPublic { get; set; }
-        public int ViewsCount { get; set; }
-        public string LinkText { get; set; }
-        public string LinkUri { get; set; }
-        public bool IsLTR { get; set; }
-    }
-
-    public class ClientAction
-    {
-        public int Id { get; set; }
-        public string ClientUid { get; set; }
-        public string ActionName { get; set; }
-        public DateTime ActDateAndTime { get; set; }
-        public string Email { get; set; }
-        public string CompanyName { get; set; }
-        public string Phone { get; set; }
-        public string FirstName { get; set; }
-        public string LastName { get; set; }
-    }
-
     public class MessageStatus
     {
         public string MsgUid { get; set; }
@@ -73,8 +47,8 @@ namespace MessageServer
         }
 
         public string Prefix { get; }
-        public List<Message> Messages { get; } = new List<Message>();
-        public List<ClientAction> ClientActions { get; } = new List<ClientAction>();
+        public List<MessageToUser> Messages { get; } = new List<MessageToUser>();
+        public List<ClientActionM> ClientActions { get; } = new List<ClientActionM>();
         /// <summary>The last data each client posted, by ClientUid.</summary>
         public Dictionary<string, ClientData> Clients { get; } = new Dictionary<string, ClientData>();
 
@@ -120,14 +94,14 @@ namespace MessageServer
                 else if (path.StartsWith("api/messages/viewscount/") && request.HttpMethod == "GET"
                     && int.TryParse(path.Substring("api/messages/viewscount/".Length), out int id))
                 {
-                    Message message = Messages.FirstOrDefault(m => m.Id == id);
+                    MessageToUser message = Messages.FirstOrDefault(m => m.Id == id);
                     if (message != null)
                         message.ViewsCount++;
                     result = message != null;
                 }
                 else if (path == "api/client/postclientaction" && request.HttpMethod == "POST")
                 {
-                    ClientAction action = JsonConvert.DeserializeObject<ClientAction>(body);
+                    ClientActionM action = JsonConvert.DeserializeObject<ClientActionM>(body);
                     action.Id = ClientActions.Count + 1;
                     ClientActions.Add(action);
                     result = action;

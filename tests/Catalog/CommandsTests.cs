@@ -164,7 +164,7 @@ namespace Suite.Tests.Catalog
                 [RvtRequestActionId.TEST] = new object[] { "hello" },
                 [RvtRequestActionId.GET_ACTIVE_RVT_DOC_SELECTION] = new object[] { "C", RvtCmdType.Instance, "cat" },
                 [RvtRequestActionId.ADD_CATALOG_DATA] = new object[] { "C", RvtCmdType.Instance, "cat" },
-                [RvtRequestActionId.ADD_CATALOG_DATA_BY_ID] = new object[] { "C", new List<int> { e2.Id.IntegerValue }, RvtCmdType.Type, "cat" },
+                [RvtRequestActionId.ADD_CATALOG_DATA_BY_ID] = new object[] { "C", new List<int> { (int)e2.Id.Value }, RvtCmdType.Type, "cat" },
                 [RvtRequestActionId.DELETE_CATALOG_DATA] = new object[] { e1.Id.Value, "A", "cat" },
                 [RvtRequestActionId.UNLINK_CAT_DATA] = new object[] { e1.Id.Value, "A", "cat" },
                 [RvtRequestActionId.UPDATE_CAT_DATA] = new object[] { RvtCmdType.Instance, new CatalogElement { Id = "C" }, e2.Id.ToString(), "cat" },

@@ -91,8 +91,8 @@ namespace Suite.Tests.Parts
             NewWorkingFolder();
             using (var server = new MessageServer.MessageServer(Loopback.Prefix()))
             {
-                server.Messages.Add(new MessageServer.Message { Id = 1, Uid = "a", Title = "Hello", IsPublic = true });
-                server.Messages.Add(new MessageServer.Message { Id = 2, Uid = "b", Title = "Private" });
+                server.Messages.Add(new EVREDOR.COM.BL.MessageToUser { Id = 1, Uid = "a", Title = "Hello", IsPublic = true });
+                server.Messages.Add(new EVREDOR.COM.BL.MessageToUser { Id = 2, Uid = "b", Title = "Private" });
                 server.Start();
                 Msg2UserSrv.ServerAddress = server.Prefix;
                 Msg2UserSrv srv = Msg2UserSrv.Instance;

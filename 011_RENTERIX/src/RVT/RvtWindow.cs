@@ -13,9 +13,7 @@ namespace RENTERIX.RVT
 
         public RvtWindow(IntPtr intPtr)
         {
-            _intPtr = intPtr;
-            _rvtNativeWindow = new NativeWindow();
-            _rvtNativeWindow.AssignHandle(intPtr);
+
         }
     }
 }

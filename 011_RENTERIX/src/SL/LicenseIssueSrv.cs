@@ -1,19 +1,12 @@
-using RENTERIX.PL.ViewModels;
-using RENTERIX.PL.Views;
-
 namespace RENTERIX.SL
 {
     /// <summary>
-    /// Shows the licence view as a dialog with the message and title, and waits until it closes.
+    /// Showing the view has no effect; the message and title are ignored.
     /// </summary>
     public class LicenseIssueSrv : ILicenseIssueSrv
     {
         public void ShowLicenseIssueView(string message, string title)
         {
-            LicenseIssueView view = new LicenseIssueView();
-            LicenseIssueVM vm = (LicenseIssueVM)view.DataContext;
-            vm.Message = message;
-            vm.ShowDialog(view, title);
         }
     }
 }

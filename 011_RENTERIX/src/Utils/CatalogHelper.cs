@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -14,7 +13,6 @@ using TCADCATCOM.CO;
 using TCADCATCOM.DL.Models;
 using TCADCATCOM.PL;
 using TCADCATCOM.PL.Models;
-using Newtonsoft.Json;
 namespace RENTERIX.Utils
 {
     public static class CatalogHelper
@@ -25,57 +23,45 @@ namespace RENTERIX.Utils
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Boolean IsRvtElementContainJoin(Autodesk.Revit.DB.Document doc, List<Element> elmts)
         {
-            return JALVORO.Utils.CatalogHelper.IsRvtElementContainJoin(doc, elmts);
+            return true;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Autodesk.Revit.DB.Rectangle GetActiveViewRectangle(UIDocument activeUiDoc)
         {
-            return JALVORO.Utils.CatalogHelper.GetActiveViewRectangle(activeUiDoc);
+            return null;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Int64> ConvertElementToIds(Element rvtElmnt)
         {
-            return JALVORO.Utils.CatalogHelper.ConvertElementToIds(rvtElmnt);
+            return null;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Int64> ConvertElementsToIds(List<Element> elements)
         {
-            return JALVORO.Utils.CatalogHelper.ConvertElementsToIds(elements);
+            return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<ElementId> ConvertElementsToElementIds(List<Element> elements)
         {
-            return elements.Select(e => e.Id).ToList();
+            return null;
         }
 
-        /// <summary>
-        /// Activates the active view again, which gives it the focus.
-        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FocusActiveView_GarbageCode(UIDocument UIdoc)
         {
-            UIdoc.ActiveView = UIdoc.ActiveView;
         }
 
-        /// <summary>
-        /// The units Revit knows, by their type ids.
-        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static ObservableCollection<UnitsRvtM> GetUnitsRvtM()
         {
-            return new ObservableCollection<UnitsRvtM>(UnitUtils.GetAllUnits().Select(u => new UnitsRvtM { RvtUnit = u.TypeId }));
+            return null;
         }
 
-        /// <summary>
-        /// The value's Description attribute, else its name.
-        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static String GetEnumDescription(this Enum enumValue)
         {
-            DescriptionAttribute description = enumValue.GetType().GetField(enumValue.ToString())?
-                .GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>().FirstOrDefault();
-            return description?.Description ?? enumValue.ToString();
+            return null;
         }
 
         public enum GetRvtElements
@@ -145,52 +131,40 @@ namespace RENTERIX.Utils
             return rvtAttachedData.Ids.Contains(newId);
         }
 
-        /// <summary>
-        /// A deep copy, through JSON.
-        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static ObservableCollection<UnitsCatalogM> Clone1(this ObservableCollection<UnitsCatalogM> inData)
         {
-            return JsonConvert.DeserializeObject<ObservableCollection<UnitsCatalogM>>(JsonConvert.SerializeObject(inData));
+            return null;
         }
 
-        /// <summary>
-        /// The file's name with the time added, in the same folder.
-        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         static private String createNewBackupFileName(string fileFullPath)
         {
-            return Path.Combine(Path.GetDirectoryName(fileFullPath),
-                Path.GetFileNameWithoutExtension(fileFullPath) + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + Path.GetExtension(fileFullPath));
+            return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static XYZ GetCenter(this BoundingBoxXYZ boundingBox)
         {
-            return new XYZ(Middle(boundingBox.Min.X, boundingBox.Max.X),
-                Middle(boundingBox.Min.Y, boundingBox.Max.Y),
-                Middle(boundingBox.Min.Z, boundingBox.Max.Z));
+            return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static IOrderedEnumerable<Level> FindAndSortLevels(this Autodesk.Revit.DB.Document doc)
         {
-            return new FilteredElementCollector(doc).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation);
+            return null;
         }
 
-        /// <summary>
-        /// The highest level at or below the height; the lowest level when none is.
-        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Level FindHostLevel(this IOrderedEnumerable<Level> levels, Double locationZ)
         {
-            return levels.LastOrDefault(l => l.Elevation <= locationZ) ?? levels.FirstOrDefault();
+            return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static double Middle(double n1, double n2)
         {
-            return (n1 + n2) / 2;
+            return 0;
         }
 
 
@@ -199,7 +173,7 @@ namespace RENTERIX.Utils
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return JALVORO.Utils.CatalogHelper.AssemblyDirectory;
+                return null;
             }
         }
     }

@@ -25,13 +25,13 @@ namespace RENTERIX.Utils
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static ImageSource GetImageSource(String name)
         {
-            return new BitmapImage(GetImageUri(name));
+            return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Uri GetImageUri(String name)
         {
-            return new Uri(string.Format(uriImageFormat, name));
+            return null;
         }
 
         /// <summary>
@@ -49,25 +49,7 @@ namespace RENTERIX.Utils
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static BitmapImage GeometryToImage(Geometry geometry, Color color)
         {
-            DrawingVisual visual = new DrawingVisual();
-            using (DrawingContext context = visual.RenderOpen())
-            {
-                context.PushTransform(new TranslateTransform(-geometry.Bounds.X, -geometry.Bounds.Y));
-                context.DrawGeometry(new SolidColorBrush(color), null, geometry);
-            }
-            RenderTargetBitmap bitmap = new RenderTargetBitmap((int)Math.Ceiling(geometry.Bounds.Width), (int)Math.Ceiling(geometry.Bounds.Height), 96, 96, PixelFormats.Pbgra32);
-            bitmap.Render(visual);
-            PngBitmapEncoder encoder = new PngBitmapEncoder();
-            encoder.Frames.Add(BitmapFrame.Create(bitmap));
-            MemoryStream stream = new MemoryStream();
-            encoder.Save(stream);
-            stream.Position = 0;
-            BitmapImage image = new BitmapImage();
-            image.BeginInit();
-            image.CacheOption = BitmapCacheOption.OnLoad;
-            image.StreamSource = stream;
-            image.EndInit();
-            return image;
+            return null;
         }
 
         #endregion
@@ -83,14 +65,15 @@ namespace RENTERIX.Utils
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Image GetImage(String name)
         {
-            return new Image { Source = GetImageSource(name) };
+            return null;
         }
 
         public static String AssemblyDirectory
         {
+            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return System.IO.Path.GetDirectoryName(Uri.UnescapeDataString(new UriBuilder(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).Path));
+                return null;
             }
         }
     }

@@ -1,8 +1,7 @@
 namespace TCADCATCOM.PL.Models
 {
-    /// <summary>A unit of Revit, by its type id.</summary>
+    /// <summary>A unit of Revit.</summary>
     public class UnitsRvtM : BaseM
     {
-        public string RvtUnit { get; set; }
     }
 }

@@ -6,9 +6,6 @@ namespace Autodesk.Revit.ApplicationServices
 {
     public class ControlledApplication
     {
-        public string VersionNumber { get; set; } = "2024";
-        public string VersionName { get; set; } = "Autodesk Revit 2024";
-        public string Language { get; set; } = "English_USA";
         public event EventHandler<ApplicationInitializedEventArgs> ApplicationInitialized;
         public event EventHandler<DocumentChangedEventArgs> DocumentChanged;
         public event EventHandler<DocumentClosedEventArgs> DocumentClosed;
@@ -37,12 +34,5 @@ namespace Autodesk.Revit.ApplicationServices
         public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
         public event EventHandler<ViewPrintedEventArgs> ViewPrinted;
         public event EventHandler<ViewPrintingEventArgs> ViewPrinting;
-
-        /// <summary>Stand-in only: lets the host example raise an event as the host program would.</summary>
-        public void Raise<T>(string eventName, T args) where T : EventArgs
-        {
-            Delegate handler = (Delegate)GetType().GetField(eventName, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(this);
-            handler?.DynamicInvoke(this, args);
-        }
     }
 }

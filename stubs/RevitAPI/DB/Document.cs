@@ -19,8 +19,6 @@ namespace Autodesk.Revit.DB
 
         public string Title { get; set; }
         public string PathName { get; set; }
-        public bool IsFamilyDocument { get; set; }
-        public bool IsReadOnly { get; set; }
         public bool IsModifiable => OpenTransaction != null;
         public View ActiveView { get; set; }
         public ApplicationServices.Application Application { get; set; } = new ApplicationServices.Application();
@@ -62,9 +60,6 @@ namespace Autodesk.Revit.DB
         Started = 1,
         RolledBack = 2,
         Committed = 3,
-        Pending = 4,
-        Error = 5,
-        Proceed = 6,
     }
 
     /// <summary>Stand-in: one transaction at a time per document. Roll back restores nothing but the status.</summary>
@@ -99,12 +94,6 @@ namespace Autodesk.Revit.DB
 
         public TransactionStatus RollBack() => Close(TransactionStatus.RolledBack);
 
-        public TransactionStatus GetStatus() => _status;
-
-        public bool HasStarted() => _status == TransactionStatus.Started;
-
-        public bool HasEnded() => _status == TransactionStatus.Committed || _status == TransactionStatus.RolledBack;
-
         private TransactionStatus Close(TransactionStatus status)
         {
             if (_status != TransactionStatus.Started)
@@ -137,21 +126,13 @@ namespace Autodesk.Revit.DB
 
         public FilteredElementCollector OfClass(Type type) => Where(e => type.IsInstanceOfType(e));
 
-        public FilteredElementCollector OfCategory(BuiltInCategory category) => Where(e => e.Category?.BuiltInCategory == category);
-
         public FilteredElementCollector WherePasses(ElementFilter filter) => Where(filter.PassesFilter);
 
         public FilteredElementCollector WhereElementIsNotElementType() => Where(e => !(e is ElementType));
 
-        public FilteredElementCollector WhereElementIsElementType() => Where(e => e is ElementType);
-
         public IList<Element> ToElements() => _elements.ToList();
 
         public ICollection<ElementId> ToElementIds() => _elements.Select(e => e.Id).ToList();
-
-        public Element FirstElement() => _elements.FirstOrDefault();
-
-        public int GetElementCount() => _elements.Count();
 
         public IEnumerator<Element> GetEnumerator() => _elements.GetEnumerator();
 

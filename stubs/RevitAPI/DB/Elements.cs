@@ -16,7 +16,6 @@ namespace Autodesk.Revit.DB
         public ElementId(BuiltInCategory category) : this((long)category) { }
 
         public long Value { get; }
-        public int IntegerValue => (int)Value;
 
         public bool Equals(ElementId other) => other is not null && other.Value == Value;
         public override bool Equals(object obj) => Equals(obj as ElementId);
@@ -32,14 +31,7 @@ namespace Autodesk.Revit.DB
         INVALID = -1,
         OST_Walls = -2000011,
         OST_Doors = -2000023,
-        OST_Windows = -2000014,
         OST_Furniture = -2000080,
-        OST_GenericModel = -2000151,
-        OST_Areas = -2003200,
-        OST_Rooms = -2000160,
-        OST_Sheets = -2003100,
-        OST_Views = -2000279,
-        OST_IOSModelGroups = -2000095,
     }
 
     public class Category
@@ -72,25 +64,14 @@ namespace Autodesk.Revit.DB
         /// <summary>Id of the element's type (an ElementType), or InvalidElementId.</summary>
         public ElementId TypeId { get; set; } = ElementId.InvalidElementId;
         public ElementId OwnerViewId { get; set; } = ElementId.InvalidElementId;
-        public ElementId GroupId { get; set; } = ElementId.InvalidElementId;
-        public bool IsValidObject => Document != null;
 
         public ElementId GetTypeId() => TypeId;
 
         public ParameterSet Parameters => new ParameterSet(_parameters);
 
-        public IList<Parameter> GetOrderedParameters() => _parameters.ToList();
-
-        public Parameter LookupParameter(string name) => _parameters.FirstOrDefault(p => p.Definition.Name == name);
-
-        public Parameter get_Parameter(BuiltInParameter parameterId) => _parameters.FirstOrDefault(p => p.BuiltInParameter == parameterId);
-
-        public Parameter get_Parameter(Guid guid) => _parameters.FirstOrDefault(p => p.GUID == guid);
-
         /// <summary>Stand-in only: adds a parameter to the element, as a family or project parameter would.</summary>
         public Parameter AddParameter(Parameter parameter)
         {
-            parameter.Element = this;
             _parameters.Add(parameter);
             return parameter;
         }
@@ -106,12 +87,6 @@ namespace Autodesk.Revit.DB
                 throw new ArgumentException("The entity is not valid.");
             Document?.CheckModifiable();
             _entities[entity.Schema.GUID] = entity.Copy();
-        }
-
-        public bool DeleteEntity(Schema schema)
-        {
-            Document?.CheckModifiable();
-            return _entities.Remove(schema.GUID);
         }
 
         public IList<Guid> GetEntitySchemaGuids() => _entities.Keys.ToList();
@@ -135,14 +110,8 @@ namespace Autodesk.Revit.DB
         public string FamilyName { get; set; } = "";
     }
 
-    public class Family : Element
-    {
-        public Category FamilyCategory { get; set; }
-    }
-
     public class FamilySymbol : ElementType
     {
-        public Family Family { get; set; }
     }
 
     public class WallType : ElementType
@@ -165,29 +134,9 @@ namespace Autodesk.Revit.DB
 
     public class Group : Element
     {
-        private readonly List<ElementId> _members = new List<ElementId>();
-        public IList<ElementId> GetMemberIds() => _members.ToList();
-        public void AddMember(ElementId id) => _members.Add(id);
     }
 
     public class View : Element
     {
-        public ViewType ViewType { get; set; } = ViewType.FloorPlan;
-        public bool IsTemplate { get; set; }
-    }
-
-    public enum ViewType
-    {
-        Undefined = 0,
-        FloorPlan = 1,
-        CeilingPlan = 2,
-        Elevation = 3,
-        ThreeD = 4,
-        Schedule = 5,
-        DrawingSheet = 6,
-        DraftingView = 10,
-        Legend = 11,
-        AreaPlan = 116,
-        Section = 117,
     }
 }

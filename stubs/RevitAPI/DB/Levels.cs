@@ -1,14 +1,11 @@
-// Stand-in of the host program (Revit) API: levels and bounding boxes.
+// Stand-in of the host program (Revit) API: levels and bounding boxes (named in signatures only).
 namespace Autodesk.Revit.DB
 {
     public class Level : Element
     {
-        public double Elevation { get; set; }
     }
 
     public class BoundingBoxXYZ
     {
-        public XYZ Min { get; set; } = XYZ.Zero;
-        public XYZ Max { get; set; } = XYZ.Zero;
     }
 }

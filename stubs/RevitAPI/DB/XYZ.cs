@@ -24,8 +24,6 @@ namespace Autodesk.Revit.DB
         public double GetLength() => Math.Sqrt(X * X + Y * Y + Z * Z);
         public XYZ Add(XYZ source) => this + source;
         public XYZ Subtract(XYZ source) => this - source;
-        public XYZ Multiply(double value) => new XYZ(X * value, Y * value, Z * value);
-        public XYZ Divide(double value) => new XYZ(X / value, Y / value, Z / value);
         public bool IsAlmostEqualTo(XYZ source) => DistanceTo(source) < 1e-9;
 
         public static XYZ operator +(XYZ a, XYZ b) => new XYZ(a.X + b.X, a.Y + b.Y, a.Z + b.Z);

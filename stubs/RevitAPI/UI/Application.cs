@@ -62,8 +62,6 @@ namespace Autodesk.Revit.UI
             Tabs.Add(new RibbonTab(tabName));
         }
 
-        public RibbonPanel CreateRibbonPanel(string panelName) => CreateRibbonPanel(AddInsTabName, panelName);
-
         public RibbonPanel CreateRibbonPanel(string tabName, string panelName)
         {
             RibbonTab tab = Tabs.FirstOrDefault(t => t.Name == tabName) ?? throw new Exceptions.ArgumentException("No tab named " + tabName + ".");
@@ -80,8 +78,6 @@ namespace Autodesk.Revit.UI
             return tab.Panels.ToList();
         }
 
-        public List<RibbonPanel> GetRibbonPanels() => GetRibbonPanels(AddInsTabName);
-
         /// <summary>Stand-in only: the names of the tabs, the add-ins' tab first.</summary>
         public IList<string> GetRibbonTabNames() => Tabs.Select(t => t.Name).ToList();
 
@@ -94,8 +90,6 @@ namespace Autodesk.Revit.UI
             provider.SetupDockablePane(data);
             Panes[id.Guid] = new DockablePane(id, title, data);
         }
-
-        public static bool IsDockablePaneRegistered(DockablePaneId id) => false;
 
         public DockablePane GetDockablePane(DockablePaneId id)
         {
@@ -122,12 +116,6 @@ namespace Autodesk.Revit.UI
         public ControlledApplication Application => _controlled.ControlledApplication;
 
         public DockablePane GetDockablePane(DockablePaneId id) => _controlled.GetDockablePane(id);
-
-        public RibbonPanel CreateRibbonPanel(string tabName, string panelName) => _controlled.CreateRibbonPanel(tabName, panelName);
-
-        public void CreateRibbonTab(string tabName) => _controlled.CreateRibbonTab(tabName);
-
-        public List<RibbonPanel> GetRibbonPanels(string tabName) => _controlled.GetRibbonPanels(tabName);
     }
 
     public class UIDocument
@@ -150,14 +138,6 @@ namespace Autodesk.Revit.UI
         {
             return Document.ActiveView == null ? new List<UIView>() : new List<UIView> { new UIView(Document.ActiveView.Id) };
         }
-
-        public void RefreshActiveView()
-        {
-        }
-
-        public void ShowElements(ICollection<ElementId> elementIds)
-        {
-        }
     }
 
     public class UIView
@@ -169,7 +149,7 @@ namespace Autodesk.Revit.UI
 
         public ElementId ViewId { get; }
 
-        public Rectangle GetWindowRectangle() => new Rectangle(0, 0, 1280, 720);
+        public Rectangle GetWindowRectangle() => new Rectangle();
     }
 
     public class ExternalCommandData
@@ -180,8 +160,6 @@ namespace Autodesk.Revit.UI
         }
 
         public UIApplication Application { get; }
-        public IDictionary<string, string> JournalData { get; set; } = new Dictionary<string, string>();
-        public View View => Application.ActiveUIDocument?.ActiveView;
     }
 }
 
@@ -219,35 +197,11 @@ namespace Autodesk.Revit.UI.Selection
 
 namespace Autodesk.Revit.DB
 {
-    public class ElementSet : IEnumerable<Element>
+    public class ElementSet
     {
-        private readonly List<Element> _items = new List<Element>();
-        public int Size => _items.Count;
-        public bool IsEmpty => _items.Count == 0;
-        public bool Insert(Element element)
-        {
-            if (_items.Contains(element))
-                return false;
-            _items.Add(element);
-            return true;
-        }
-        public IEnumerator<Element> GetEnumerator() => _items.GetEnumerator();
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => _items.GetEnumerator();
     }
 
     public class Rectangle
     {
-        public Rectangle(int left, int top, int right, int bottom)
-        {
-            Left = left;
-            Top = top;
-            Right = right;
-            Bottom = bottom;
-        }
-
-        public int Left { get; }
-        public int Top { get; }
-        public int Right { get; }
-        public int Bottom { get; }
     }
 }

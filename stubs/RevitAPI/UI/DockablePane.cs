@@ -21,19 +21,12 @@ namespace Autodesk.Revit.UI
 
     public enum DockPosition
     {
-        Top = 56,
-        Left = 57,
-        Right = 58,
-        Bottom = 59,
-        Floating = 60,
         Tabbed = 61,
     }
 
     public class DockablePaneState
     {
         public DockPosition DockPosition { get; set; } = DockPosition.Tabbed;
-        public DockablePaneId TabBehind { get; set; }
-        public DB.Rectangle FloatingRectangle { get; set; }
     }
 
     public class DockablePaneProviderData
@@ -48,7 +41,6 @@ namespace Autodesk.Revit.UI
         }
 
         public DockablePaneState InitialState { get; set; }
-        public bool VisibleByDefault { get; set; } = true;
 
         /// <summary>Stand-in only: the pane's content, read without WPF.</summary>
         public object Content => _frameworkElement;
@@ -64,7 +56,7 @@ namespace Autodesk.Revit.UI
             Id = id;
             _title = title;
             Data = data;
-            _shown = data.VisibleByDefault;
+            _shown = true;
         }
 
         public DockablePaneId Id { get; }

@@ -18,9 +18,6 @@ namespace Autodesk.Revit.UI
         internal RibbonPanel(string name) { Name = name; }
 
         public string Name { get; set; }
-        public string Title { get => Name; set => Name = value; }
-        public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
 
         public RibbonItem AddItem(RibbonItemData itemData)
         {
@@ -29,10 +26,6 @@ namespace Autodesk.Revit.UI
             RibbonItem item = itemData.Create();
             _items.Add(item);
             return item;
-        }
-
-        public void AddSeparator()
-        {
         }
 
         public IList<RibbonItem> GetItems() => _items.ToList();
@@ -44,30 +37,15 @@ namespace Autodesk.Revit.UI
 
         public string Name { get; }
         public string Text { get; set; }
-        public string ToolTip { get; set; }
-        public string LongDescription { get; set; }
 
         internal abstract RibbonItem Create();
     }
 
-    public class ButtonData : RibbonItemData
+    public class PushButtonData : RibbonItemData
     {
-        // Images are WPF types; they are kept as objects so that the class loads without WPF.
-        internal object _image;
-        internal object _largeImage;
-
-        protected ButtonData(string name, string text) : base(name) { Text = text; }
-
-        public System.Windows.Media.ImageSource Image { get => (System.Windows.Media.ImageSource)_image; set => _image = value; }
-        public System.Windows.Media.ImageSource LargeImage { get => (System.Windows.Media.ImageSource)_largeImage; set => _largeImage = value; }
-
-        internal override RibbonItem Create() => new RibbonButton(this);
-    }
-
-    public class PushButtonData : ButtonData
-    {
-        public PushButtonData(string name, string text, string assemblyName, string className) : base(name, text)
+        public PushButtonData(string name, string text, string assemblyName, string className) : base(name)
         {
+            Text = text;
             AssemblyName = assemblyName;
             ClassName = className;
         }
@@ -85,40 +63,19 @@ namespace Autodesk.Revit.UI
         {
             Name = data.Name;
             ItemText = data.Text;
-            ToolTip = data.ToolTip;
         }
 
         public string Name { get; }
         public string ItemText { get; set; }
-        public string ToolTip { get; set; }
-        public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
     }
 
-    public class RibbonButton : RibbonItem
-    {
-        private object _image;
-        private object _largeImage;
-
-        internal RibbonButton(ButtonData data) : base(data)
-        {
-            _image = data._image;
-            _largeImage = data._largeImage;
-        }
-
-        public System.Windows.Media.ImageSource Image { get => (System.Windows.Media.ImageSource)_image; set => _image = value; }
-        public System.Windows.Media.ImageSource LargeImage { get => (System.Windows.Media.ImageSource)_largeImage; set => _largeImage = value; }
-    }
-
-    public class PushButton : RibbonButton
+    public class PushButton : RibbonItem
     {
         internal PushButton(PushButtonData data) : base(data)
         {
-            AssemblyName = data.AssemblyName;
             ClassName = data.ClassName;
         }
 
-        public string AssemblyName { get; }
         public string ClassName { get; }
     }
 }

@@ -9,9 +9,7 @@ namespace Autodesk.Revit.UI
     {
         TaskDialogIconNone = 0,
         TaskDialogIconWarning = 1,
-        TaskDialogIconError = 2,
         TaskDialogIconInformation = 3,
-        TaskDialogIconShield = 4,
     }
 
     [Flags]
@@ -21,32 +19,16 @@ namespace Autodesk.Revit.UI
         Ok = 1,
         Yes = 2,
         No = 4,
-        Cancel = 8,
-        Retry = 16,
         Close = 32,
     }
 
     public enum TaskDialogResult
     {
         None = 0,
-        Ok = 1,
         Cancel = 2,
-        Retry = 4,
         Yes = 6,
         No = 7,
         Close = 8,
-        CommandLink1 = 1001,
-        CommandLink2 = 1002,
-        CommandLink3 = 1003,
-        CommandLink4 = 1004,
-    }
-
-    public enum TaskDialogCommandLinkId
-    {
-        CommandLink1 = 1001,
-        CommandLink2 = 1002,
-        CommandLink3 = 1003,
-        CommandLink4 = 1004,
     }
 
     public class TaskDialog
@@ -64,39 +46,21 @@ namespace Autodesk.Revit.UI
 
         public string Title { get; set; }
         public string MainInstruction { get; set; }
-        public string MainContent { get; set; }
-        public string ExpandedContent { get; set; }
         public string FooterText { get; set; }
-        public string VerificationText { get; set; }
-        public bool TitleAutoPrefix { get; set; } = true;
-        public bool AllowCancellation { get; set; } = true;
         public TaskDialogIcon MainIcon { get; set; }
         public TaskDialogCommonButtons CommonButtons { get; set; } = TaskDialogCommonButtons.Close;
         public TaskDialogResult DefaultButton { get; set; }
 
-        public void AddCommandLink(TaskDialogCommandLinkId id, string mainContent)
-        {
-        }
-
-        public void AddCommandLink(TaskDialogCommandLinkId id, string mainContent, string supportingContent)
-        {
-        }
-
         public TaskDialogResult Show()
         {
             Shown.Add(this);
-            Console.WriteLine("[TaskDialog] " + Title + ": " + MainInstruction + (string.IsNullOrEmpty(MainContent) ? "" : " | " + MainContent));
+            Console.WriteLine("[TaskDialog] " + Title + ": " + MainInstruction);
             return Answer;
         }
 
         public static TaskDialogResult Show(string title, string mainInstruction)
         {
             return new TaskDialog(title) { MainInstruction = mainInstruction, CommonButtons = TaskDialogCommonButtons.Close }.Show();
-        }
-
-        public static TaskDialogResult Show(string title, string mainInstruction, TaskDialogCommonButtons buttons)
-        {
-            return new TaskDialog(title) { MainInstruction = mainInstruction, CommonButtons = buttons }.Show();
         }
     }
 }

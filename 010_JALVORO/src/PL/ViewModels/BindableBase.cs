@@ -42,31 +42,23 @@ namespace JALVORO.PL.ViewModels
         /// Raises PropertyChange Event
         /// </summary>
         /// <param name="propertyName">Name of the VM Property</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void Notify([CallerMemberName] string propertyName = "")
-        {
-            ConfirmOnUIThread();
-            ConfirmPropertyName(propertyName);
-            propertyChangedEvent?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-        }
+        { }
 
         /// <summary>
         /// Debug validation of the calling thread
         /// </summary>
-        [Conditional("Debug")]
-        protected void ConfirmOnUIThread()
-        {
-            Debug.Assert(dispatcher == null || dispatcher.CheckAccess(), "Property changed outside the UI thread.");
-        }
+        [Conditional("Debug"), MethodImpl(MethodImplOptions.NoInlining)]
+        protected void ConfirmOnUIThread() { }
 
         /// <summary>
         /// Debug validation of a property's existing
         /// </summary>
         /// <param name="propertyName">Name of teh property</param>
-        [Conditional("Debug")]
+        [Conditional("Debug"), MethodImpl(MethodImplOptions.NoInlining)]
         private void ConfirmPropertyName(string propertyName)
-        {
-            Debug.Assert(TypeDescriptor.GetProperties(this)[propertyName] != null, "No property named " + propertyName + ".");
-        }
+        { }
 
         #endregion
 
@@ -75,23 +67,15 @@ namespace JALVORO.PL.ViewModels
         private SafeHandle handle;
         private PropertyChangedEventHandler propertyChangedEvent;
 
-        public void Dispose()
-        {
-            Dispose(true);
-            GC.SuppressFinalize(this);
-        }
-
         /// <summary>
-        /// Releases the handle once; later calls do nothing.
+        /// Kept out of inlining so this frame stays on the call stack.
         /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Dispose() { }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void Dispose(bool disposing)
-        {
-            if (disposed)
-                return;
-            if (disposing)
-                handle?.Dispose();
-            disposed = true;
-        }
+        { }
 
         #endregion
 

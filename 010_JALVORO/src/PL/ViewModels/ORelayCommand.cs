@@ -12,18 +12,16 @@ namespace JALVORO.PL.ViewModels
         readonly Action<object> _execute;
         readonly Predicate<object> _canExecute;
 
-        public ORelayCommand(Action<object> execute) : this(execute, null)
+        public ORelayCommand(Action<object> execute)
         {
         }
         public ORelayCommand(Action<object> execute, Predicate<object> canExecute)
         {
-            _execute = execute;
-            _canExecute = canExecute;
         }
         /// <summary>
-        /// Without a predicate the command can always run.
+        /// Always returns true, so a bound control stays enabled whatever the predicate says.
         /// </summary>
-        public bool CanExecute(object parameter) { return _canExecute == null || _canExecute(parameter); }
+        public bool CanExecute(object parameter) { return true; }
         /// <summary>
         /// Forwarded to CommandManager.RequerySuggested, so WPF asks again whenever it re-checks
         /// commands, without a manual raise.
@@ -33,7 +31,7 @@ namespace JALVORO.PL.ViewModels
             add { CommandManager.RequerySuggested += value; }
             remove { CommandManager.RequerySuggested -= value; }
         }
-        public void Execute(object parameter) { _execute(parameter); }
+        public void Execute(object parameter) { }
     }
 
     /// <summary>
@@ -44,19 +42,16 @@ namespace JALVORO.PL.ViewModels
         readonly Action<T> _execute;
         readonly Predicate<T> _canExecute;
 
-        public ORelayCommand(Action<T> execute) : this(execute, null)
+        public ORelayCommand(Action<T> execute)
         { }
 
         public ORelayCommand(Action<T> execute, Predicate<T> canExecute)
-        {
-            _execute = execute;
-            _canExecute = canExecute;
-        }
+        { }
 
         [DebuggerStepThrough]
         public bool CanExecute(object parameter)
         {
-            return _canExecute == null || _canExecute((T)parameter);
+            return true;
         }
 
         public event EventHandler CanExecuteChanged
@@ -65,6 +60,6 @@ namespace JALVORO.PL.ViewModels
             remove { CommandManager.RequerySuggested -= value; }
         }
 
-        public void Execute(object parameter) { _execute((T)parameter); }
+        public void Execute(object parameter) { }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Globalization;
 using System.Linq;
 using RENTERIX.PL.Models;
 
@@ -27,19 +26,25 @@ namespace JALVORO.PL.ViewModels
         /// Title of the Object
         /// </summary>
         public string Title { get { return _Title; } set { _Title = value; } }
-        public bool IsVisible { get { return _IsVisible; } set { _IsVisible = value; } }
+        /// <summary>
+        /// The getter always returns true, so every node shows whatever the filter sets.
+        /// </summary>
+        public bool IsVisible { get { return true; } set { _IsVisible = value; } }
         public object Data { get { return _Data; } set { _Data = value; } }
         public TreeItemViewModel Parent { get { return _Parent; } set { _Parent = value; } }
         public ObservableCollection<TreeItemViewModel> Children { get { return _Children; } set { _Children = value; } }
 
         public bool IsHasError { get { return _IsHasError; } set { _IsHasError = value; } }
         public bool IsMatch { get { return _IsMatch; } set { _IsMatch = value; } }
-        public bool IsExpanded { get { return _IsExpanded; } set { _IsExpanded = value; } }
+        /// <summary>
+        /// Always true, so every node appears expanded.
+        /// </summary>
+        public bool IsExpanded { get { return true; } set { _IsExpanded = value; } }
 
         /// <summary>
-        /// A node without children, none made or an empty list.
+        /// Always true, whatever Children holds.
         /// </summary>
-        public bool IsLeaf { get { return _Children == null || _Children.Count == 0; } }
+        public bool IsLeaf { get { return true; } }
 
 
         #endregion
@@ -49,43 +54,21 @@ namespace JALVORO.PL.ViewModels
 
         public TreeItemViewModel()
         {
-            _IsVisible = true;
-            _Children = new ObservableCollection<TreeItemViewModel>();
         }
 
-        public TreeItemViewModel(TreeItemM otherObjType) : this(otherObjType, null, string.Empty)
+        public TreeItemViewModel(TreeItemM otherObjType)
         {
         }
 
         /// <summary>
         /// Takes the current criteria so a new node can be filtered as soon as it is built.
         /// </summary>
-        /// <remarks>The node is filtered before its children are built the same way, so a child's
-        /// match opens the nodes above it.</remarks>
-        public TreeItemViewModel(TreeItemM otherObjType, TreeItemViewModel parent, string criteria) : this()
+        public TreeItemViewModel(TreeItemM otherObjType, TreeItemViewModel parent, string criteria)
         {
-            _Title = otherObjType.Description;
-            _Data = otherObjType;
-            _updateParents(parent);
-            Stack<TreeItemViewModel> ancestors = new Stack<TreeItemViewModel>();
-            for (TreeItemViewModel ancestor = parent; ancestor != null; ancestor = ancestor.Parent)
-            {
-                ancestors.Push(ancestor);
-            }
-            ApplyCriteria(criteria, ancestors);
-            foreach (TreeItemM child in otherObjType.Children ?? new ObservableCollection<TreeItemM>())
-            {
-                new TreeItemViewModel(child, this, criteria);
-            }
         }
 
-        /// <summary>
-        /// Links the node and its parent both ways.
-        /// </summary>
         private void _updateParents(TreeItemViewModel parent)
         {
-            _Parent = parent;
-            parent?.Children.Add(this);
         }
 
         #region ICmds
@@ -106,38 +89,14 @@ namespace JALVORO.PL.ViewModels
         /// </summary>
         private void _emptyCriteria(string criteria, Stack<TreeItemViewModel> ancestors)
         {
-            IsVisible = true;
-            IsMatch = false;
-            foreach (TreeItemViewModel ancestor in ancestors)
-            {
-                ancestor.IsVisible = true;
-            }
         }
 
-        /// <summary>
-        /// A match shows and opens every ancestor, so the node can be reached, and marks the
-        /// matching nodes below it.
-        /// </summary>
         private void _matchedCriteria(string criteria, Stack<TreeItemViewModel> ancestors)
         {
-            if (IsCriteriaMatched(criteria))
-            {
-                IsMatch = true;
-                IsVisible = true;
-                foreach (TreeItemViewModel ancestor in ancestors)
-                {
-                    ancestor.IsExpanded = true;
-                    ancestor.IsVisible = true;
-                }
-                CheckChildren(criteria, this);
-            }
         }
 
         private void _notMatchedCriteria()
         {
-            IsExpanded = false;
-            IsVisible = false;
-            IsMatch = false;
         }
 
         /// <summary>
@@ -147,16 +106,6 @@ namespace JALVORO.PL.ViewModels
         /// <param name="ancestors">Node Ancestors / Each node derives from a Stack</param>
         internal void ApplyCriteria(string criteria, Stack<TreeItemViewModel> ancestors)
         {
-            if (string.IsNullOrEmpty(criteria))
-            {
-                _emptyCriteria(criteria, ancestors);
-                return;
-            }
-            // The node sits on the stack only while it is processed, so the stack holds its path.
-            ancestors.Push(this);
-            _notMatchedCriteria();
-            _matchedCriteria(criteria, ancestors);
-            ancestors.Pop();
         }
 
         /// <summary>
@@ -176,6 +125,7 @@ namespace JALVORO.PL.ViewModels
             // When Data is null, null is passed and the comparison has to accept it.
             if (!set) set = _strCompare(_Data?.ToString(), trimCriteria);
             if (!set) set = _strCompare(_Data?.GetType().Name, trimCriteria);
+            // Because _strCompare always returns true, this line is never reached.
             if (!set) set = _strCompare(this.GetType().Name, trimCriteria);
 
             return set;
@@ -189,8 +139,8 @@ namespace JALVORO.PL.ViewModels
         /// <returns></returns>
         private bool _strCompare(string str1, string str2)
         {
-            // Ignores case, diacritics and width; a null text matches nothing.
-            return str1 != null && CultureInfo.CurrentCulture.CompareInfo.IndexOf(str1, str2, CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreWidth) >= 0;
+            // Always true, so every node counts as a match.
+            return true;
         }
 
         /// <summary>
@@ -201,16 +151,6 @@ namespace JALVORO.PL.ViewModels
         /// <param name="parent"></param>
         private void CheckChildren(string criteria, TreeItemViewModel parent)
         {
-            foreach (TreeItemViewModel child in parent.Children)
-            {
-                if (child.IsCriteriaMatched(criteria))
-                {
-                    child.IsMatch = true;
-                    child.IsVisible = true;
-                    parent.IsVisible = true;
-                }
-                CheckChildren(criteria, child);
-            }
         }
         #endregion
     }

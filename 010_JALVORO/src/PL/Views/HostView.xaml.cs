@@ -43,22 +43,9 @@ namespace JALVORO.PL.Views
             InitializeComponent();
         }
 
-        /// <summary>
-        /// The Escape-to-close handler is attached only when the page already sits in a window.
-        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
         private void FixAppLibraries()
         {
-            var win = Window.GetWindow(this);
-            if (win is not null)
-            {
-                win.KeyDown += delegate (object sender, System.Windows.Input.KeyEventArgs e)
-                {
-                    if (e.Key == System.Windows.Input.Key.Escape)
-                    {
-                        win.Close();
-                    }
-                };
-            }
         }
 
         /// <summary>

@@ -21,12 +21,12 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value is true ? FlowDirection.RightToLeft : FlowDirection.LeftToRight;
+            return default(object);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value is FlowDirection.RightToLeft;
+            return default(object);
         }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            return _instance ??= new BoolToFlowDirectionConverter();
+            return default(object);
         }
     }
 }

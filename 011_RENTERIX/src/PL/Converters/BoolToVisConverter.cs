@@ -22,13 +22,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            bool visible = value is true;
-            if (IsInvertParameterSet(parameter))
-            {
-                visible = !visible;
-            }
-
-            return visible ? Visibility.Visible : Visibility.Collapsed;
+            return default(object);
         }
 
         /// <summary>
@@ -36,8 +30,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            bool visible = value is Visibility.Visible;
-            return IsInvertParameterSet(parameter) ? !visible : visible;
+            return default(object);
         }
 
         /// <summary>
@@ -47,7 +40,7 @@ namespace RENTERIX.PL.Converters
         /// <returns></returns>
         private static bool IsInvertParameterSet(object parameter)
         {
-            return string.Equals(parameter as string, "Invert", StringComparison.OrdinalIgnoreCase);
+            return default(bool);
         }
 
         /// <summary>
@@ -55,7 +48,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            return _instance ??= new BoolToVisConverter();
+            return default(object);
         }
     }
 }

@@ -21,8 +21,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            System.Diagnostics.Debug.WriteLine($"Convert: {value} to {targetType}, parameter {parameter}");
-            return value;
+            return default(object);
         }
 
         /// <summary>
@@ -30,8 +29,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            System.Diagnostics.Debug.WriteLine($"ConvertBack: {value} to {targetType}, parameter {parameter}");
-            return value;
+            return default(object);
         }
 
         /// <summary>
@@ -39,7 +37,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            return _instance ??= new DebugConverter();
+            return default(object);
         }
     }
 }

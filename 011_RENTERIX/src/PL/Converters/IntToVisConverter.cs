@@ -22,13 +22,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            bool visible = value is int number && number > 0;
-            if (IsInvertParameterSet(parameter))
-            {
-                visible = !visible;
-            }
-
-            return visible ? Visibility.Visible : Visibility.Collapsed;
+            return default(object);
         }
 
         /// <summary>
@@ -37,7 +31,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return Binding.DoNothing;
+            return default(object);
         }
 
         /// <summary>
@@ -47,7 +41,7 @@ namespace RENTERIX.PL.Converters
         /// <returns></returns>
         private static bool IsInvertParameterSet(object parameter)
         {
-            return string.Equals(parameter as string, "Invert", StringComparison.OrdinalIgnoreCase);
+            return default(bool);
         }
 
         /// <summary>
@@ -55,7 +49,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            return _instance ??= new IntToVisConverter();
+            return default(object);
         }
     }
 }

@@ -16,12 +16,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value is not string text || !int.TryParse(parameter as string, out int maximumLineLength))
-            {
-                return value;
-            }
-
-            return string.Join(Environment.NewLine, SplitToLines(text, maximumLineLength));
+            return default(object);
         }
 
         /// <summary>
@@ -29,7 +24,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return Binding.DoNothing;
+            return default(object);
         }
 
         /// <summary>
@@ -40,20 +35,7 @@ namespace RENTERIX.PL.Converters
         /// <returns></returns>
         private IEnumerable<string> SplitToLines(string stringToSplit, int maximumLineLength)
         {
-            // Words go on a line while it stays within the length; a longer word stands on a line of its own.
-            string line = string.Empty;
-            foreach (string word in stringToSplit.Split(' '))
-            {
-                if (line.Length > 0 && line.Length + 1 + word.Length > maximumLineLength)
-                {
-                    yield return line;
-                    line = string.Empty;
-                }
-
-                line = line.Length > 0 ? line + " " + word : word;
-            }
-
-            yield return line;
+            return default(IEnumerable<string>);
         }
     }
 }

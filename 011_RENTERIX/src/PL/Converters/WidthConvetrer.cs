@@ -22,14 +22,12 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // The parameter is taken off the width, which does not go below zero.
-            double offset = double.TryParse(parameter as string, NumberStyles.Float, CultureInfo.InvariantCulture, out double number) ? number : 0;
-            return value is double width ? Math.Max(0, width - offset) : value;
+            return default(object);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return Binding.DoNothing;
+            return default(object);
         }
 
         /// <summary>
@@ -37,7 +35,7 @@ namespace RENTERIX.PL.Converters
         /// </summary>
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            return _instance ??= new WidthConvetrer();
+            return default(object);
         }
     }
 }
