@@ -2,6 +2,8 @@
 // Keeps messages, their view counts, the clients' posted data and client actions in memory (in the
 // client's own models where it has them), and answers the calls the client makes:
 //   GET  api/messages                  all messages
+//   GET  api/messages/public           the public messages
+//   GET  api/message/appUserId={user}&msgId={id}  the message of that id (404 when none)
 //   POST api/messages/public2          the public messages (the body is the client's data, kept)
 //   GET  api/messages/viewscount/{id}  counts one view of a message; true when the message exists
 //   POST api/client/postclientaction   keeps one client action
@@ -84,6 +86,17 @@ namespace MessageServer
                     result = "online";
                 else if (path == "api/messages" && request.HttpMethod == "GET")
                     result = Messages;
+                else if (path == "api/messages/public" && request.HttpMethod == "GET")
+                    result = Messages.Where(m => m.IsPublic).ToList();
+                else if (path.StartsWith("api/message/") && request.HttpMethod == "GET")
+                {
+                    // The client joins its ids into the path, not the query.
+                    string msgId = Uri.UnescapeDataString(path.Substring("api/message/".Length)).Split('&')
+                        .Select(pair => pair.Split('=')).FirstOrDefault(pair => pair[0] == "msgid" && pair.Length == 2)?[1];
+                    result = Messages.FirstOrDefault(m => m.Id.ToString() == msgId);
+                    if (result == null)
+                        status = 404;
+                }
                 else if (path == "api/messages/public2" && request.HttpMethod == "POST")
                 {
                     ClientData client = JsonConvert.DeserializeObject<ClientData>(body);

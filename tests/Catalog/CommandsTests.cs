@@ -141,7 +141,7 @@ namespace Suite.Tests.Catalog
         [InlineData(RvtRequestActionId.NONE, "-|A,B|-|-", null)]
         [InlineData((RvtRequestActionId)99, "-|A,B|-|-", null)]
         [InlineData(RvtRequestActionId.TEST, "-|A,B|-|-", "hello")]
-        [InlineData(RvtRequestActionId.GET_ACTIVE_RVT_DOC_SELECTION, "-|A,B,C|C|-", "Can not add catalog id C to group g")]
+        [InlineData(RvtRequestActionId.GET_ACTIVE_RVT_DOC_SELECTION, "-|A,B|-|-", "e1,e2,g")]
         [InlineData(RvtRequestActionId.ADD_CATALOG_DATA, "-|A,B,C|C|-", "Can not add catalog id C to group g")]
         [InlineData(RvtRequestActionId.ADD_CATALOG_DATA_BY_ID, "C|A,B|-|-", null)]
         [InlineData(RvtRequestActionId.DELETE_CATALOG_DATA, "-|B|-|-", null)]
@@ -162,7 +162,6 @@ namespace Suite.Tests.Catalog
             object[] args = new Dictionary<RvtRequestActionId, object[]>
             {
                 [RvtRequestActionId.TEST] = new object[] { "hello" },
-                [RvtRequestActionId.GET_ACTIVE_RVT_DOC_SELECTION] = new object[] { "C", RvtCmdType.Instance, "cat" },
                 [RvtRequestActionId.ADD_CATALOG_DATA] = new object[] { "C", RvtCmdType.Instance, "cat" },
                 [RvtRequestActionId.ADD_CATALOG_DATA_BY_ID] = new object[] { "C", new List<int> { (int)e2.Id.Value }, RvtCmdType.Type, "cat" },
                 [RvtRequestActionId.DELETE_CATALOG_DATA] = new object[] { e1.Id.Value, "A", "cat" },
@@ -175,9 +174,10 @@ namespace Suite.Tests.Catalog
             List<object> result = Request(Open(doc, e1, e2, g), id, args);
 
             Assert.Equal(dataAfter, string.Join("|", new FilteredElementCollector(doc).Where(e => !(e is View)).OrderBy(e => e.Id).Select(Data)));
-            Assert.Equal(output, Shown(shown) ?? (result?.Single() is SelectedCatalogTreeViewItem items
+            string Listed(object item) => item is SelectedCatalogTreeViewItem items
                 ? string.Join(",", items.SelectedTreeViewItems.Select(i => i.Id + "@" + doc.GetElement(new ElementId(long.Parse(i.Value))).Name))
-                : null));
+                : ((Dictionary<string, string>)item)["Name"];
+            Assert.Equal(output, Shown(shown) ?? (result == null ? null : string.Join(",", result.Select(Listed))));
         }
 
         private class PaneView : IDockablePaneProvider

@@ -108,7 +108,9 @@ namespace Suite.Tests.Parts
 
                 srv.CreateClientAction(new AppClientM { ClientUid = "c1", ClientEmail = "c@d.e" }, "Opened").Wait();
                 Assert.Equal(("c1", "Opened", "c@d.e"), (server.ClientActions[0].ClientUid, server.ClientActions[0].ActionName, server.ClientActions[0].Email));
-                Assert.Null(srv.GetMessage("c1", "1").Result);
+                Assert.Equal("Hello", srv.GetMessage("client-42", "1").Result.Title);
+                Assert.Null(srv.GetMessage("client-42", "9").Result);
+                Assert.Equal(new[] { "a" }, srv.GetPublicMessagesAsync_OLD().Result.Select(m => m.Uid));
             }
         }
     }

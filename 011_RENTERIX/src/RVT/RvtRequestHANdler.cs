@@ -55,6 +55,8 @@ namespace RENTERIX.RVT
                     cmds.ExportSelectedElements(uiapp, this);
                     break;
                 case RvtRequestActionId.GET_ACTIVE_RVT_DOC_SELECTION:
+                    cmds.Test2Cmd(uiapp, this);
+                    break;
                 case RvtRequestActionId.ADD_CATALOG_DATA:
                     cmds.UpdateCatalogData(uiapp, this);
                     break;
