@@ -91,7 +91,7 @@ namespace MessageServer
                 else if (path.StartsWith("api/message/") && request.HttpMethod == "GET")
                 {
                     // The client joins its ids into the path, not the query.
-                    string msgId = Uri.UnescapeDataString(path.Substring("api/message/".Length)).Split('&')
+                    string msgId = path.Substring("api/message/".Length).Split('&')
                         .Select(pair => pair.Split('=')).FirstOrDefault(pair => pair[0] == "msgid" && pair.Length == 2)?[1];
                     result = Messages.FirstOrDefault(m => m.Id.ToString() == msgId);
                     if (result == null)

@@ -174,10 +174,11 @@ namespace Suite.Tests.Catalog
             List<object> result = Request(Open(doc, e1, e2, g), id, args);
 
             Assert.Equal(dataAfter, string.Join("|", new FilteredElementCollector(doc).Where(e => !(e is View)).OrderBy(e => e.Id).Select(Data)));
-            string Listed(object item) => item is SelectedCatalogTreeViewItem items
+            Assert.Equal(output, Shown(shown) ?? (result?.FirstOrDefault() is Dictionary<string, string>
+                ? string.Join(",", result.Cast<Dictionary<string, string>>().Select(p => p["Name"]))
+                : result?.Single() is SelectedCatalogTreeViewItem items
                 ? string.Join(",", items.SelectedTreeViewItems.Select(i => i.Id + "@" + doc.GetElement(new ElementId(long.Parse(i.Value))).Name))
-                : ((Dictionary<string, string>)item)["Name"];
-            Assert.Equal(output, Shown(shown) ?? (result == null ? null : string.Join(",", result.Select(Listed))));
+                : null));
         }
 
         private class PaneView : IDockablePaneProvider
