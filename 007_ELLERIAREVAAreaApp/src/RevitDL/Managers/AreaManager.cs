@@ -173,7 +173,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
             // The first area stands for the whole selection in the dialog. Its stored data is
             // reloaded so the dialog opens with the saved values. The list must not be empty.
             var areaModel = areaModels.First();
-            GetAreaModelSavedData(areaModel);
+            UpdateAreaData(areaModel, GetAreaModelSavedData(areaModel));
 
             var resDialog = ShowAreaSetDialog(areaModel, currMuniType);
             if (resDialog)
@@ -692,7 +692,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                         resMuniType = AAreaProjMuniType.Jerusalem;
                         AreaCodeModel usJerus = AAreaBrowserVM.CodesJerusalem.GetCodeModel(uCode1);
                         AreaCodeModel uspJerus = AAreaBrowserVM.CodesJerusalem.GetCodeModel(uCode2);
-                        var attModelJerus = model.AttachedData as AreaCommonModel;
+                        var attModelJerus = model.AttachedData as AreaJerusalemModel;
                         if (usJerus.Code != emptyCode)
                         {
                             attModelJerus.UsageType = usJerus;
@@ -708,7 +708,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                         resMuniType = AAreaProjMuniType.TelAviv;
                         AreaCodeModel usTA = AAreaBrowserVM.CodesTelAviv.GetCodeModel(uCode1);
                         AreaCodeModel uspTA = AAreaBrowserVM.CodesTelAviv.GetCodeModel(uCode2);
-                        var attModelTA = model.AttachedData as AreaCommonModel;
+                        var attModelTA = model.AttachedData as AreaTelAvivModel;
                         if (usTA.Code != emptyCode)
                         {
                             attModelTA.UsageType = usTA;
@@ -780,8 +780,6 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                 if (!string.IsNullOrEmpty(strDataOldVer))
                 {
                     strData = strDataOldVer;
-                    // The older store is cleared before anything is written to the new one.
-                    RvtElementData.DataStoreVer1_2.RemoveData(Doc, areaElementId);
 
                     if (strData.StartsWith(SchemaCommon.NameMuniCommon))
                     {
@@ -789,19 +787,19 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                         // When Common data moves into a Tel Aviv project, each usage is matched by
                         // the first five characters of its name. For example, a name starting with
                         // "Dwell" takes the first Tel Aviv entry whose name starts with "Dwell".
-                        // With no match the usage keeps the new model's default. Names shorter
-                        // than five characters make Substring throw.
+                        // With no match the usage keeps the new model's default. A name shorter
+                        // than five characters is matched as a whole.
                         if (muniType == AAreaProjMuniType.TelAviv)
                         {
                             var telAzvivModel = new AreaTelAvivModel();
                             var codesTA = AAreaBrowserVM.CodesTelAviv.AAreaSettingsCollection
-                                .Where(x => x.Name.StartsWith(dataCommon.UsageType.Name.Substring(0, 5)));
+                                .Where(x => x.Name.StartsWith(dataCommon.UsageType.Name.Substring(0, Math.Min(5, dataCommon.UsageType.Name.Length))));
                             if (codesTA.Count() > 0)
                             {
                                 telAzvivModel.UsageType = codesTA.First();
                             }
                             var codesPrevTA = AAreaBrowserVM.CodesTelAviv.AAreaSettingsCollection
-                                .Where(x => x.Name.StartsWith(dataCommon.UsageTypePrev.Name.Substring(0, 5)));
+                                .Where(x => x.Name.StartsWith(dataCommon.UsageTypePrev.Name.Substring(0, Math.Min(5, dataCommon.UsageTypePrev.Name.Length))));
                             if (codesPrevTA.Count() > 0)
                             {
                                 telAzvivModel.UsageTypePrev = codesPrevTA.First();
@@ -834,6 +832,8 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
 
 
                     }
+                    // The older store is cleared only after the new one is written.
+                    RvtElementData.DataStoreVer1_2.RemoveData(Doc, areaElementId);
 
                 }
             }
@@ -885,7 +885,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         {
             var model = new AAreaAreaModel();
             model.RvtId = area.Id.IntegerValue;
-            model.Name = area.LookupParameter(BuiltInParameter.LEVEL_NAME.ToString()).AsString();
+            model.Name = area.get_Parameter(BuiltInParameter.ROOM_NAME).AsString();
             model.IsVisible = true;
             // Parent must be set before the next two calls, because both reach the project root
             // through GetAAreaProjectRoot to choose the scheme.
@@ -915,9 +915,9 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
             }
             else
             {
-                if (model.AttachedData is AreaPlanJerusalemModel)
+                if (model.AttachedData is AreaJerusalemModel)
                 {
-                    if ((model.AttachedData as AreaPlanJerusalemModel).IsValid().Count > 0)
+                    if ((model.AttachedData as AreaJerusalemModel).IsValid().Count > 0)
                     {
                         model.IsHasError = true;
                     }

@@ -1359,7 +1359,7 @@ public class ExportManager
     }
 
     /// <summary>
-    /// Returns true only when the string contains an http, https or ftp scheme prefix; null or
+    /// Returns true unless the string contains an http, https or ftp scheme prefix; null or
     /// empty gives false.
     /// </summary>
     private bool IsLocalPath(string path)
@@ -1368,7 +1368,7 @@ public class ExportManager
         if (string.IsNullOrEmpty(path))
             return ans;
         Regex urlCheck = new Regex(@"((http|ftp|https):\/\/)");
-        if(urlCheck.Matches(path).Count > 0)
+        if(urlCheck.Matches(path).Count == 0)
             ans = true;
         return ans;
     }

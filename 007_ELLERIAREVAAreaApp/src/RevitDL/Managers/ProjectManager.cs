@@ -313,19 +313,36 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                     case AppMuniType.Jerusalem:
                         //
                         ProjJerusalemModel projJerusalemModel = new ProjJerusalemModel();
-                        projJerusalemModel.ProjName = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_015).GetDataAsString();
-                        projJerusalemModel.Elevation = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_016).GetDataAsString();
-                        projJerusalemModel.LotArea = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_014).GetDataAsDouble().ToString();
-                        projJerusalemModel.Scale = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_013).GetDataAsInt32().ToString();
-                        projJerusalemModel.BuildingHeight = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_017).GetDataAsString();
-                        projJerusalemModel.CoordinateX = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_018).GetDataAsString();
-                        projJerusalemModel.CoordinateY = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_019).GetDataAsString();
+                        // As for the common type, a missing key keeps the model's default value.
+                        var projNameJ = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_015);
+                        if (projNameJ != null)
+                            projJerusalemModel.ProjName = projNameJ.GetDataAsString();
+                        var elevationJ = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_016);
+                        if (elevationJ != null)
+                            projJerusalemModel.Elevation = elevationJ.GetDataAsString();
+                        var lotAreaJ = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_014);
+                        if (lotAreaJ != null)
+                            projJerusalemModel.LotArea = lotAreaJ.GetDataAsDouble().ToString();
+                        var scaleJ = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_013);
+                        if (scaleJ != null)
+                            projJerusalemModel.Scale = scaleJ.GetDataAsInt32().ToString();
+                        var buildingHeightJ = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_017);
+                        if (buildingHeightJ != null)
+                            projJerusalemModel.BuildingHeight = buildingHeightJ.GetDataAsString();
+                        var coordinateXJ = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_018);
+                        if (coordinateXJ != null)
+                            projJerusalemModel.CoordinateX = coordinateXJ.GetDataAsString();
+                        var coordinateYJ = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_019);
+                        if (coordinateYJ != null)
+                            projJerusalemModel.CoordinateY = coordinateYJ.GetDataAsString();
                         project.AttachedData = projJerusalemModel;
                         break;
                     case AppMuniType.TelAviv:
                         //
                         ProjTelAvivModel projTelAvivModel = new ProjTelAvivModel();
-                        projTelAvivModel.Scale = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_013).GetDataAsInt32().ToString();
+                        var scaleTA = RvtElementData.GetDataFieldByKey(myDataFields, Properties.Resources.RVT_DATA_KEY_013);
+                        if (scaleTA != null)
+                            projTelAvivModel.Scale = scaleTA.GetDataAsInt32().ToString();
                         project.AttachedData = projTelAvivModel;
                         break;
                 }
@@ -389,8 +406,6 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                 {
                     xmlData = tempData;
                     //
-                    DataStoreVer1_2.RemoveData(Doc, treeItemModel.RvtId);
-                    //
                     if (xmlData.StartsWith(Properties.Resources.PROJ_FIX_CMN))
                     {
                         // The leading text of the XML identifies which municipality model it
@@ -408,6 +423,8 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                     // The XML is saved as read, even when no prefix matched and AttachedData was
                     // left unchanged.
                     DataStoreVer2.SaveData(Doc, treeItemModel.RvtId, xmlData);
+                    // The older store is cleared only after the new one is written.
+                    DataStoreVer1_2.RemoveData(Doc, treeItemModel.RvtId);
                 }
             }
         }
