@@ -82,9 +82,9 @@ namespace Suite.Tests.Parts
             File.WriteAllText(Path.Combine(root, "files", "a.txt"), "");
             try
             {
-                Assert.Equal(3, DirAndFiles.GetTopDirs(root).Count);
-                Assert.Equal(new[] { "files", "nested" }, DirAndFiles.GetTopDirs(root, "*.txt", true).Select(d => d.Name).OrderBy(n => n));
-                Assert.Equal("files", DirAndFiles.GetTopDirs(Path.Combine(root, "files"), "*", true).Single().Name);
+                Assert.Equal(3, DirAndFiles.GetTopDirs(root, "*", true).Count);
+                Assert.Equal(new[] { "files", "nested" }, DirAndFiles.GetTopDirs(root, "*.txt").Select(d => d.Name).OrderBy(n => n));
+                Assert.Equal("files", DirAndFiles.GetTopDirs(Path.Combine(root, "files")).Single().Name);
             }
             finally { Directory.Delete(root, true); }
         }

@@ -28,7 +28,8 @@ namespace ELLERIA.MT.WpfFramework.Helpers
 
                 enc.Frames.Add(BitmapFrame.Create(bitmapsource));
                 enc.Save(outStream);
-                bitmap = new System.Drawing.Bitmap(outStream);
+                using (var streamBitmap = new System.Drawing.Bitmap(outStream))
+                    bitmap = new System.Drawing.Bitmap(streamBitmap);
             }
             return bitmap;
 
@@ -68,7 +69,7 @@ namespace ELLERIA.MT.WpfFramework.Helpers
             }
 
             // The pixel size is truncated, so a size of 31.7 gives a 31x31 bitmap.
-            var target = new RenderTargetBitmap((int)size, (int)size, origin.DpiX, origin.DpiY, PixelFormats.Pbgra32);
+            var target = new RenderTargetBitmap((int)size, (int)size, 96, 96, PixelFormats.Pbgra32);
             target.Render(visual);
             return target;
         }

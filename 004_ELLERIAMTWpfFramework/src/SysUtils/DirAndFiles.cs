@@ -17,10 +17,10 @@ namespace ELLERIA.MT.WpfFramework.SysUtils
             var rootDir = new DirectoryInfo(rootPath);
             var subDirs = rootDir.GetDirectories();
 
-            // With includeEmpty false, every direct subfolder is returned unchecked. With true, a
+            // With includeEmpty true, every direct subfolder is returned unchecked. With false, a
             // root without subfolders returns itself. Otherwise the root is listed if it has
             // matching files, and each subfolder if it has matching files or any subfolder.
-            if (!includeEmpty)
+            if (includeEmpty)
                 return new List<DirectoryInfo>(subDirs);
 
             if (subDirs.Length == 0)

@@ -78,7 +78,7 @@ namespace ELLERIA.MT.WpfFramework.ViewModels
                     // Notify returns and in posting order.
                     dispatch.BeginInvoke((Action)(() =>
                     {
-                        this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));//DataContext很可能不是这个窗体的，所以不好处理
+                        this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));//DataContext很可能不是这个窗体的，所以不好处理
                     }));
                 }
                 else
