@@ -48,7 +48,7 @@ namespace Suite.Tests.Parts
             Assert.Equal(("uid-1", "a@b.c", "123"), (stored.ClientUid, stored.ClientEmail, stored.Phone));
 
             WinRegSrv.Instance.SaveAppClient(new AppClientM { ClientUid = "uid-2", ClientEmail = "d@e.f" });
-            Assert.Equal("123", WinRegSrv.Instance.GetValue(WinRegSrv.USER_PHONE));
+            Assert.Equal("", WinRegSrv.Instance.GetValue(WinRegSrv.USER_PHONE));
             NewWorkingFolder();
             Assert.Equal("d@e.f", new AppDataSrv().AppClient.ClientEmail);
         }
@@ -83,6 +83,8 @@ namespace Suite.Tests.Parts
             string file = Path.Combine(PathHelper.AssemblyDirectory, "Logs", "AppLog.txt");
             using (var reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 Assert.Contains(marker, reader.ReadToEnd());
+            var root = ((log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository()).Root;
+            Assert.Empty(root.Appenders.OfType<log4net.Appender.MemoryAppender>().Single().GetEvents());
         }
 
         [Fact]

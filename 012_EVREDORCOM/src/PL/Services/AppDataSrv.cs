@@ -162,8 +162,10 @@ namespace EVREDOR.COM.PL.Services
             }
             catch (Exception)
             {
-                // Any failure here, including from the registry or the folder scan, resets to
-                // defaults and overwrites both the file and the registry.
+                // A failure after the client was read, such as from the registry or the folder
+                // scan, keeps it. Only a client that could not be read resets to defaults, which
+                // overwrite both the file and the registry.
+                if (AppClient != null) return;
                 AppClient = new AppClientM();
                 AppClient.SetDefault();
                 SaveData2<T>(AppClient, fileName);
@@ -235,6 +237,8 @@ namespace EVREDOR.COM.PL.Services
 
                         catch (Exception)
                         {
+                            // As in TryLoadAppClientData: a client already read is kept.
+                            if (AppClient != null) break;
                             AppClient = new AppClientM();
                             AppClient.SetDefault();
                             SaveData<T>(AppClient, fileName);

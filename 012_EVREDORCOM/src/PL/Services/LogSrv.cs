@@ -70,8 +70,10 @@ namespace EVREDOR.COM.PL.Services
             roller.ActivateOptions();
             hierarchy.Root.AddAppender(roller);
             
-            // MemoryAppender keeps every logged event in memory until it is cleared.
+            // MemoryAppender keeps every logged event until it is cleared, and nothing here reads
+            // or clears it, so its threshold is Off and it keeps none.
             MemoryAppender memory = new MemoryAppender();
+            memory.Threshold = Level.Off;
             memory.ActivateOptions();
             hierarchy.Root.AddAppender(memory);
             

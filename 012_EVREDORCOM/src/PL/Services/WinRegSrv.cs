@@ -68,10 +68,12 @@ namespace EVREDOR.COM.PL.Services
         {
             using (RegistryKey registryKey = Registry.CurrentUser.CreateSubKey(_subkey))
             {
-                // Null or empty values are not written, so a value stored earlier under that name
-                // stays in place.
+                // A null or empty value removes the value stored earlier under that name, so a
+                // cleared field loads back empty.
                 if(!String.IsNullOrEmpty(value))
                     registryKey.SetValue(key, value);
+                else
+                    registryKey.DeleteValue(key, false);
             }
         }
 

@@ -195,7 +195,7 @@ namespace EVREDOR.COM.PL.ViewModels.Design
             MessageToUserM message = o as MessageToUserM;
             if (message == null)
             {
-                DlgSrv.ShowMessage(String.Format($"Message Format Error: {o.ToString()}"));
+                DlgSrv.ShowMessage(String.Format($"Message Format Error: {o?.ToString()}"));
                 return;
             }
 
