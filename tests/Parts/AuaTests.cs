@@ -81,6 +81,13 @@ namespace Suite.Tests.Parts
                 client.DownloadFile(prefix + "setup.exe", path);
                 serve.Wait(5000);
                 Assert.Equal("package", File.ReadAllText(path));
+                Assert.Equal(new Uri(prefix + "setup.exe"), client.ResponseUri);
+
+                serve = Task.Run(() => listener.GetContext().Response.Close());
+                client = new MyWebClient();
+                client.DownloadFileTaskAsync(prefix + "setup.exe", path).Wait(5000);
+                serve.Wait(5000);
+                Assert.Equal(new Uri(prefix + "setup.exe"), client.ResponseUri);
             }
             Assert.Equal("Basic YTpi", received);
         }

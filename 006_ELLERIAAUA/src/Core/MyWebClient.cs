@@ -10,9 +10,20 @@ namespace ELLERIA.AUA.Core
     {
         public Uri ResponseUri;
 
+        protected override WebResponse GetWebResponse(WebRequest request)
+        {
+            WebResponse response = base.GetWebResponse(request);
+
+            ResponseUri = response.ResponseUri;
+
+            return response;
+        }
+
         protected override WebResponse GetWebResponse(WebRequest request, IAsyncResult result)
         {
             WebResponse response = base.GetWebResponse(request, result);
+
+            ResponseUri = response.ResponseUri;
 
             return response;
         }
