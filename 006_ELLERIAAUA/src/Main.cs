@@ -82,6 +82,7 @@ namespace ELLERIA.AUA
             {
                 bool result = false;
                 var localInfo = new LocalAppInfo(localJsonPath);
+                var waitOk = new AutoResetEvent(false);
                 var bW = new BackgroundWorker();
                 bW.DoWork += (object sender, DoWorkEventArgs args) =>
                 {
@@ -118,10 +119,12 @@ namespace ELLERIA.AUA
                 bW.RunWorkerCompleted += (object sender, RunWorkerCompletedEventArgs args) =>
                 {
                     UpdateStatus = UpdateStatus.Undefined;
+                    waitOk.Set();
                 };
+                UpdateStatus = UpdateStatus.InProgress;
                 bW.RunWorkerAsync();
 
-                UpdateStatus = UpdateStatus.InProgress;
+                waitOk.WaitOne();
                 return result;
             }
             return false;
@@ -266,7 +269,7 @@ namespace ELLERIA.AUA
                 mWindows.WebAPIService.Start();
                 bool result = DownloadAndInstallUpdate(args);
                 var localInfo = LocalAppInfo.ReadFromFile(UConfig.localInfoFullPath);
-                if (null != localInfo)
+                if (result && null != localInfo)
                 {
                     localInfo.UpdateStatus = UpdateStatus.Completed;
                     localInfo.WriteToFile(UConfig.localInfoFullPath);
@@ -330,7 +333,6 @@ namespace ELLERIA.AUA
                     args.AppPackageControl.FileCheckingData,
                     (isSuccess) =>
                     {
-                        waitOk.Set();
                         if (isSuccess)
                         {
                             try
@@ -341,9 +343,9 @@ namespace ELLERIA.AUA
                             {
                                 UConfig.LogMessage(ex.Message);
                                 Logger.Auditor.Error(ex.Message);
-                                return;
                             }
                         }
+                        waitOk.Set();
                     });
 
                 waitOk.WaitOne();
@@ -362,7 +364,7 @@ namespace ELLERIA.AUA
 
                     waitOk.WaitOne();
                     var localInfo = LocalAppInfo.ReadFromFile(UConfig.localInfoFullPath);
-                    if (null != localInfo)
+                    if (dRecord.result && null != localInfo)
                     {
                         localInfo.UpdateStatus = UpdateStatus.Completed;
                         localInfo.WriteToFile(UConfig.localInfoFullPath);
@@ -373,6 +375,7 @@ namespace ELLERIA.AUA
                 else
                 {
                     Logger.Auditor.Error($"File: {UConfig.extractedAppPackageFullPath} is not found");
+                    return false;
                 }
             }
             return true;

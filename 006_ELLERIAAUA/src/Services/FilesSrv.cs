@@ -216,6 +216,11 @@ namespace ELLERIA.AUA.Services
                     System.Threading.Thread.Sleep(Consts.WaitToFinishTime);
                 }
             } while ((--retries > 0) || (trgTempHash != srcTempHash));
+
+            if (trgTempHash != srcTempHash)
+            {
+                throw new ApplicationException("Error while copying files");
+            }
         }
 
         public void CopyFilesProcess(MainWindowVM mainVM, string srcDir, string trgDir, CopyFilesMode mode)

@@ -253,8 +253,6 @@ namespace ELLERIA.AUA.PL.ViewModels
             // never completes leaves the stored version unchanged.
             RegeditData.Completed = 0;
 
-            // Closing is only queued, so CloseDialog below still runs before the window closes.
-            CloseUpdateWindow();
             CloseDialog();
         }
 
@@ -360,8 +358,6 @@ namespace ELLERIA.AUA.PL.ViewModels
             // user.
             if (IsCancelActiveProcess)
                 return;
-
-            CloseUpdateWindow();
 
             OfferCloseAfterDownload();
 
