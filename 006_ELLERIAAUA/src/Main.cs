@@ -86,40 +86,47 @@ namespace ELLERIA.AUA
                 var bW = new BackgroundWorker();
                 bW.DoWork += (object sender, DoWorkEventArgs args) =>
                 {
-                    var updateResponce = CheckUpdate(localInfo);
-                    if ((updateResponce.Wait(UConfig.UpdateProcessTimeOut * 1000)) &&
-                        (Result.Completed == updateResponce.Result.Result))
+                    try
                     {
-                        if (0 != updateResponce.Result.UpdateInfo.StatusCode)
+                        var updateResponce = CheckUpdate(localInfo);
+                        if ((updateResponce.Wait(UConfig.UpdateProcessTimeOut * 1000)) &&
+                            (Result.Completed == updateResponce.Result.Result))
                         {
-                            Environment.ExitCode = 2; // internal update retriewal error
-                        }
-                        else if (null !=
-                            (updateResponce.Result.UpdateInfo.AppPackageControl as AppPackageControlViewModel))
-                        {
-                            if (CheckUpdateAvailability(localInfo, updateResponce.Result.UpdateInfo))
+                            if (0 != updateResponce.Result.UpdateInfo.StatusCode)
                             {
-                                result = StartUpdate(updateResponce.Result.UpdateInfo);
+                                Environment.ExitCode = 2; // internal update retriewal error
+                            }
+                            else if (null !=
+                                (updateResponce.Result.UpdateInfo.AppPackageControl as AppPackageControlViewModel))
+                            {
+                                if (CheckUpdateAvailability(localInfo, updateResponce.Result.UpdateInfo))
+                                {
+                                    result = StartUpdate(updateResponce.Result.UpdateInfo);
+                                }
+                                else
+                                {
+                                    Environment.ExitCode = 4; // app is up to dat
+                                }
                             }
                             else
                             {
-                                Environment.ExitCode = 4; // app is up to dat
+                                Environment.ExitCode = 3; // internal update info interpreter error
                             }
                         }
                         else
                         {
-                            Environment.ExitCode = 3; // internal update info interpreter error
+                            Environment.ExitCode = 1; // internal update retriewal timeout
                         }
                     }
-                    else
+                    finally
                     {
-                        Environment.ExitCode = 1; // internal update retriewal timeout
+                        // Signalled here, on the worker thread, so a caller that waits on a UI thread is not blocked.
+                        waitOk.Set();
                     }
                 };
                 bW.RunWorkerCompleted += (object sender, RunWorkerCompletedEventArgs args) =>
                 {
                     UpdateStatus = UpdateStatus.Undefined;
-                    waitOk.Set();
                 };
                 UpdateStatus = UpdateStatus.InProgress;
                 bW.RunWorkerAsync();
