@@ -82,46 +82,56 @@ namespace ELLERIA.AUA
             {
                 bool result = false;
                 var localInfo = new LocalAppInfo(localJsonPath);
+                var waitOk = new AutoResetEvent(false);
                 var bW = new BackgroundWorker();
                 bW.DoWork += (object sender, DoWorkEventArgs args) =>
                 {
-                    var updateResponce = CheckUpdate(localInfo);
-                    if ((updateResponce.Wait(UConfig.UpdateProcessTimeOut * 1000)) &&
-                        (Result.Completed == updateResponce.Result.Result))
+                    try
                     {
-                        if (0 != updateResponce.Result.UpdateInfo.StatusCode)
+                        var updateResponce = CheckUpdate(localInfo);
+                        if ((updateResponce.Wait(UConfig.UpdateProcessTimeOut * 1000)) &&
+                            (Result.Completed == updateResponce.Result.Result))
                         {
-                            Environment.ExitCode = 2; // internal update retriewal error
-                        }
-                        else if (null !=
-                            (updateResponce.Result.UpdateInfo.AppPackageControl as AppPackageControlViewModel))
-                        {
-                            if (CheckUpdateAvailability(localInfo, updateResponce.Result.UpdateInfo))
+                            if (0 != updateResponce.Result.UpdateInfo.StatusCode)
                             {
-                                result = StartUpdate(updateResponce.Result.UpdateInfo);
+                                Environment.ExitCode = 2; // internal update retriewal error
+                            }
+                            else if (null !=
+                                (updateResponce.Result.UpdateInfo.AppPackageControl as AppPackageControlViewModel))
+                            {
+                                if (CheckUpdateAvailability(localInfo, updateResponce.Result.UpdateInfo))
+                                {
+                                    result = StartUpdate(updateResponce.Result.UpdateInfo);
+                                }
+                                else
+                                {
+                                    Environment.ExitCode = 4; // app is up to dat
+                                }
                             }
                             else
                             {
-                                Environment.ExitCode = 4; // app is up to dat
+                                Environment.ExitCode = 3; // internal update info interpreter error
                             }
                         }
                         else
                         {
-                            Environment.ExitCode = 3; // internal update info interpreter error
+                            Environment.ExitCode = 1; // internal update retriewal timeout
                         }
                     }
-                    else
+                    finally
                     {
-                        Environment.ExitCode = 1; // internal update retriewal timeout
+                        // Signalled here, on the worker thread, so a caller that waits on a UI thread is not blocked.
+                        waitOk.Set();
                     }
                 };
                 bW.RunWorkerCompleted += (object sender, RunWorkerCompletedEventArgs args) =>
                 {
                     UpdateStatus = UpdateStatus.Undefined;
                 };
+                UpdateStatus = UpdateStatus.InProgress;
                 bW.RunWorkerAsync();
 
-                UpdateStatus = UpdateStatus.InProgress;
+                waitOk.WaitOne();
                 return result;
             }
             return false;
@@ -266,7 +276,7 @@ namespace ELLERIA.AUA
                 mWindows.WebAPIService.Start();
                 bool result = DownloadAndInstallUpdate(args);
                 var localInfo = LocalAppInfo.ReadFromFile(UConfig.localInfoFullPath);
-                if (null != localInfo)
+                if (result && null != localInfo)
                 {
                     localInfo.UpdateStatus = UpdateStatus.Completed;
                     localInfo.WriteToFile(UConfig.localInfoFullPath);
@@ -330,7 +340,6 @@ namespace ELLERIA.AUA
                     args.AppPackageControl.FileCheckingData,
                     (isSuccess) =>
                     {
-                        waitOk.Set();
                         if (isSuccess)
                         {
                             try
@@ -341,9 +350,9 @@ namespace ELLERIA.AUA
                             {
                                 UConfig.LogMessage(ex.Message);
                                 Logger.Auditor.Error(ex.Message);
-                                return;
                             }
                         }
+                        waitOk.Set();
                     });
 
                 waitOk.WaitOne();
@@ -362,7 +371,7 @@ namespace ELLERIA.AUA
 
                     waitOk.WaitOne();
                     var localInfo = LocalAppInfo.ReadFromFile(UConfig.localInfoFullPath);
-                    if (null != localInfo)
+                    if (dRecord.result && null != localInfo)
                     {
                         localInfo.UpdateStatus = UpdateStatus.Completed;
                         localInfo.WriteToFile(UConfig.localInfoFullPath);
@@ -373,6 +382,7 @@ namespace ELLERIA.AUA
                 else
                 {
                     Logger.Auditor.Error($"File: {UConfig.extractedAppPackageFullPath} is not found");
+                    return false;
                 }
             }
             return true;
