@@ -105,12 +105,13 @@ public class AppSettingsVM : BaseDialogVM
         if (first != null)
         {
             _ = CatalogInfoMColl.Remove(first);
-            // Keeps an existing active catalog; otherwise picks the first entry still flagged
-            // current.
+            // Keeps an existing active catalog unless it was the one removed; otherwise picks the
+            // first entry still flagged current.
+            if (ActiveCatalogInfo == first)
+                ActiveCatalogInfo = null;
             ActiveCatalogInfo ??= CatalogInfoMColl.FirstOrDefault(c => c.IsCurrentCatalog);
-            // Falls back to the first entry; an empty collection after the removal makes the index
-            // access throw.
-            if (ActiveCatalogInfo == null)
+            // Falls back to the first entry, if any is left after the removal.
+            if (ActiveCatalogInfo == null && CatalogInfoMColl.Count > 0)
                 CatalogInfoMColl[0].IsCurrentCatalog = true;
         }
     }

@@ -47,6 +47,7 @@ namespace JALVORO.PL.ViewModels
         }
         public BrowserTreeVM(CatalogM cat)
         {
+            _cat = cat;
         }
 
         #endregion

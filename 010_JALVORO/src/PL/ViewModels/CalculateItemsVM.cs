@@ -184,10 +184,11 @@ public partial class CalculateItemsVM : BaseVM
     {
         string nxDocName = CurDocument.Name;
         List<string> words = nxDocName.Split('.').ToList();
-        // Removes the words after "rvt" except the last one, so Last() below is the final word. If
-        // the name has no "rvt" word, IndexOf gives -1 and RemoveRange throws. Example:
+        // Removes the words after "rvt" except the last one, so Last() below is the final word. A
+        // name with no "rvt" word, such as an unsaved document's, skips the removal. Example:
         // "A.rvt.x.y" gives words [A, rvt, y] and returns "A.rvt.x".
-        words.RemoveRange(words.IndexOf("rvt"), words.Count - 1 - words.IndexOf("rvt"));
+        if (words.Contains("rvt"))
+            words.RemoveRange(words.IndexOf("rvt"), words.Count - 1 - words.IndexOf("rvt"));
         // Replace removes every occurrence of "." plus the last word, not only the trailing one.
         return nxDocName.Replace("." + words.Last(), String.Empty);
     }

@@ -279,8 +279,8 @@ namespace JALVORO.PL.ViewModels
                     _markParentAsFound(node, parentNode);
                 }
             }
-            // This runs once per visited node, and each run appends the cleaned copies to the
-            // static rslt. The list is emptied only on an empty search.
+            // This runs once per visited node, and each run rebuilds the static rslt and
+            // model.TreeItems from scratch.
             cleanNotFinding(this.CatalogM, rslt);
 
             return isFinding;
@@ -305,11 +305,13 @@ namespace JALVORO.PL.ViewModels
         /// </summary>
         static List<TreeItemM> rslt = new List<TreeItemM>();
         /// <summary>
-        /// Copies the clone tree, prunes branches with no found node, and appends the kept roots to
-        /// result before copying them into model.TreeItems.
+        /// Copies the clone tree, prunes branches with no found node, and puts the kept roots in
+        /// result in place of its earlier content, then copies them into model.TreeItems in place
+        /// of its earlier items.
         /// </summary>
         private void cleanNotFinding(CatalogM model, List<TreeItemM> result)
         {
+            result.Clear();
             ObservableCollection<TreeItemM> modelTreeItems = new ObservableCollection<TreeItemM>();
             fillTreeItemCall(model.TreeItemsClone, modelTreeItems);
             
@@ -322,6 +324,7 @@ namespace JALVORO.PL.ViewModels
                 }
             }
 
+             model.TreeItems.Clear();
              fillTreeItemCall(result, model.TreeItems);
             
         }

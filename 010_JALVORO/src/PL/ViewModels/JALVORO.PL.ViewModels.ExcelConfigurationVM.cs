@@ -168,15 +168,25 @@ namespace JALVORO.PL.ViewModels
         }
 
         /// <summary>
-        /// The OK button only requires that at least one column is tagged PART_COLUMN.
+        /// The OK button requires that a column is tagged PARTCODE, and that no two columns share
+        /// the PARTCODE or CATEGORY type.
         /// </summary>
         private bool validation()
         {
-            var columnType = ColumnTypeColl.PART_COLUMN;
+            var columnType = ColumnTypeColl.PARTCODE;
             if (!IsContainColumnTypeColl(columnType))
             {
                 this.ShowMessage("Please selecte " + columnType + " Type");
                 return false;
+            }
+
+            foreach (var type in new[] { ColumnTypeColl.PARTCODE, ColumnTypeColl.CATEGORY })
+            {
+                if (IsContainDuplicateColumnType(type))
+                {
+                    this.ShowMessage("Please selecte only one " + type + " Type");
+                    return false;
+                }
             }
 
             return true;

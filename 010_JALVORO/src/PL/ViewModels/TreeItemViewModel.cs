@@ -13,7 +13,7 @@ namespace JALVORO.PL.ViewModels
     {
         #region Members 
         private string _Title;      //Name of the node
-        private bool _IsVisible;    //controls Browser TreeNode Visibility in the UI
+        private bool _IsVisible = true;    //controls Browser TreeNode Visibility in the UI
         private object _Data;
         private TreeItemViewModel _Parent;        //The Parenet of this TreeItem.
         private ObservableCollection<TreeItemViewModel> _Children;   //The child TreeItems of this TreeItem.                                             
@@ -27,9 +27,9 @@ namespace JALVORO.PL.ViewModels
         /// </summary>
         public string Title { get { return _Title; } set { _Title = value; } }
         /// <summary>
-        /// The getter always returns true, so every node shows whatever the filter sets.
+        /// Shown until the filter sets it to false.
         /// </summary>
-        public bool IsVisible { get { return true; } set { _IsVisible = value; } }
+        public bool IsVisible { get { return _IsVisible; } set { _IsVisible = value; } }
         public object Data { get { return _Data; } set { _Data = value; } }
         public TreeItemViewModel Parent { get { return _Parent; } set { _Parent = value; } }
         public ObservableCollection<TreeItemViewModel> Children { get { return _Children; } set { _Children = value; } }
@@ -37,14 +37,14 @@ namespace JALVORO.PL.ViewModels
         public bool IsHasError { get { return _IsHasError; } set { _IsHasError = value; } }
         public bool IsMatch { get { return _IsMatch; } set { _IsMatch = value; } }
         /// <summary>
-        /// Always true, so every node appears expanded.
+        /// Follows what was last set, so a collapsed node stays collapsed.
         /// </summary>
-        public bool IsExpanded { get { return true; } set { _IsExpanded = value; } }
+        public bool IsExpanded { get { return _IsExpanded; } set { _IsExpanded = value; } }
 
         /// <summary>
-        /// Always true, whatever Children holds.
+        /// True when the node has no children.
         /// </summary>
-        public bool IsLeaf { get { return true; } }
+        public bool IsLeaf { get { return _Children == null || _Children.Count == 0; } }
 
 
         #endregion

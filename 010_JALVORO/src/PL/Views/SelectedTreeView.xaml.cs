@@ -26,16 +26,16 @@ public partial class SelectedTreeView : BaseDialogView
             // one item.
             foreach (var item in e.AddedItems.OfType<TreeItemM>())
             {
-                // The show button is hidden for section items that carry Revit properties and
-                // shown for every other item.
+                // The show button is shown for section items that carry Revit properties and
+                // hidden for every other item.
                 if(item.TreeItemType == enumTreeItemType.SectionItem &&
                     item.DataHolder is ElleRiaCatPropertiesForRevit elleRia)
                 {
-                    this.show_selected_revit_items.Visibility = Visibility.Collapsed;
+                    this.show_selected_revit_items.Visibility = Visibility.Visible;
                 } 
                 else
                 {
-                    this.show_selected_revit_items.Visibility = Visibility.Visible;
+                    this.show_selected_revit_items.Visibility = Visibility.Collapsed;
                 }
                 break;
             }
