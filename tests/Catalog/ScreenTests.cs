@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using JALVORO.UIClasses;
 using JALVORO.UIClasses.PropItems;
+using RENTERIX.PL.Models;
 using Xunit;
 
 namespace Suite.Tests.Catalog
@@ -39,6 +41,27 @@ namespace Suite.Tests.Catalog
             {
                 SelectRevitItems.UIApp = null;
             }
+        }
+
+        /// <summary>
+        /// The catalog tree's search: a note matching by its description is shown and marked; the filter
+        /// tests every child and each node's own text, so nothing keeps the marks of an earlier search.
+        /// </summary>
+        [Fact]
+        public void CatalogTree_SearchShowsAndMarksTheMatches()
+        {
+            TreeItemM note = new TreeItemM { IsNote = true, Description = "Brick wall" };
+            note.ApplyCriteria("brick", new Stack<TreeItemM>());
+            Assert.True(note.IsVisible && note.IsMatchSearchCriteria);
+
+            TreeItemM door = new TreeItemM { ItemId = "0420", Description = "Door" };
+            TreeItemM window = new TreeItemM { ItemId = "0430", Description = "Window" };
+            TreeItemM openings = new TreeItemM { ItemId = "04", Description = "Openings", Children = new ObservableCollection<TreeItemM> { door, window } };
+            openings.FilterTreeViewItem("Open");
+            Assert.True(openings.FilterTreeViewItem("Window"));
+            Assert.False(openings.IsMatchSearchCriteria);
+            Assert.True(openings.FilterTreeViewItem("Door"));
+            Assert.Equal(new[] { true, false }, new[] { door.IsVisible, window.IsVisible });
         }
     }
 }

@@ -73,7 +73,7 @@ namespace RENTERIX.Utils
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return JALVORO.Utils.CatalogHelper.AssemblyDirectory;
             }
         }
     }

@@ -34,6 +34,11 @@ public partial class TreeViewCtrl
         typeof(TreeViewCtrl),
         new PropertyMetadata(false));
 
+    public static readonly DependencyProperty ParentProps = DependencyProperty.Register(
+        nameof(ParentObj),
+        typeof(object),
+        typeof(TreeViewCtrl));
+
     public ObservableCollection<TreeItemM> TreeItems
     {
         get => (ObservableCollection<TreeItemM>)GetValue(TreeItemsProperty);
@@ -50,6 +55,12 @@ public partial class TreeViewCtrl
     {
         get => (bool)GetValue(IsShowIdProperty);
         set => SetValue(IsShowIdProperty, value);
+    }
+
+    public object ParentObj
+    {
+        get => GetValue(ParentProps);
+        set => SetValue(ParentProps, value);
     }
 
     public TreeViewCtrl()
@@ -83,9 +94,10 @@ public partial class TreeViewCtrl
             result.RvtCmdType == RvtCmdType.Project_Base_Point ||
             result.RvtCmdType == RvtCmdType.Survey_Point)
         {
-            // The result is only built here and never assigned anywhere, so the category lookup
-            // has no visible effect outside this method.
             result.Inst_Category_Name = Category.GetCategory(model.OwnerDoc, (RvtCategory)model.RvtCategory)?.Name;
         }
+
+        // As in SelectedTreeViewCtrl, the record goes out through ParentObj to the owner.
+        ParentObj = result;
     }
 }

@@ -48,6 +48,7 @@ namespace RENTERIX.PL.Models
         private ObservableCollection< SelectedTreeViewItemM> _childs;
         public SelectedTreeViewItemM()
         {
+            _initCommands();
         }
 
         public string Title { get => _title; set => SetProperty(ref _title, value); }
@@ -129,8 +130,7 @@ namespace RENTERIX.PL.Models
         /// </summary>
         public bool FilterTreeViewItem(string searchText)
         {
-            // Stays false when CatalogIds is null, so the node's own text is then never tested
-            // here.
+            // A node without catalog codes has its own text tested after the loop.
             bool matches = false;
             if (CatalogIds != null)
                 foreach (CatalogIdM catalogIdM in CatalogIds)
@@ -141,6 +141,8 @@ namespace RENTERIX.PL.Models
                         break;
                     }
                 }
+            if (CatalogIds == null || CatalogIds.Count == 0)
+                matches = IsMutchSearchCriteria((searchText));
 
             // Children are searched only when this node did not match itself. A matching node
             // keeps its subtree's visibility as it was.
@@ -338,6 +340,7 @@ namespace RENTERIX.PL.Models
                     mainWindow._RefInvestCostsWindow.Activate();
             }
 
+            mainWindow.EndSuspend();
         }
         private bool CanCalculateRvtInstanceItem()
         {

@@ -166,13 +166,10 @@ namespace RENTERIX.PL.Models
             }
         }
         /// <summary>
-        /// Hidden nodes never match. Only notes and catalog elements are compared, first by ItemId
-        /// and then by Description.
+        /// Only notes and catalog elements are compared, first by ItemId and then by Description.
         /// </summary>
         public bool IsCriteriaMatched(string criteria)
         {
-            if (!IsVisible) return false;
-
             if (string.IsNullOrEmpty(criteria)) return true;
 
             // we look either in our Name or in our Description:
@@ -192,7 +189,7 @@ namespace RENTERIX.PL.Models
         }
         /// <summary>
         /// Culture-aware substring test that ignores case, diacritics and full/half width. For
-        /// example, "abc" is found in "ÀBC-1".
+        /// example, "abc" is found in "ÀBC-1". A null str1 counts as no match.
         /// </summary>
         private bool _compareStr(string str1, string str2)
         {
@@ -200,7 +197,7 @@ namespace RENTERIX.PL.Models
             CompareOptions compareOptions = new CompareOptions();
             compareOptions = CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreWidth;
 
-            if (compareInfo.IndexOf(
+            if (str1 != null && compareInfo.IndexOf(
                                        str1,
                                       str2,
                                       compareOptions) >= 0)
@@ -215,8 +212,8 @@ namespace RENTERIX.PL.Models
 
 
         /// <summary>
-        /// Children are tested first, and the first matching child stops the loop. The node
-        /// expands, and its own text is checked only if no child matched.
+        /// Children are tested first, every one of them. The node expands when a child matched,
+        /// and its own text is checked as well.
         /// </summary>
         public bool FilterTreeViewItem(string searchText)
         {
@@ -228,15 +225,13 @@ namespace RENTERIX.PL.Models
                     {
                         IsExpanded = true;
                         matches = true;
-                        break;
                     }
                 }
 
-            if (!matches)
-                if (IsMutchSearchCriteria((searchText)))
-                {
-                    matches = true;
-                }
+            if (IsMutchSearchCriteria((searchText)))
+            {
+                matches = true;
+            }
 
             this.IsVisible = matches;
             return matches;

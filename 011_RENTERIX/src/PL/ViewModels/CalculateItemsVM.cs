@@ -196,6 +196,7 @@ namespace RENTERIX.PL.ViewModels
         #region Constructor
         public CalculateItemsVM() 
         {
+            _initCommands();
 		}
         #endregion Constructor
         

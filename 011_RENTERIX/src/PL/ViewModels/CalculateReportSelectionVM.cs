@@ -68,6 +68,7 @@ namespace RENTERIX.PL.ViewModels
         #region Constructor
         public CalculateReportSelectionVM()
         {
+            _initCommands();
         }
         #endregion Constructor
 

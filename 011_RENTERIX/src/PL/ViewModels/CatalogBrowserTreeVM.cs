@@ -188,11 +188,12 @@ namespace RENTERIX.PL.ViewModels
 
             foreach (var node in tmp)
             {
-                // Only the top-level nodes of the copy are tested; child nodes are not visited,
-                // and parentNode is null, so no parent is marked.
+                // Each top-level node of the copy is searched with its whole subtree.
                 this._searchTree(node, SearchCriteria, null);
             }
 
+            // The marked copy is the search result that the tree is rebuilt from.
+            rslt.AddRange(tmp);
             cleanNotFinding(CatalogM, rslt);
             this.CatalogM.IsSearchRunned = true;
         }
@@ -222,6 +223,14 @@ namespace RENTERIX.PL.ViewModels
             {
                 node.Finding = true;
                 _markParentAsFound(node, parentNode);
+            }
+
+            // Child nodes are visited too; a match below marks this node and, through it, its
+            // parent.
+            foreach (var child in node.Child)
+            {
+                if (this._searchTree(child, searchCriteria, node))
+                    _markParentAsFound(node, parentNode);
             }
 
             // Finding is a nullable bool; comparing with true treats null the same as false.

@@ -25,6 +25,7 @@ public class CorrectCatIdVM : BaseVM
 {
   private string searchValue;
   private List<NotDeclaredCatItem> notDeclaredCatItems;
+  private List<NotDeclaredCatItem> allNotDeclaredCatItems;
   private string correctingCatId;
   private ObservableCollection<TreeItemM> treeItemM;
   private bool isEnabeCmbBox;
@@ -55,9 +56,9 @@ public class CorrectCatIdVM : BaseVM
     string paraName = SharedParamsProvider.ParamName(GlobalVarsProvider.GetCatCorrectionMap(catId).OldShPrmGuid());
     if (string.IsNullOrEmpty(this.SearchValue))
     {
-      // An empty search restores the full list by reassigning the same reference, so the setter's
-      // equality check returns early and raises no change notification.
-      this.NotDeclaredCatItems = this.notDeclaredCatItems;
+      // An empty search restores the full list kept in allNotDeclaredCatItems.
+      this.notDeclaredCatItems = this.allNotDeclaredCatItems;
+      this.OnPropertyChanged(nameof(this.NotDeclaredCatItems));
       for(int i = 0; i < this.TreeItemMColl.Count; i++)
       {
         TreeItemM ti = this.TreeItemMColl[i];
@@ -68,21 +69,21 @@ public class CorrectCatIdVM : BaseVM
     }
     else
     {
-      // Operator precedence matters here. The numeric match is ORed with the empty-parameter test,
-      // and that whole OR becomes the first condition of the ternary. So when the search parses as
-      // a number equal to DoubleParVal, the item is kept only if the chosen text field also
-      // contains the search.
-      this.NotDeclaredCatItems = this.notDeclaredCatItems.Where(ndci =>
+      // The full list is filtered, so it stays whole for later searches. An item is kept when the
+      // search parses as a number equal to DoubleParVal, or when the text field chosen by the
+      // parameter name contains the search.
+      this.notDeclaredCatItems = this.allNotDeclaredCatItems.Where(ndci =>
              double.TryParse(this.SearchValue, out double origDoublePar)
           && ndci.DoubleParVal == origDoublePar
-        || string.IsNullOrEmpty(paraName)
+        || (string.IsNullOrEmpty(paraName)
           ? ndci.ElementIdStr.Contains(this.SearchValue)
             || ndci.PrevStageCatId.Contains(this.SearchValue)
           : !paraName.Equals(ModelParamsProvider.PRM_NAME_FAT)
             && !paraName.Equals(ModelParamsProvider.PRM_NAME_ITEM_READY_2_UPLOAD)
           ? ndci.TextualParVal.Contains(this.SearchValue)
-          : ndci.Ordinal.Contains(this.SearchValue)
+          : ndci.Ordinal.Contains(this.SearchValue))
       ).ToList();
+      this.OnPropertyChanged(nameof(this.NotDeclaredCatItems));
       for(int i = 0; i < this.TreeItemMColl.Count; i++)
       {
         TreeItemM ti = this.TreeItemMColl[i];
@@ -102,7 +103,7 @@ public class CorrectCatIdVM : BaseVM
       if (value == this.notDeclaredCatItems)
         return;
 
-      this.notDeclaredCatItems = value;
+      this.notDeclaredCatItems = this.allNotDeclaredCatItems = value;
       this.OnPropertyChanged(nameof(this.NotDeclaredCatItems));
     }
   }

@@ -502,7 +502,7 @@ namespace RENTERIX.PL.ViewModels
             };
 
             //Fill Dynamic Expression
-            List<ParameterM> parametersCollDynamic = ParameterFilterVM.ParametersM.FindAll(x => x.Type.Title == "decreated");
+            List<ParameterM> parametersCollDynamic = ParameterFilterVM.ParametersM.FindAll(x => x.Type.Name == "decreated");
 
             ParametersColl = new ObservableCollection<ParameterM>(parametersCollDynamic);
 

@@ -40,13 +40,10 @@ namespace RENTERIX.PL.ViewModels
 		}
 		
 		bool _ProgressVis;
-		/// <summary>
-		/// Raises no change notification, so a view bound to ProgressVis sees the new value only
-		/// when another notification refreshes it.
-		/// </summary>
 		public bool ProgressVis { 
 			get { return _ProgressVis; }
 		    set { _ProgressVis = value; 
+		    	onPropertyChanged("ProgressVis");
 		    }
 		}
 		/// <summary>

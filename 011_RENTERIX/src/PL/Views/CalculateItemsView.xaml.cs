@@ -87,7 +87,6 @@ namespace RENTERIX.PL.Views
                     continue;
                 }
 
-                int cols_count = dtF.Columns.Count;
                 troca[0]["CATEGORY"] = stable;
                 troca[1]["CATEGORY"] = "TARGET PARAMETR VALUES";
                 dtF.Rows.Add(troca[0].ItemArray);
@@ -150,28 +149,25 @@ namespace RENTERIX.PL.Views
                 dRt1[0] = "VOLUME";
                 dtF.Rows.Add(dRt.ItemArray);
                 dtF.Rows.Add(dRt1.ItemArray);
-                var LIST1 = dtF.Rows.Cast<DataRow>().Skip(cols_count - 1).Take(2).Where(x => x.ItemArray.Skip(1).Any(x => double.TryParse($"{x}", out var c))).Select(x => x.ItemArray.Skip(1).Where(x => double.TryParse($"{x}", out var c))).ToList();
+                // The QUANTITY and VOLUME rows just added are the last two rows of the table.
+                var LIST1 = dtF.Rows.Cast<DataRow>().Skip(dtF.Rows.Count - 2).Take(2).Where(x => x.ItemArray.Skip(1).Any(x => double.TryParse($"{x}", out var c))).Select(x => x.ItemArray.Skip(1).Where(x => double.TryParse($"{x}", out var c))).ToList();
                 troca[0]["CATEGORY"] = "TOTAL";
                 troca[1]["CATEGORY"] = "TOTAL";
                 troca[2]["CATEGORY"] = "QUANTITY";
                 troca[3]["CATEGORY"] = "VOLUME";
                 List<object> Maxes = new List<object>();
+                // Maxes holds each room's QUANTITY value followed by its VOLUME value.
                 for (int i = 0; i < (LIST1.FirstOrDefault()?.Count() ?? 0); i++)
                 {
-                    double outputMax = 0;
-                    double outputMax2 = 0;
-                    foreach (var item in LIST1)
-                    {
-                        outputMax = Math.Round(item.Skip(i).Select(x => double.Parse($"{x}")).DefaultIfEmpty(0).Max(), 3);
-                        outputMax2 = Math.Round(item.Skip(i + 1).Select(x => double.Parse($"{x}")).DefaultIfEmpty(0).Max(), 3);
-                    }
+                    double outputMax = Math.Round(double.Parse($"{LIST1.First().ElementAt(i)}"), 3);
+                    double outputMax2 = Math.Round(double.Parse($"{LIST1.Last().ElementAt(i)}"), 3);
 
                     Maxes.Add(outputMax);
                     Maxes.Add(outputMax2);
                 }
 
-                troca[2]["TOTAL"] = Maxes.Sum(x => (double)x);
-                troca[3]["TOTAL"] = Maxes.Sum(x => (double)x);
+                troca[2]["TOTAL"] = Maxes.Where((x, n) => n % 2 == 0).Sum(x => (double)x);
+                troca[3]["TOTAL"] = Maxes.Where((x, n) => n % 2 == 1).Sum(x => (double)x);
                 dtF.Rows.Add(troca[0].ItemArray);
                 dtF.Rows.Add(troca[1].ItemArray);
                 dtF.Rows.Add(troca[2].ItemArray);
