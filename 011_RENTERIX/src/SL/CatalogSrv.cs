@@ -170,31 +170,30 @@ namespace RENTERIX.SL
 
 
         /// <summary>
-        /// The predicate accepts every element, so this returns the first entry or null when the
-        /// list is empty.
+        /// Returns the catalog with this id, or null when none has it.
         /// </summary>
         public Catalog GetCatalogById(string catalogId)
         {
-            return _catalogs.Find(x => { return true; });
+            return _catalogs.Find(x => { return x.uid.Equals(catalogId); });
         }
 
 
         /// <summary>
-        /// The predicate accepts every element, so this returns the first loaded catalog or null.
+        /// Returns the loaded catalog with this id, or null when none has it.
         /// </summary>
         public CatalogM GetCatalogMById(string catalogId)
         {
-            return _catalogsM.Find(x => { return true; });
+            return _catalogsM.Find(x => { return x.uid.Equals(catalogId); });
         }
         /// <summary>
-        /// Starts with a holder wrapping the first catalog's top-level items; if no match is found,
-        /// that holder is returned.
+        /// Starts with a holder wrapping the top-level items of the catalog with this id (none when
+        /// it is not loaded); if no match is found, that holder is returned.
         /// </summary>
         public TreeItemM GetCatalogItemById(string _catId, string _itemId)
         {
             TreeItemM res = new TreeItemM
             {
-                items = new ObservableCollection<TreeItemM>(GetFirstCatalogM().items)
+                items = new ObservableCollection<TreeItemM>(GetCatalogMById(_catId)?.items ?? Enumerable.Empty<TreeItemM>())
             };
             // The ref argument is overwritten each time a match is found.
             findTreeItemById(res.items, _itemId, ref res);

@@ -69,21 +69,20 @@ namespace RENTERIX.PL.Models
 
 
         private bool _isSubIconVisible;
-        public bool IsSubIconVisible { get => true; set { _isSubIconVisible = value; OnPropertyChanged(); } }
+        public bool IsSubIconVisible { get => _isSubIconVisible; set { _isSubIconVisible = value; OnPropertyChanged(); } }
 
 
         private bool _isNote;
-        public bool IsNote { get => true; set { _isNote = value; OnPropertyChanged(); } }
+        public bool IsNote { get => _isNote; set { _isNote = value; OnPropertyChanged(); } }
 
         private ObservableCollection<MenuItemM> _contextMenuItems;
         public ObservableCollection<MenuItemM> ContextMenuItems { get => _contextMenuItems; }
 
         /// <summary>
-        /// Order matters: initContextMenu runs before InitCmds, so every MenuItemM captures a null
-        /// Command. The menu entries stay unbound unless something rebuilds the menu after
-        /// InitCmds.
+        /// Order matters: InitCmds runs before initContextMenu, so every MenuItemM captures its
+        /// Command.
         /// </summary>
-        public FileM() { initContextMenu(); InitCmds(); }
+        public FileM() { InitCmds(); initContextMenu(); }
 
         #region CONTEXT MENU SECTION
         private void initContextMenu()
@@ -167,14 +166,14 @@ namespace RENTERIX.PL.Models
             if (_dataProvider.CalculatorSettings.CatalogSetups.Count != 0)
             {
                 // The catalog is matched on the category of the globally selected element, not of
-                // each element in param. All elements in one run then go into that single catalog.
+                // each element in param. Elements of other categories get their own catalog below.
                 catalog_setup = _dataProvider.CalculatorSettings.CatalogSetups
                         .FirstOrDefault(x => x.Category == _dataProvider.DataContext.RevitData.SelectedRvtElmntM.Category.Text);
             }
 
             foreach (RvtElmntM element in filtered_elements)
             {
-                if (catalog_setup != null)
+                if (catalog_setup != null && catalog_setup.Category == element.Category.Text)
                 {
                     // A name match inside the catalog counts as a duplicate: an element with the
                     // same Name is skipped even if it is a different instance.
@@ -188,8 +187,8 @@ namespace RENTERIX.PL.Models
                 }
                 else
                 {
-                    // With no matching catalog, GetCatalogSetup gets one for the first element's
-                    // category. It is then reused for all later elements, which go through the
+                    // With no catalog of the element's category, GetCatalogSetup gets one for it.
+                    // It is then reused for the next elements of that category, which go through the
                     // name check above.
                     catalog_setup = _dataProvider.GetCatalogSetup(element.Category.Text);
                     _addInstance(catalog_setup, element);
@@ -216,7 +215,7 @@ namespace RENTERIX.PL.Models
             }
             foreach (RvtElmntM element in filtered_elements)
             {
-                if (catalog_setup != null)
+                if (catalog_setup != null && catalog_setup.Category == element.Category.Text)
                 {
                     if (!catalog_setup.CatalogElements.Any(x =>
                     {

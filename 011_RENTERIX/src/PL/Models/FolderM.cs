@@ -64,19 +64,12 @@ namespace RENTERIX.PL.Models
 
 
         private bool _isSubIconVisible;
-        /// <summary>
-        /// The getter always returns true, so the stored field is never read back. Setting false
-        /// still raises PropertyChanged, but bindings keep seeing true.
-        /// </summary>
-        public bool IsSubIconVisible { get => true; set { _isSubIconVisible = value; OnPropertyChanged(); } }
+        public bool IsSubIconVisible { get => _isSubIconVisible; set { _isSubIconVisible = value; OnPropertyChanged(); } }
 
 
         private ObservableCollection<MenuItemM> _contextMenuItems;
         public ObservableCollection<MenuItemM> ContextMenuItems { get => _contextMenuItems; }
-        /// <summary>
-        /// Same pattern as IsSubIconVisible: the getter ignores _isNote and always returns true.
-        /// </summary>
-        public bool IsNote { get => true; set { _isNote = value; OnPropertyChanged(); } }
+        public bool IsNote { get => _isNote; set { _isNote = value; OnPropertyChanged(); } }
 
         private bool _isNote;
 

@@ -184,7 +184,7 @@ namespace RENTERIX.PL.Models
             // With units present, ModelSymbol is stored as a unit id and shown as that unit's
             // symbol; without units, the stored text is shown as is. A missing settings object or
             // symbol gives "".
-            treeItemM.ModelSymbol = model.TCSettings == null || model.TCSettings.ModelSymbol == null ? "" : (catalog.Units is not null && catalog.Units.Count > 0) ? catalog.Units.FirstOrDefault(x => x.Id == model.TCSettings.ModelSymbol).Symbol : model.TCSettings.ModelSymbol;
+            treeItemM.ModelSymbol = model.TCSettings == null || model.TCSettings.ModelSymbol == null ? "" : (catalog.Units is not null && catalog.Units.Count > 0) ? catalog.Units.FirstOrDefault(x => x.Id == model.TCSettings.ModelSymbol)?.Symbol : model.TCSettings.ModelSymbol;
             treeItemM.ModelSymbolReadOnly = model.TCSettings != null && model.TCSettings.ModelSymbolReadOnly ? model.TCSettings.ModelSymbolReadOnly : false; 
 
             treeItemM.ClassificationM = new ClassificationGroupM();
@@ -199,9 +199,9 @@ namespace RENTERIX.PL.Models
 
 
               // The material catalog chosen is the one whose Materials contain the transparent
-              // material id; with no id a blank MaterialCatalog is used instead.
+              // material id; with no id there is none.
               var transparentMaterial = catalog.MaterialCatalog != null && model.TCSettings.Transparent != null && model.TCSettings.Transparent.MaterialId != null ? catalog.MaterialCatalog
-                                        .FirstOrDefault(x => x.Materials.Any(y => y.Id == model.TCSettings.Transparent.MaterialId)) : new MaterialCatalog();
+                                        .FirstOrDefault(x => x.Materials.Any(y => y.Id == model.TCSettings.Transparent.MaterialId)) : null;
 
             // Category and material are each wrapped in a one-element collection to fill the
             // selection lists; both stay empty when no material catalog is present.
@@ -238,7 +238,7 @@ namespace RENTERIX.PL.Models
                     // Each variant resolves its own material the same way as the transparent
                     // material, using the variant's MaterialId.
                     var VariantMaterial = catalog.MaterialCatalog != null && model.TCSettings != null && vItem.MaterialId != null ? catalog.MaterialCatalog
-                                        .FirstOrDefault(x => x.Materials.Any(y => y.Id == vItem.MaterialId)) : new MaterialCatalog();
+                                        .FirstOrDefault(x => x.Materials.Any(y => y.Id == vItem.MaterialId)) : null;
 
                      var MaterialGroupV = catalog.MaterialCatalog != null && VariantMaterial != null ? new ObservableCollection<UnitsCatalogM>
                                         {
@@ -350,7 +350,7 @@ namespace RENTERIX.PL.Models
 			};
   
             var transparentMaterial = obj.UnitCatalog.MaterialCatalog != null && obj.Transparent != null && obj.Transparent.MaterialId != null
-                                        ? obj.UnitCatalog.MaterialCatalog.FirstOrDefault(x => x.Materials.Any(y => y.Id == obj.Transparent.MaterialId)) : new MaterialCatalog();
+                                        ? obj.UnitCatalog.MaterialCatalog.FirstOrDefault(x => x.Materials.Any(y => y.Id == obj.Transparent.MaterialId)) : null;
 
             var MaterialGroup = obj.UnitCatalog.MaterialCatalog != null && transparentMaterial != null ? new ObservableCollection<UnitsCatalogM> 
                                 { new UnitsCatalogM 
@@ -386,10 +386,10 @@ namespace RENTERIX.PL.Models
                 {
                     VariantItemM itemM = new VariantItemM();
 
-                    // A variant's material is resolved only when the item also has transparency
-                    // settings; without them the variant gets a blank catalog entry.
-                    var VariantMaterial = obj.UnitCatalog.MaterialCatalog != null && obj.Transparent != null && vItem.MaterialId != null ? obj.UnitCatalog.MaterialCatalog
-                                        .FirstOrDefault(x => x.Materials.Any(y => y.Id == vItem.MaterialId)) : new MaterialCatalog();
+                    // A variant's material is resolved from its own material id; without one the
+                    // variant gets no material entry.
+                    var VariantMaterial = obj.UnitCatalog.MaterialCatalog != null && vItem.MaterialId != null ? obj.UnitCatalog.MaterialCatalog
+                                        .FirstOrDefault(x => x.Materials.Any(y => y.Id == vItem.MaterialId)) : null;
 
                      var MaterialGroupV = obj.UnitCatalog.MaterialCatalog != null && VariantMaterial != null ? new ObservableCollection<UnitsCatalogM>
                                         {
@@ -460,7 +460,7 @@ namespace RENTERIX.PL.Models
                 {
                     // ModelSymbol is set inside the quantity loop, so it is resolved only when the
                     // item has at least one quantity rule.
-                    treeFileSysData.ModelSymbol = (obj.UnitCatalog.Units is not null && obj.UnitCatalog.Units.Count > 0) ? obj.UnitCatalog.Units.FirstOrDefault(x => x.Id == obj.ModelSymbol).Symbol : obj.ModelSymbol;
+                    treeFileSysData.ModelSymbol = (obj.UnitCatalog.Units is not null && obj.UnitCatalog.Units.Count > 0) ? obj.UnitCatalog.Units.FirstOrDefault(x => x.Id == obj.ModelSymbol)?.Symbol : obj.ModelSymbol;
                     treeFileSysData.ModelSymbolReadOnly = obj.ModelSymbolReadOnly;
                     foreach (RuleCalcListItem ruleCalcListItem in item.Map(treeFileSysData.ParameterColl, true))
                         treeFileSysData.QuantityCalculation.Add(ruleCalcListItem);
@@ -683,7 +683,7 @@ namespace RENTERIX.PL.Models
 
             // The unit is mapped to the catalog form and back, so the result is a new display
             // object rather than the stored one.
-            if(catUnitDef != null) return catUnitDef.UnitsCatalogRevit.UnitsRvt.Where(x => x.RvtUnit == unitValue).FirstOrDefault().Map().Map();
+            if(catUnitDef != null) return catUnitDef.UnitsCatalogRevit.SelectMany(x => x.UnitsRvt).Where(x => x.RvtUnit == unitValue).FirstOrDefault().Map().Map();
 
             return new UnitsRvtM();
         }
@@ -751,7 +751,7 @@ namespace RENTERIX.PL.Models
 
 
             var transparentMaterial = obj.UnitCatalog.MaterialCatalog != null && obj.Transparent != null && obj.Transparent.MaterialId != null
-                                        ? obj.UnitCatalog.MaterialCatalog.FirstOrDefault(x => x.Materials.Any(y => y.Id == obj.Transparent.MaterialId)) : new MaterialCatalog();
+                                        ? obj.UnitCatalog.MaterialCatalog.FirstOrDefault(x => x.Materials.Any(y => y.Id == obj.Transparent.MaterialId)) : null;
 
             var MaterialGroup = obj.UnitCatalog.MaterialCatalog != null && transparentMaterial != null ? new ObservableCollection<UnitsCatalogM>
                                 { new UnitsCatalogM
@@ -793,8 +793,8 @@ namespace RENTERIX.PL.Models
                 {
                     VariantItemM itemM = new VariantItemM();
 
-                    var VariantMaterial = obj.UnitCatalog.MaterialCatalog != null && obj.Transparent != null && vItem.MaterialId != null ? obj.UnitCatalog.MaterialCatalog
-                                        .FirstOrDefault(x => x.Materials.Any(y => y.Id == vItem.MaterialId)) : new MaterialCatalog();
+                    var VariantMaterial = obj.UnitCatalog.MaterialCatalog != null && vItem.MaterialId != null ? obj.UnitCatalog.MaterialCatalog
+                                        .FirstOrDefault(x => x.Materials.Any(y => y.Id == vItem.MaterialId)) : null;
 
                     var MaterialGroupV = obj.UnitCatalog.MaterialCatalog != null && VariantMaterial != null ? new ObservableCollection<UnitsCatalogM>
                                         {
@@ -848,7 +848,7 @@ namespace RENTERIX.PL.Models
                 treeFileSysData.ClassificationM = new ClassificationGroupM();
                 // Symbol, read-only flag and mass are set only inside the classification branch,
                 // so items without a classification keep the defaults.
-                treeFileSysData.ModelSymbol = (obj.UnitCatalog.Units is not null && obj.UnitCatalog.Units.Count > 0) ? obj.UnitCatalog.Units.FirstOrDefault(x => x.Id == obj.ModelSymbol).Symbol : obj.ModelSymbol;
+                treeFileSysData.ModelSymbol = (obj.UnitCatalog.Units is not null && obj.UnitCatalog.Units.Count > 0) ? obj.UnitCatalog.Units.FirstOrDefault(x => x.Id == obj.ModelSymbol)?.Symbol : obj.ModelSymbol;
                 treeFileSysData.ModelSymbolReadOnly = obj.ModelSymbolReadOnly;
                 treeFileSysData.Mass = (obj.Mass == null) ? new UnitsM() : obj.Mass.Map(obj.UnitCatalog.CatalogUnitDefinitions);
                 treeFileSysData.ClassificationM = obj.Classification.Map();
@@ -1121,11 +1121,11 @@ namespace RENTERIX.PL.Models
                      // ElementId value wins.
                      if (isContainProp(item, "InstanceId"))
                         if (model.InstanceId != null)
-                            tmp.ElementId = model.InstanceId;
+                            tmp.ElementId = model.InstanceId.ToString();
 
                      if (isContainProp(item, "ElementId"))
                         if (model.ElementId != null)
-                            tmp.ElementId = model.ElementId;
+                            tmp.ElementId = model.ElementId.ToString();
                      
                     SelectedCatItmsM.Add(tmp);
                 }
@@ -1172,8 +1172,8 @@ namespace RENTERIX.PL.Models
                 Count = mdel.Count,
                 Area = mdel.Area,
                 CatalogId = mdel.CatalogId,
-                ElementId = mdel.ElementId,
-                InstanceId = mdel.InstanceId,
+                ElementId = mdel.ElementId?.ToString(),
+                InstanceId = mdel.InstanceId?.ToString(),
                 Length = mdel.Length,
             };
 
