@@ -20,7 +20,7 @@ namespace JALVORO.PL.ViewModels
         //--Advanced Member            
         private bool _IsHasError;  //Controls if the node marked with error sign eg missing green lineFile
         private bool _IsMatch;     //Controls search icon match
-        private bool _IsExpanded;  // is tree Expanded  
+        private bool _IsExpanded = true;  // is tree Expanded  
 
         /// <summary>
         /// Title of the Object
@@ -37,14 +37,14 @@ namespace JALVORO.PL.ViewModels
         public bool IsHasError { get { return _IsHasError; } set { _IsHasError = value; } }
         public bool IsMatch { get { return _IsMatch; } set { _IsMatch = value; } }
         /// <summary>
-        /// Follows what was last set, so a collapsed node stays collapsed.
+        /// Expanded until the user collapses the node.
         /// </summary>
         public bool IsExpanded { get { return _IsExpanded; } set { _IsExpanded = value; } }
 
         /// <summary>
-        /// True when the node has no children.
+        /// Always true, whatever Children holds.
         /// </summary>
-        public bool IsLeaf { get { return _Children == null || _Children.Count == 0; } }
+        public bool IsLeaf { get { return true; } }
 
 
         #endregion
