@@ -18,22 +18,22 @@ namespace AutoAreaStorage
         /// <summary>
         /// Stored values are read back by this field name, so renaming it hides data already saved.
         /// </summary>
-        private static string _sheame_field_name = "JsonData";
+        private static string _schema_field_name = "JsonData";
         /// <summary>
         /// Once a schema with this GUID exists in a Revit session, its definition cannot change. A
         /// different field layout needs a new GUID.
         /// </summary>
-        private static string _sheame_uid = "56da45b5-fc8a-43fc-8f03-9dc1fcc8cad4";
-        private static string _sheame_doc = "Json String";
-        private static string _sheame_vendor_id = "ExampleVendor";
-        private static string _sheame_name_app_settings = "JsonStorage";
+        private static string _schema_uid = "56da45b5-fc8a-43fc-8f03-9dc1fcc8cad4";
+        private static string _schema_doc = "Json String";
+        private static string _schema_vendor_id = "ExampleVendor";
+        private static string _schema_name = "JsonStorage";
 
         public static IDictionary<string, string> GetData(Document doc, Element e)
         {
             Entity entity = e.GetEntity(GetSchema());
             if (!entity.IsValid())
                 return null;
-            return StrToObj<IDictionary<string, string>>(entity.Get<string>(_sheame_field_name));
+            return StrToObj<IDictionary<string, string>>(entity.Get<string>(_schema_field_name));
         }
 
         public static IDictionary<string, string> GetData(Transaction t, Document doc, Element e)
@@ -55,22 +55,22 @@ namespace AutoAreaStorage
         public static void SetData(Transaction t, Document doc, Element e, IDictionary<string, string> dic)
         {
             Entity entity = new Entity(GetSchema());
-            entity.Set(_sheame_field_name, ObjToStr(dic));
+            entity.Set(_schema_field_name, ObjToStr(dic));
             e.SetEntity(entity);
         }
 
         private static Schema GetSchema()
         {
-            Schema schema = Schema.Lookup(new Guid(_sheame_uid));
+            Schema schema = Schema.Lookup(new Guid(_schema_uid));
             if (schema != null)
                 return schema;
-            SchemaBuilder builder = new SchemaBuilder(new Guid(_sheame_uid));
+            SchemaBuilder builder = new SchemaBuilder(new Guid(_schema_uid));
             builder.SetReadAccessLevel(AccessLevel.Public);
             builder.SetWriteAccessLevel(AccessLevel.Public);
-            builder.SetVendorId(_sheame_vendor_id);
-            builder.SetSchemaName(_sheame_name_app_settings);
-            builder.SetDocumentation(_sheame_doc);
-            builder.AddSimpleField(_sheame_field_name, typeof(string)).SetDocumentation(_sheame_doc);
+            builder.SetVendorId(_schema_vendor_id);
+            builder.SetSchemaName(_schema_name);
+            builder.SetDocumentation(_schema_doc);
+            builder.AddSimpleField(_schema_field_name, typeof(string)).SetDocumentation(_schema_doc);
             return builder.Finish();
         }
 
@@ -93,7 +93,7 @@ namespace AutoAreaStorage
             {
                 t.Start();
                 Entity entity = new Entity(GetSchema());
-                entity.Set(_sheame_field_name, ObjToStr(dataToStore));
+                entity.Set(_schema_field_name, ObjToStr(dataToStore));
                 wall.SetEntity(entity);
                 t.Commit();
             }
