@@ -15,13 +15,13 @@ namespace AutoAreaStorage
         private static SchemaWrapper m_SchemaWrapper;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Dictionary<string, string> GetSchemaDictionary(Document m_Document)
+        public static Dictionary<string, string> GetSchemaDictionary(Document document)
         {
            return null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void CreateNewSchemaOrEditExisting(Document m_Document, Dictionary<string, string> data)
+        public static void CreateNewSchemaOrEditExisting(Document document, Dictionary<string, string> data)
         {
         }
     }
