@@ -21,7 +21,7 @@ namespace AutoAreaMTUI.View
         public void SetupDockablePane(DockablePaneProviderData data) // IDockablePaneProvider 인터페이스 함수
         {
             // DockablePane 의 시작 크기, 배치 등을 정의한다.
-            data.FrameworkElement = this as FrameworkElement;
+            data.FrameworkElement = this;
             data.InitialState = new DockablePaneState();
             // Tabbed opens the pane as a tab beside other docked panes, not against a side edge.
             data.InitialState.DockPosition = DockPosition.Tabbed;
