@@ -63,7 +63,7 @@ namespace AutoAreaMTUI.ViewModel
                 {
                     _treeNodeMouseEnterCommand = new DelegateCommand<string>(
                         (treeNodeName) => TreeNodeMouseEnterExecute(),
-                        (canExecute) => CanTreeNodeMouseEnterExecute());
+                        (treeNodeName) => CanTreeNodeMouseEnterExecute());
                 }
 
                 return _treeNodeMouseEnterCommand;
