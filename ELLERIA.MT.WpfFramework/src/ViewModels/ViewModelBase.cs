@@ -35,12 +35,12 @@ namespace ELLERIA.MT.WpfFramework.ViewModels
         /// <summary>
         /// <para>构造函数</para>
         /// </summary>
-        /// <param name="dispacher">Dispatcher绑定线程</param>
-        public ViewModelBase(Dispatcher dispacher)
+        /// <param name="dispatcher">Dispatcher绑定线程</param>
+        public ViewModelBase(Dispatcher dispatcher)
         {
             // A null dispatcher is accepted, and Notify then raises the event synchronously on the
             // calling thread.
-            this.CoreDispatcher = dispacher;
+            this.CoreDispatcher = dispatcher;
         }
 
         public Dispatcher CoreDispatcher { set => _CoreDispatcher = value; get => _CoreDispatcher; }
