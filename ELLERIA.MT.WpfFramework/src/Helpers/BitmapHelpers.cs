@@ -42,8 +42,7 @@ namespace ELLERIA.MT.WpfFramework.Helpers
                 IntPtr hBitmap = bitmap.GetHbitmap();
                 try
                 {
-                    BitmapSource bitmapSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions()); //精髓部分
-                    return bitmapSource;
+                    return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions()); //精髓部分
                 }
                 finally
                 {
@@ -76,11 +75,8 @@ namespace ELLERIA.MT.WpfFramework.Helpers
 
         public static BitmapSource GetImage(IntPtr bm)   
         {   
-            BitmapSource bmSource=null;   
             // The handle is not deleted here, and the caller keeps ownership of bm.
-            bmSource=Imaging.CreateBitmapSourceFromHBitmap(bm, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());   
-          
-            return bmSource;   
+            return Imaging.CreateBitmapSourceFromHBitmap(bm, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());   
         }
 
 

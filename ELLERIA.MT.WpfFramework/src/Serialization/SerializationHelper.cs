@@ -36,8 +36,7 @@ namespace ELLERIA.MT.WpfFramework.Serialization
                 // entities are resolved.
                 var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
                 // The as cast gives null instead of throwing if the result is not a T.
-                T obj = xmlserializer.Deserialize(XmlReader.Create(sr, settings)) as T;
-                return obj;
+                return xmlserializer.Deserialize(XmlReader.Create(sr, settings)) as T;
             }
             catch (Exception ex)
             {
@@ -116,8 +115,7 @@ namespace ELLERIA.MT.WpfFramework.Serialization
             {
                 using (var stream = new MemoryStream(data))
                 {
-                    var output = Serializer.Deserialize<T>(stream);
-                    return output;
+                    return Serializer.Deserialize<T>(stream);
                 }
             }
             catch (Exception exc)
