@@ -1,7 +1,5 @@
 using System;
-using Storage=System.String;
-using TextEncoding=System.Text.Encoding;
-using Base64Converter=System.Convert;
+using System.Text;
 
 namespace App.Text
 {
@@ -11,11 +9,11 @@ namespace App.Text
         /// Input must be valid Base64; null throws ArgumentNullException, bad padding or characters
         /// FormatException.
         /// </summary>
-        internal static string DecodeBase64(Storage e)
+        internal static string DecodeBase64(string encoded)
         {
-           byte[] ab = Base64Converter.FromBase64String (e);
+           byte[] bytes = Convert.FromBase64String (encoded);
             // Unicode means UTF-16 little-endian, so "QQA=" decodes to bytes 41 00, giving "A".
-            return TextEncoding.Unicode.GetString(ab, 0, ab.Length);
+            return Encoding.Unicode.GetString(bytes, 0, bytes.Length);
         }
 
     }
