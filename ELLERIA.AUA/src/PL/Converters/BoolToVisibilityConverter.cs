@@ -5,11 +5,6 @@ using System.Globalization;
 
 namespace ELLERIA.AUA.PL.Converters
 {
-    using Boolean = System.Boolean;
-    using TargetType = System.Type;
-    using Activator = System.Activator;
-
-
     /// <summary>
     /// Uses Hidden, not Collapsed, so a hidden element still takes its layout space.
     /// </summary>
@@ -22,7 +17,7 @@ namespace ELLERIA.AUA.PL.Converters
             }
         }
         private static readonly BoolToVisibilityConverter defaultInstance = new BoolToVisibilityConverter();
-        public object Convert(object value, TargetType targetType, object parameter, CultureInfo culture)
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var invert = IsInvertParameterSet(parameter);
 
@@ -34,7 +29,7 @@ namespace ELLERIA.AUA.PL.Converters
                 return invert ? Visibility.Visible : Visibility.Hidden;
         }
 
-        public object ConvertBack(object value, TargetType targetType, object parameter, CultureInfo culture)
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var invert = IsInvertParameterSet(parameter);
 
