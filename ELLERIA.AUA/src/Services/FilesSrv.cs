@@ -165,11 +165,11 @@ namespace ELLERIA.AUA.Services
                 throw new ApplicationException("Error while copying files");
             }
 
-            RSA rSA = RSA.Instance;
+            RSA rsa = RSA.Instance;
 
-            string trgTempHash = rSA.GetSHA1AsString(srcDir);
+            string srcTempHash = rsa.GetSHA1AsString(srcDir);
 
-            string srcTempHash;
+            string trgTempHash;
 
             int retries = MaxRetries;
 
@@ -189,9 +189,9 @@ namespace ELLERIA.AUA.Services
                     }
                 }
 
-                srcTempHash = rSA.GetSHA1AsString(trgDir);
+                trgTempHash = rsa.GetSHA1AsString(trgDir);
 
-                if ((retries <= 0) || (trgTempHash == srcTempHash))
+                if ((retries <= 0) || (srcTempHash == trgTempHash))
                 {
                     break;
                 }
@@ -215,9 +215,9 @@ namespace ELLERIA.AUA.Services
                     //Adding wait time
                     System.Threading.Thread.Sleep(Consts.WaitToFinishTime);
                 }
-            } while ((--retries > 0) || (trgTempHash != srcTempHash));
+            } while ((--retries > 0) || (srcTempHash != trgTempHash));
 
-            if (trgTempHash != srcTempHash)
+            if (srcTempHash != trgTempHash)
             {
                 throw new ApplicationException("Error while copying files");
             }
