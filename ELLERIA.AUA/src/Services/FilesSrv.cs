@@ -82,12 +82,12 @@ namespace ELLERIA.AUA.Services
         /// <param name="dirPath"></param>
         public void DeleteDirectory(string dirPath)
         {
-            string[] dirsTypes = System.IO.Directory.GetDirectories(dirPath);
+            string[] subDirs = System.IO.Directory.GetDirectories(dirPath);
 
             // Folders insede the dirPath directory
-            for (int i = 0; i < dirsTypes.Length; i++)
+            for (int i = 0; i < subDirs.Length; i++)
             {
-                string path = dirsTypes[i];
+                string path = subDirs[i];
 
                 System.IO.Directory.Delete(path, true);
             }
@@ -143,9 +143,9 @@ namespace ELLERIA.AUA.Services
         /// </returns>
         public string GetBackupDirPath()
         {
-            string _relativePathForBackup = @"SavedFiles\backup";
+            string relativePathForBackup = @"SavedFiles\backup";
 
-            return Path.GetFullPath(_relativePathForBackup);
+            return Path.GetFullPath(relativePathForBackup);
         }
 
         #region Copy files methods
