@@ -82,9 +82,9 @@ namespace ELLERIA.AUA.Services
 
             _mainVM.UpdaterStage = UpdaterStage.Downloading;
 
-            ILog Log = LogSrv.Instance.Log;
+            ILog log = LogSrv.Instance.Log;
 
-            Log.InfoFormat("Downloading from {0} started", _uri);
+            log.InfoFormat("Downloading from {0} started", _uri);
 
             using (_webClient = new MyWebClient())
             {
@@ -115,9 +115,9 @@ namespace ELLERIA.AUA.Services
 
             if ((e.Cancelled == true) || (e.Error != null))
             {
-                ILog Log = LogSrv.Instance.Log;
+                ILog log = LogSrv.Instance.Log;
 
-                Log.ErrorFormat("Error while trying to access the server {0}", e.Error);
+                log.ErrorFormat("Error while trying to access the server {0}", e.Error);
 
                 ea = new DownloadCompletedEventArgs(false);
             }
@@ -172,9 +172,9 @@ namespace ELLERIA.AUA.Services
 
             int place = Convert.ToInt32(Math.Floor(Math.Log(bytes, 1024)));
 
-            double num = Math.Round(bytes / Math.Pow(1024, place), 1);
+            double scaled = Math.Round(bytes / Math.Pow(1024, place), 1);
 
-            return (Math.Sign(byteCount) * num).ToString() + suf[place];
+            return (Math.Sign(byteCount) * scaled).ToString() + suf[place];
         }
 
         /// <summary>
