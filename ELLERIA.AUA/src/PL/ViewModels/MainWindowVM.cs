@@ -236,11 +236,11 @@ namespace ELLERIA.AUA.PL.ViewModels
             }
 
             // Download only the first file. See UpdaterConfig for more info
-            DownloadService srv1 = new DownloadService("MainFile", UpdateArgs.NewestVersionInfo.Files[0], folder, "Downloading package");
-            srv1.OnDownloadCompleted += DownloadSrv_OnDownloadCompleted;
+            DownloadService downloadSrv = new DownloadService("MainFile", UpdateArgs.NewestVersionInfo.Files[0], folder, "Downloading package");
+            downloadSrv.OnDownloadCompleted += DownloadSrv_OnDownloadCompleted;
 
-            Logger.Info($"Begin download {srv1}");
-            srv1.DownloadSyncCancelable();
+            Logger.Info($"Begin download {downloadSrv}");
+            downloadSrv.DownloadSyncCancelable();
         }
 
         private void DownloadSrv_OnDownloadCompleted()
