@@ -190,17 +190,17 @@ namespace ELLERIA.AUA
                 var requestData = GetTMessangerData(localInfo);
                 if (null != requestData)
                 {
-                    var BaseUri = new Uri($"{UConfig.updateServerRootUrl}");
+                    var baseUri = new Uri($"{UConfig.updateServerRootUrl}");
                     var serializedRqData = JsonConvert.SerializeObject(requestData);
-                    using (var httpWebClient = new WebAPIHttpHelper2(BaseUri))
+                    using (var httpWebClient = new WebAPIHttpHelper2(baseUri))
                     {
                         var response = httpWebClient.PostAsync(UConfig.updateServerUrlPath,
                             new StringContent(serializedRqData, System.Text.Encoding.UTF8, "application/json")).Result;
 
                         if (System.Net.HttpStatusCode.OK == response.StatusCode)
                         {
-                            var result2 = await response.Content.ReadAsStringAsync();
-                            var responceData = JsonConvert.DeserializeObject<AppUpdateResponseViewModel>(result2);
+                            var responseJson = await response.Content.ReadAsStringAsync();
+                            var responceData = JsonConvert.DeserializeObject<AppUpdateResponseViewModel>(responseJson);
                             if (null != responceData)
                             {
                                 CheckResponce(responceData);
