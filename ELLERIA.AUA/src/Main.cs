@@ -76,7 +76,7 @@ namespace ELLERIA.AUA
             return false;
         }
 
-        public bool IsUpdateAvaliable(string localJsonPath)
+        public bool IsUpdateAvailable(string localJsonPath)
         {
             if (false == string.IsNullOrEmpty(localJsonPath))
             {
@@ -88,20 +88,20 @@ namespace ELLERIA.AUA
                 {
                     try
                     {
-                        var updateResponce = CheckUpdate(localInfo);
-                        if ((updateResponce.Wait(UConfig.UpdateProcessTimeOut * 1000)) &&
-                            (Result.Completed == updateResponce.Result.Result))
+                        var updateResponse = CheckUpdate(localInfo);
+                        if ((updateResponse.Wait(UConfig.UpdateProcessTimeOut * 1000)) &&
+                            (Result.Completed == updateResponse.Result.Result))
                         {
-                            if (0 != updateResponce.Result.UpdateInfo.StatusCode)
+                            if (0 != updateResponse.Result.UpdateInfo.StatusCode)
                             {
                                 Environment.ExitCode = 2; // internal update retriewal error
                             }
                             else if (null !=
-                                (updateResponce.Result.UpdateInfo.AppPackageControl as AppPackageControlViewModel))
+                                (updateResponse.Result.UpdateInfo.AppPackageControl as AppPackageControlViewModel))
                             {
-                                if (CheckUpdateAvailability(localInfo, updateResponce.Result.UpdateInfo))
+                                if (CheckUpdateAvailability(localInfo, updateResponse.Result.UpdateInfo))
                                 {
-                                    result = StartUpdate(updateResponce.Result.UpdateInfo);
+                                    result = StartUpdate(updateResponse.Result.UpdateInfo);
                                 }
                                 else
                                 {
@@ -143,20 +143,20 @@ namespace ELLERIA.AUA
             {
                 if (UpdateStatus.Undefined == UpdateStatus)
                 {
-                    var updateResponce = CheckUpdate(localInfo);
-                    if ((updateResponce.Wait(UConfig.UpdateProcessTimeOut * 1000)) &&
-                        (Result.Completed == updateResponce.Result.Result))
+                    var updateResponse = CheckUpdate(localInfo);
+                    if ((updateResponse.Wait(UConfig.UpdateProcessTimeOut * 1000)) &&
+                        (Result.Completed == updateResponse.Result.Result))
                     {
-                        if (0 != updateResponce.Result.UpdateInfo.StatusCode)
+                        if (0 != updateResponse.Result.UpdateInfo.StatusCode)
                         {
                             Environment.ExitCode = 2; // internal update retriewal error
                         }
                         else if (null !=
-                            (updateResponce.Result.UpdateInfo.AppPackageControl as AppPackageControlViewModel))
+                            (updateResponse.Result.UpdateInfo.AppPackageControl as AppPackageControlViewModel))
                         {
-                            if (CheckUpdateAvailability(localInfo, updateResponce.Result.UpdateInfo))
+                            if (CheckUpdateAvailability(localInfo, updateResponse.Result.UpdateInfo))
                             {
-                                return StartUpdate(updateResponce.Result.UpdateInfo);
+                                return StartUpdate(updateResponse.Result.UpdateInfo);
                             }
                             else
                             {
@@ -200,35 +200,35 @@ namespace ELLERIA.AUA
                         if (System.Net.HttpStatusCode.OK == response.StatusCode)
                         {
                             var responseJson = await response.Content.ReadAsStringAsync();
-                            var responceData = JsonConvert.DeserializeObject<AppUpdateResponseViewModel>(responseJson);
-                            if (null != responceData)
+                            var responseData = JsonConvert.DeserializeObject<AppUpdateResponseViewModel>(responseJson);
+                            if (null != responseData)
                             {
-                                CheckResponce(responceData);
+                                CheckResponse(responseData);
                                 var args = new UpdateInfoEventArgs()
                                 {
-                                    CurrentVersion = responceData.AppUpdateInfo.AppCastData.
+                                    CurrentVersion = responseData.AppUpdateInfo.AppCastData.
                                     LAppVersionInfo.LatestAppVersion.ToString(),
-                                    ChangeLogURL = responceData.AppUpdateInfo.AppCastData.
+                                    ChangeLogURL = responseData.AppUpdateInfo.AppCastData.
                                     LAppVersionInfo.ChangelogURL,
-                                    DownloadURL = responceData.AppUpdateInfo.AppPackageControl.FileURL,
+                                    DownloadURL = responseData.AppUpdateInfo.AppPackageControl.FileURL,
                                     UpdateStatus = (long)UpdateStatus.Undefined,
                                     Mandatory = new Mandatory()
                                     {
-                                        Value = responceData.AppUpdateInfo.AppCastData.MandatoryUpdate,
+                                        Value = responseData.AppUpdateInfo.AppCastData.MandatoryUpdate,
                                         UpdateMode = UpdateMode.Silent,
-                                        MinimumVersion = responceData.AppUpdateInfo.AppCastData.
+                                        MinimumVersion = responseData.AppUpdateInfo.AppCastData.
                                         LAppVersionInfo.MinimumAppVersion.ToString(),
                                     },
                                     AppPackageControl = new AppPackageControlViewModel()
                                     {
-                                        FileURL = responceData.AppUpdateInfo.AppPackageControl.FileURL,
-                                        FileSize = responceData.AppUpdateInfo.AppPackageControl.FileSize,
-                                        FileCheckingData = responceData.AppUpdateInfo.AppPackageControl.
+                                        FileURL = responseData.AppUpdateInfo.AppPackageControl.FileURL,
+                                        FileSize = responseData.AppUpdateInfo.AppPackageControl.FileSize,
+                                        FileCheckingData = responseData.AppUpdateInfo.AppPackageControl.
                                         FileCheckingData,
                                     },
-                                    AppCastData = responceData.AppUpdateInfo.AppCastData,
-                                    ErrorMsg = responceData.AppUpdateInfo.ErrorMsg,
-                                    StatusCode = responceData.AppUpdateInfo.StatusCode
+                                    AppCastData = responseData.AppUpdateInfo.AppCastData,
+                                    ErrorMsg = responseData.AppUpdateInfo.ErrorMsg,
+                                    StatusCode = responseData.AppUpdateInfo.StatusCode
                                 };
 
                                 return new
@@ -436,11 +436,11 @@ namespace ELLERIA.AUA
             }
         }
 
-        private void CheckResponce(AppUpdateResponseViewModel updateResponce)
+        private void CheckResponse(AppUpdateResponseViewModel updateResponse)
         {
-            if (null != updateResponce.ErrorMessage)
+            if (null != updateResponse.ErrorMessage)
             {
-                throw new System.Exception($"{updateResponce.ErrorMessage.Code}: {updateResponce.ErrorMessage.Description}");
+                throw new System.Exception($"{updateResponse.ErrorMessage.Code}: {updateResponse.ErrorMessage.Description}");
             }
         }
 
@@ -477,7 +477,7 @@ namespace ELLERIA.AUA
             return false;
         }
 
-        private void CheckResponceArgs(UpdateInfoEventArgs args)
+        private void CheckResponseArgs(UpdateInfoEventArgs args)
         {
             if (null == args.AppCast)
             {

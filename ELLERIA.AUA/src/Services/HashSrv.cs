@@ -60,8 +60,8 @@ namespace ELLERIA.AUA.Services
         {
             bool result = false;
 
-            string computedChekSumMD5 = "";
-            string computedChekSumSHA1 = "";
+            string computedCheckSumMD5 = "";
+            string computedCheckSumSHA1 = "";
 
             using (var md5 = MD5.Create())
             {
@@ -69,7 +69,7 @@ namespace ELLERIA.AUA.Services
                 {
                     byte[] hash = md5.ComputeHash(stream);
 
-                    computedChekSumMD5 = System.BitConverter.ToString(hash).Replace("-", "").ToLowerInvariant();
+                    computedCheckSumMD5 = System.BitConverter.ToString(hash).Replace("-", "").ToLowerInvariant();
                 }
             }
 
@@ -79,12 +79,12 @@ namespace ELLERIA.AUA.Services
                 {
                     byte[] hash = sha1.ComputeHash(stream);
 
-                    computedChekSumSHA1 = System.BitConverter.ToString(hash).Replace("-", "").ToLowerInvariant();
+                    computedCheckSumSHA1 = System.BitConverter.ToString(hash).Replace("-", "").ToLowerInvariant();
                 }
             }
 
             // Comparing with the given checksum from Server along with the computed one
-            if ((computedChekSumMD5 == checkSum.MD5) && (computedChekSumSHA1 == checkSum.SHA1))
+            if ((computedCheckSumMD5 == checkSum.MD5) && (computedCheckSumSHA1 == checkSum.SHA1))
             {
                 result = true;
             }
