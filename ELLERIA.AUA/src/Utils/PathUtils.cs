@@ -13,7 +13,7 @@ namespace ELLERIA.AUA.Utils
         public const string APP_DATA_DIR_NAME = "APP_DATA";
         public static string AppDataDir { get { return System.IO.Path.Combine(AssemblyDir, APP_DATA_DIR_NAME); } }
 
-        public static void InsureDirCeation(string path)
+        public static void InsureDirCreation(string path)
         {
             if (!Directory.Exists(path))
             {
