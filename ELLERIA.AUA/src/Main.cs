@@ -272,8 +272,8 @@ namespace ELLERIA.AUA
             {
                 Logger.Auditor.Info($"Update mode : {UConfig.AppUpdateMode}");
                 var wWindow = new System.Windows.Window() { Visibility = Visibility.Hidden };
-                var mWindows = new MainWindow() { Visibility = Visibility.Hidden };
-                mWindows.WebAPIService.Start();
+                var mWindow = new MainWindow() { Visibility = Visibility.Hidden };
+                mWindow.WebAPIService.Start();
                 bool result = DownloadAndInstallUpdate(args);
                 var localInfo = LocalAppInfo.ReadFromFile(UConfig.localInfoFullPath);
                 if (result && null != localInfo)
@@ -281,9 +281,9 @@ namespace ELLERIA.AUA
                     localInfo.UpdateStatus = UpdateStatus.Completed;
                     localInfo.WriteToFile(UConfig.localInfoFullPath);
                 }
-                mWindows.WebAPIService.Stop();
-                mWindows.CanClose = true;
-                mWindows.Close();
+                mWindow.WebAPIService.Stop();
+                mWindow.CanClose = true;
+                mWindow.Close();
                 wWindow.Close();
                 return result;
             }
@@ -292,7 +292,7 @@ namespace ELLERIA.AUA
             {
                 Logger.Auditor.Info($"Update mode : {UConfig.AppUpdateMode}");
                 var wWindow = new System.Windows.Window() { Visibility = Visibility.Hidden };
-                var mWindows = new MainWindow() { Visibility = Visibility.Hidden };
+                var mWindow = new MainWindow() { Visibility = Visibility.Hidden };
 
                 var waitOk = new AutoResetEvent(false);
 
@@ -300,20 +300,20 @@ namespace ELLERIA.AUA
                                     this,
                                     (action) =>
                                     {
-                                        mWindows.Close();
+                                        mWindow.Close();
                                         wWindow.Close();
                                         waitOk.Set();
                                     });
 
-                mWindows.WebAPIService.Start();
+                mWindow.WebAPIService.Start();
                 if (UConfig.AppUpdateMode == UpdateModeType.Wizard)
                 {
                     waitOk.WaitOne();
                 }
                 var result = ShowUpdateDialog(args);
-                mWindows.WebAPIService.Stop();
-                mWindows.CanClose = true;
-                mWindows.Close();
+                mWindow.WebAPIService.Stop();
+                mWindow.CanClose = true;
+                mWindow.Close();
                 wWindow.Close();
                 return result;
             }
