@@ -259,7 +259,7 @@ namespace ELLERIA.AUA.Services
                         LogSrv.Instance.Log.ErrorFormat("Error from background thread {0}", eventArgs.Error);
                     }
 
-                    OnCopyFilesCompleted(this, new CopyFilesCompletedEventArgs(false, eventArgs.Error as Exception));
+                    OnCopyFilesCompleted(this, new CopyFilesCompletedEventArgs(false, eventArgs.Error));
                 }
             };
 
