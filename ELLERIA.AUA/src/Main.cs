@@ -76,7 +76,7 @@ namespace ELLERIA.AUA
             return false;
         }
 
-        public bool IsUpdateAvaliable(string localJsonPath)
+        public bool IsUpdateAvailable(string localJsonPath)
         {
             if (false == string.IsNullOrEmpty(localJsonPath))
             {
@@ -88,20 +88,20 @@ namespace ELLERIA.AUA
                 {
                     try
                     {
-                        var updateResponce = CheckUpdate(localInfo);
-                        if ((updateResponce.Wait(UConfig.UpdateProcessTimeOut * 1000)) &&
-                            (Result.Completed == updateResponce.Result.Result))
+                        var updateResponse = CheckUpdate(localInfo);
+                        if ((updateResponse.Wait(UConfig.UpdateProcessTimeOut * 1000)) &&
+                            (Result.Completed == updateResponse.Result.Result))
                         {
-                            if (0 != updateResponce.Result.UpdateInfo.StatusCode)
+                            if (0 != updateResponse.Result.UpdateInfo.StatusCode)
                             {
                                 Environment.ExitCode = 2; // internal update retriewal error
                             }
                             else if (null !=
-                                (updateResponce.Result.UpdateInfo.AppPackageControl as AppPackageControlViewModel))
+                                (updateResponse.Result.UpdateInfo.AppPackageControl as AppPackageControlViewModel))
                             {
-                                if (CheckUpdateAvailability(localInfo, updateResponce.Result.UpdateInfo))
+                                if (CheckUpdateAvailability(localInfo, updateResponse.Result.UpdateInfo))
                                 {
-                                    result = StartUpdate(updateResponce.Result.UpdateInfo);
+                                    result = StartUpdate(updateResponse.Result.UpdateInfo);
                                 }
                                 else
                                 {
@@ -143,20 +143,20 @@ namespace ELLERIA.AUA
             {
                 if (UpdateStatus.Undefined == UpdateStatus)
                 {
-                    var updateResponce = CheckUpdate(localInfo);
-                    if ((updateResponce.Wait(UConfig.UpdateProcessTimeOut * 1000)) &&
-                        (Result.Completed == updateResponce.Result.Result))
+                    var updateResponse = CheckUpdate(localInfo);
+                    if ((updateResponse.Wait(UConfig.UpdateProcessTimeOut * 1000)) &&
+                        (Result.Completed == updateResponse.Result.Result))
                     {
-                        if (0 != updateResponce.Result.UpdateInfo.StatusCode)
+                        if (0 != updateResponse.Result.UpdateInfo.StatusCode)
                         {
                             Environment.ExitCode = 2; // internal update retriewal error
                         }
                         else if (null !=
-                            (updateResponce.Result.UpdateInfo.AppPackageControl as AppPackageControlViewModel))
+                            (updateResponse.Result.UpdateInfo.AppPackageControl as AppPackageControlViewModel))
                         {
-                            if (CheckUpdateAvailability(localInfo, updateResponce.Result.UpdateInfo))
+                            if (CheckUpdateAvailability(localInfo, updateResponse.Result.UpdateInfo))
                             {
-                                return StartUpdate(updateResponce.Result.UpdateInfo);
+                                return StartUpdate(updateResponse.Result.UpdateInfo);
                             }
                             else
                             {
@@ -190,45 +190,45 @@ namespace ELLERIA.AUA
                 var requestData = GetTMessangerData(localInfo);
                 if (null != requestData)
                 {
-                    var BaseUri = new Uri($"{UConfig.updateServerRootUrl}");
+                    var baseUri = new Uri($"{UConfig.updateServerRootUrl}");
                     var serializedRqData = JsonConvert.SerializeObject(requestData);
-                    using (var httpWebClient = new WebAPIHttpHelper2(BaseUri))
+                    using (var httpWebClient = new WebAPIHttpHelper2(baseUri))
                     {
                         var response = httpWebClient.PostAsync(UConfig.updateServerUrlPath,
                             new StringContent(serializedRqData, System.Text.Encoding.UTF8, "application/json")).Result;
 
                         if (System.Net.HttpStatusCode.OK == response.StatusCode)
                         {
-                            var result2 = await response.Content.ReadAsStringAsync();
-                            var responceData = JsonConvert.DeserializeObject<AppUpdateResponseViewModel>(result2);
-                            if (null != responceData)
+                            var responseJson = await response.Content.ReadAsStringAsync();
+                            var responseData = JsonConvert.DeserializeObject<AppUpdateResponseViewModel>(responseJson);
+                            if (null != responseData)
                             {
-                                CheckResponce(responceData);
+                                CheckResponse(responseData);
                                 var args = new UpdateInfoEventArgs()
                                 {
-                                    CurrentVersion = responceData.AppUpdateInfo.AppCastData.
+                                    CurrentVersion = responseData.AppUpdateInfo.AppCastData.
                                     LAppVersionInfo.LatestAppVersion.ToString(),
-                                    ChangeLogURL = responceData.AppUpdateInfo.AppCastData.
+                                    ChangeLogURL = responseData.AppUpdateInfo.AppCastData.
                                     LAppVersionInfo.ChangelogURL,
-                                    DownloadURL = responceData.AppUpdateInfo.AppPackageControl.FileURL,
+                                    DownloadURL = responseData.AppUpdateInfo.AppPackageControl.FileURL,
                                     UpdateStatus = (long)UpdateStatus.Undefined,
                                     Mandatory = new Mandatory()
                                     {
-                                        Value = responceData.AppUpdateInfo.AppCastData.MandatoryUpdate,
+                                        Value = responseData.AppUpdateInfo.AppCastData.MandatoryUpdate,
                                         UpdateMode = UpdateMode.Silent,
-                                        MinimumVersion = responceData.AppUpdateInfo.AppCastData.
+                                        MinimumVersion = responseData.AppUpdateInfo.AppCastData.
                                         LAppVersionInfo.MinimumAppVersion.ToString(),
                                     },
                                     AppPackageControl = new AppPackageControlViewModel()
                                     {
-                                        FileURL = responceData.AppUpdateInfo.AppPackageControl.FileURL,
-                                        FileSize = responceData.AppUpdateInfo.AppPackageControl.FileSize,
-                                        FileCheckingData = responceData.AppUpdateInfo.AppPackageControl.
+                                        FileURL = responseData.AppUpdateInfo.AppPackageControl.FileURL,
+                                        FileSize = responseData.AppUpdateInfo.AppPackageControl.FileSize,
+                                        FileCheckingData = responseData.AppUpdateInfo.AppPackageControl.
                                         FileCheckingData,
                                     },
-                                    AppCastData = responceData.AppUpdateInfo.AppCastData,
-                                    ErrorMsg = responceData.AppUpdateInfo.ErrorMsg,
-                                    StatusCode = responceData.AppUpdateInfo.StatusCode
+                                    AppCastData = responseData.AppUpdateInfo.AppCastData,
+                                    ErrorMsg = responseData.AppUpdateInfo.ErrorMsg,
+                                    StatusCode = responseData.AppUpdateInfo.StatusCode
                                 };
 
                                 return new
@@ -272,8 +272,8 @@ namespace ELLERIA.AUA
             {
                 Logger.Auditor.Info($"Update mode : {UConfig.AppUpdateMode}");
                 var wWindow = new System.Windows.Window() { Visibility = Visibility.Hidden };
-                var mWindows = new MainWindow() { Visibility = Visibility.Hidden };
-                mWindows.WebAPIService.Start();
+                var mWindow = new MainWindow() { Visibility = Visibility.Hidden };
+                mWindow.WebAPIService.Start();
                 bool result = DownloadAndInstallUpdate(args);
                 var localInfo = LocalAppInfo.ReadFromFile(UConfig.localInfoFullPath);
                 if (result && null != localInfo)
@@ -281,9 +281,9 @@ namespace ELLERIA.AUA
                     localInfo.UpdateStatus = UpdateStatus.Completed;
                     localInfo.WriteToFile(UConfig.localInfoFullPath);
                 }
-                mWindows.WebAPIService.Stop();
-                mWindows.CanClose = true;
-                mWindows.Close();
+                mWindow.WebAPIService.Stop();
+                mWindow.CanClose = true;
+                mWindow.Close();
                 wWindow.Close();
                 return result;
             }
@@ -292,7 +292,7 @@ namespace ELLERIA.AUA
             {
                 Logger.Auditor.Info($"Update mode : {UConfig.AppUpdateMode}");
                 var wWindow = new System.Windows.Window() { Visibility = Visibility.Hidden };
-                var mWindows = new MainWindow() { Visibility = Visibility.Hidden };
+                var mWindow = new MainWindow() { Visibility = Visibility.Hidden };
 
                 var waitOk = new AutoResetEvent(false);
 
@@ -300,20 +300,20 @@ namespace ELLERIA.AUA
                                     this,
                                     (action) =>
                                     {
-                                        mWindows.Close();
+                                        mWindow.Close();
                                         wWindow.Close();
                                         waitOk.Set();
                                     });
 
-                mWindows.WebAPIService.Start();
+                mWindow.WebAPIService.Start();
                 if (UConfig.AppUpdateMode == UpdateModeType.Wizard)
                 {
                     waitOk.WaitOne();
                 }
                 var result = ShowUpdateDialog(args);
-                mWindows.WebAPIService.Stop();
-                mWindows.CanClose = true;
-                mWindows.Close();
+                mWindow.WebAPIService.Stop();
+                mWindow.CanClose = true;
+                mWindow.Close();
                 wWindow.Close();
                 return result;
             }
@@ -436,11 +436,11 @@ namespace ELLERIA.AUA
             }
         }
 
-        private void CheckResponce(AppUpdateResponseViewModel updateResponce)
+        private void CheckResponse(AppUpdateResponseViewModel updateResponse)
         {
-            if (null != updateResponce.ErrorMessage)
+            if (null != updateResponse.ErrorMessage)
             {
-                throw new System.Exception($"{updateResponce.ErrorMessage.Code}: {updateResponce.ErrorMessage.Description}");
+                throw new System.Exception($"{updateResponse.ErrorMessage.Code}: {updateResponse.ErrorMessage.Description}");
             }
         }
 
@@ -477,7 +477,7 @@ namespace ELLERIA.AUA
             return false;
         }
 
-        private void CheckResponceArgs(UpdateInfoEventArgs args)
+        private void CheckResponseArgs(UpdateInfoEventArgs args)
         {
             if (null == args.AppCast)
             {

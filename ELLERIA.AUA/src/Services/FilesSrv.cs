@@ -82,12 +82,12 @@ namespace ELLERIA.AUA.Services
         /// <param name="dirPath"></param>
         public void DeleteDirectory(string dirPath)
         {
-            string[] dirsTypes = System.IO.Directory.GetDirectories(dirPath);
+            string[] subDirs = System.IO.Directory.GetDirectories(dirPath);
 
             // Folders insede the dirPath directory
-            for (int i = 0; i < dirsTypes.Length; i++)
+            for (int i = 0; i < subDirs.Length; i++)
             {
-                string path = dirsTypes[i];
+                string path = subDirs[i];
 
                 System.IO.Directory.Delete(path, true);
             }
@@ -143,9 +143,9 @@ namespace ELLERIA.AUA.Services
         /// </returns>
         public string GetBackupDirPath()
         {
-            string _relativePathForBackup = @"SavedFiles\backup";
+            string relativePathForBackup = @"SavedFiles\backup";
 
-            return Path.GetFullPath(_relativePathForBackup);
+            return Path.GetFullPath(relativePathForBackup);
         }
 
         #region Copy files methods
@@ -165,11 +165,11 @@ namespace ELLERIA.AUA.Services
                 throw new ApplicationException("Error while copying files");
             }
 
-            RSA rSA = RSA.Instance;
+            RSA rsa = RSA.Instance;
 
-            string trgTempHash = rSA.GetSHA1AsString(srcDir);
+            string srcTempHash = rsa.GetSHA1AsString(srcDir);
 
-            string srcTempHash;
+            string trgTempHash;
 
             int retries = MaxRetries;
 
@@ -189,9 +189,9 @@ namespace ELLERIA.AUA.Services
                     }
                 }
 
-                srcTempHash = rSA.GetSHA1AsString(trgDir);
+                trgTempHash = rsa.GetSHA1AsString(trgDir);
 
-                if ((retries <= 0) || (trgTempHash == srcTempHash))
+                if ((retries <= 0) || (srcTempHash == trgTempHash))
                 {
                     break;
                 }
@@ -215,9 +215,9 @@ namespace ELLERIA.AUA.Services
                     //Adding wait time
                     System.Threading.Thread.Sleep(Consts.WaitToFinishTime);
                 }
-            } while ((--retries > 0) || (trgTempHash != srcTempHash));
+            } while ((--retries > 0) || (srcTempHash != trgTempHash));
 
-            if (trgTempHash != srcTempHash)
+            if (srcTempHash != trgTempHash)
             {
                 throw new ApplicationException("Error while copying files");
             }
@@ -259,7 +259,7 @@ namespace ELLERIA.AUA.Services
                         LogSrv.Instance.Log.ErrorFormat("Error from background thread {0}", eventArgs.Error);
                     }
 
-                    OnCopyFilesCompleted(this, new CopyFilesCompletedEventArgs(false, eventArgs.Error as Exception));
+                    OnCopyFilesCompleted(this, new CopyFilesCompletedEventArgs(false, eventArgs.Error));
                 }
             };
 
