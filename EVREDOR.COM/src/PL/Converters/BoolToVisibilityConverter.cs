@@ -34,9 +34,9 @@ namespace EVREDOR.COM.PL.Converters
         {
             Visibility visibility = (Visibility)value;
             bool invert = IsInvertParameterSet(parameter);
-            // Visible has the value 0, so when inverted both Hidden and Collapsed give true.
+            // When inverted, both Hidden and Collapsed give true.
             if (invert)
-                return (byte)visibility != 0;
+                return visibility != Visibility.Visible;
             else
                 return visibility == Visibility.Visible;
         }
