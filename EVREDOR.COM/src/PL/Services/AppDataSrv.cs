@@ -335,7 +335,7 @@ namespace EVREDOR.COM.PL.Services
             };
             // Subfolders are searched recursively, and folders that don't exist are skipped.
             var list = FindFiles2(paths, "*.0.0.0.xml");
-            var acts = GetActivationReqests2(list);
+            var acts = GetActivationRequests2(list);
 
             if (acts.Count > 0)
             {
@@ -369,7 +369,7 @@ namespace EVREDOR.COM.PL.Services
                 @"C:\MagicTEAM\Common 2019\"
             };
             var list = FindFiles(paths, "*.0.0.0.xml");
-            var acts = GetActivationReqests(list);
+            var acts = GetActivationRequests(list);
 
             if (acts.Count > 0)
             {
@@ -441,7 +441,7 @@ namespace EVREDOR.COM.PL.Services
         /// <summary>
         /// Files that fail to parse are skipped, so the list may be empty.
         /// </summary>
-        public static System.Collections.Generic.List<ActivationRequest> GetActivationReqests2(System.Collections.Generic.List<string> paths)
+        public static System.Collections.Generic.List<ActivationRequest> GetActivationRequests2(System.Collections.Generic.List<string> paths)
         {
             var reqsts = new System.Collections.Generic.List<ActivationRequest>();
             foreach (var item in paths)
@@ -459,7 +459,7 @@ namespace EVREDOR.COM.PL.Services
 
             return reqsts;
         }
-        public System.Collections.Generic.List<ActivationRequest> GetActivationReqests(System.Collections.Generic.List<string> paths)
+        public System.Collections.Generic.List<ActivationRequest> GetActivationRequests(System.Collections.Generic.List<string> paths)
         {
             var reqsts = new System.Collections.Generic.List<ActivationRequest>();
             foreach (var item in paths)
