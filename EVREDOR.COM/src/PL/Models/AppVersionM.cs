@@ -44,8 +44,8 @@ namespace EVREDOR.COM.PL.Models
             List<MessageToUserM> filtered = new List<MessageToUserM>();
             foreach (var message in messages)
             {
-                DateTime q = message.ModifiedDateAndTime;
-                if (this.RealeseDate < q)
+                DateTime modified = message.ModifiedDateAndTime;
+                if (this.RealeseDate < modified)
                 {
                     filtered.Add(message);
                 }
