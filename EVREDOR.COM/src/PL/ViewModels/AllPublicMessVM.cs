@@ -190,9 +190,9 @@ namespace EVREDOR.COM.PL.ViewModels
             try
             {
                 HostVM hvm = GetParent();
-                Form f = hvm.DialogHostView;
-                f.Height = 600;
-                f.Width = 650;
+                Form form = hvm.DialogHostView;
+                form.Height = 600;
+                form.Width = 650;
             }
             catch (Exception)
             {

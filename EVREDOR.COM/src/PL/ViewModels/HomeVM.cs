@@ -376,23 +376,23 @@ namespace EVREDOR.COM.PL.ViewModels
         private MessageToUserM FilterLastPublicMessage(AppStatusM appStatus, List<MessageToUserM> messages)
         {
             MessageToUserM msg = null;
-            var msg1 = new List<MessageToUserM>();
-            var msg2 = new List<MessageToUserM>();
+            var filteredMessages = new List<MessageToUserM>();
+            var orderedMessages = new List<MessageToUserM>();
             if (appStatus.MessagesStatus == null) appStatus.MessagesStatus = new Dictionary<string, bool>();
             foreach (var item in messages)
             {
                 if (appStatus.MessagesStatus.ContainsKey(item.Uid))
                 {
                     if (appStatus.MessagesStatus[item.Uid] == false)
-                        msg1.Add(item);
+                        filteredMessages.Add(item);
                 }
                 else
                 {
-                    msg1.Add(item);
+                    filteredMessages.Add(item);
                 }
             }
-            msg2 = msg1.OrderByDescending(x => x.ModifiedDateAndTime).ToList();
-            if (msg2.Count > 0) msg = msg2.First();
+            orderedMessages = filteredMessages.OrderByDescending(x => x.ModifiedDateAndTime).ToList();
+            if (orderedMessages.Count > 0) msg = orderedMessages.First();
             return msg;
         }
         /// <summary>
@@ -402,24 +402,24 @@ namespace EVREDOR.COM.PL.ViewModels
         private List<MessageToUserM> FilterLastPublicMessages(AppSettingsM appSettings, List<MessageToUserM> messages)
         {
             MessageToUserM msg = null;
-            var msg1 = new List<MessageToUserM>();
-            var msg2 = new List<MessageToUserM>();
+            var filteredMessages = new List<MessageToUserM>();
+            var orderedMessages = new List<MessageToUserM>();
             if (appSettings.MessagesStatus == null) appSettings.MessagesStatus = new Dictionary<string, bool>();
             foreach (var item in messages)
             {
                 if (appSettings.MessagesStatus.ContainsKey(item.Uid))
                 {
                     if (appSettings.MessagesStatus[item.Uid] == false)
-                        msg1.Add(item);
+                        filteredMessages.Add(item);
                 }
                 else
                 {
-                    msg1.Add(item);
+                    filteredMessages.Add(item);
                 }
             }
-            msg2 = msg1.OrderByDescending(x => x.ModifiedDateAndTime).ToList();
-            if (msg2.Count > 0) msg = msg2.First();
-            return msg2;
+            orderedMessages = filteredMessages.OrderByDescending(x => x.ModifiedDateAndTime).ToList();
+            if (orderedMessages.Count > 0) msg = orderedMessages.First();
+            return orderedMessages;
         }
 
         public void ShowMessage(MessageToUserM messageToUser)
@@ -595,8 +595,8 @@ namespace EVREDOR.COM.PL.ViewModels
 
             var list = AsyncHelpers.RunSync<List<MessageToUserM>>(() => Msg2UserSrv.Instance.GetPublicMessagesAsync());
             if (list == null) return;
-            var list2 = AppDataSrv.Instance.AppStatus.FilterByIgnoreList(list);
-            MessagesColl = new ObservableCollection<MessageToUserM>(list2);
+            var notHiddenList = AppDataSrv.Instance.AppStatus.FilterByIgnoreList(list);
+            MessagesColl = new ObservableCollection<MessageToUserM>(notHiddenList);
 
             sw.Stop();
         }

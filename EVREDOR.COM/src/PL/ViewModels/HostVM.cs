@@ -153,8 +153,8 @@ namespace EVREDOR.COM.PL.ViewModels
         public void WinFormDialogHost_FormClosing(object sender, FormClosingEventArgs e)
         {
             WinFormDialogHost host = sender as WinFormDialogHost;
-            var c = host.Host1.Child as FrameworkElement;
-            HostVM ctx = c.DataContext as HostVM;
+            var child = host.Host1.Child as FrameworkElement;
+            HostVM ctx = child.DataContext as HostVM;
 
             // Status and then client data are saved on every close, whatever e.CloseReason is. The
             // close is never cancelled here.

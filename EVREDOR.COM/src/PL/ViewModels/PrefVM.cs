@@ -60,7 +60,7 @@ namespace EVREDOR.COM.PL.ViewModels
         /// </summary>
         public void Loaded()
         {
-            var p = GetParent();
+            var host = GetParent();
             // The flags are reloaded from the stored status each time the view loads, so edits
             // dropped with Close do not reappear.
             var status = AppDataSrv.Instance.AppStatus;
@@ -130,13 +130,13 @@ namespace EVREDOR.COM.PL.ViewModels
 
         void Close()
         {
-            HostVM p = GetParent();
-            p.WSPM.SetPrevWorkSpace();
+            HostVM host = GetParent();
+            host.WSPM.SetPrevWorkSpace();
         }
 
         void Save()
         {
-            HostVM p = GetParent();
+            HostVM host = GetParent();
             var status = AppDataSrv.Instance.AppStatus;
             // Example: DoNotIgnoreFutureMsgs false stores IsIgnoreFutureMsg true, and no more
             // messages are shown.

@@ -95,7 +95,7 @@ namespace EVREDOR.COM.PL.ViewModels
         /// </summary>
         void Yes(object o)
         {
-            HostVM p = GetParent();
+            HostVM host = GetParent();
             if (IsAgree)
             {
                 EVREDOR.COM.PL.Services.AppDataSrv.Instance.AppStatus.IsIgnoreFutureMsg = false;
@@ -110,8 +110,8 @@ namespace EVREDOR.COM.PL.ViewModels
             EVREDOR.COM.PL.Services.AppDataSrv.Instance.SaveData(EVREDOR.COM.PL.Services.AppDataSrv.Instance.AppStatus, "status.data");
             // SetActive returns the active workspace. UpdatePublicMessagesAsync is not awaited, so
             // the command returns while it runs.
-            var h = p.WSPM.SetActive<HomeVM>() as HomeVM;            
-            h.UpdatePublicMessagesAsync();
+            var home = host.WSPM.SetActive<HomeVM>() as HomeVM;            
+            home.UpdatePublicMessagesAsync();
         }
 
         private ICommand _NoCmd;
@@ -133,11 +133,11 @@ namespace EVREDOR.COM.PL.ViewModels
         /// </summary>
         void No(object o)
         {
-            HostVM p = GetParent();
+            HostVM host = GetParent();
             EVREDOR.COM.PL.Services.AppDataSrv.Instance.AppStatus.IsIgnoreFutureMsg = true;
             EVREDOR.COM.PL.Services.AppDataSrv.Instance.AppStatus.IsFirstUse = false;
             EVREDOR.COM.PL.Services.AppDataSrv.Instance.SaveData(EVREDOR.COM.PL.Services.AppDataSrv.Instance.AppStatus, "status.data");
-            p.DialogHostView.Close();
+            host.DialogHostView.Close();
         }
 
         /// <summary>
@@ -149,8 +149,8 @@ namespace EVREDOR.COM.PL.ViewModels
             // parent being set yet, is ignored and the size is left as it was.
             try
             {
-                HostVM h = GetParent();
-                System.Windows.Forms.Form window = h.DialogHostView;
+                HostVM host = GetParent();
+                System.Windows.Forms.Form window = host.DialogHostView;
                 window.Height = 300;
                 window.Width = 650;
             }

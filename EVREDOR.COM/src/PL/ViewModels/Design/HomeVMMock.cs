@@ -225,8 +225,8 @@ namespace EVREDOR.COM.PL.ViewModels.Design
                 // The parent must be a HostVM. Otherwise the null dereference is caught, shown in
                 // a dialog and logged.
                 HostVM host = GetParent() as HostVM;
-                Dispatcher UIDispathcher = host.AppHostView.Dispatcher;
-                UIDispathcher.Invoke(DispatcherPriority.Background, new Action(delegate ()
+                Dispatcher uiDispatcher = host.AppHostView.Dispatcher;
+                uiDispatcher.Invoke(DispatcherPriority.Background, new Action(delegate ()
                 {
                     UpdatePublicMessagesAsync(showLastMessage: false);
                 }));
@@ -258,7 +258,7 @@ namespace EVREDOR.COM.PL.ViewModels.Design
             try
             {
                 HostVM host = GetParent() as HostVM;
-                Dispatcher UIDispathcher = host.AppHostView.Dispatcher;
+                Dispatcher uiDispatcher = host.AppHostView.Dispatcher;
                 UpdateAllMessagesAsync();
             }
             catch (Exception exc)
@@ -351,8 +351,8 @@ namespace EVREDOR.COM.PL.ViewModels.Design
             try
             {
                 HostVM host = GetParent() as HostVM;
-                Dispatcher UIDispathcher = host.AppHostView.Dispatcher;
-                UIDispathcher.Invoke(DispatcherPriority.Background, new Action(delegate ()
+                Dispatcher uiDispatcher = host.AppHostView.Dispatcher;
+                uiDispatcher.Invoke(DispatcherPriority.Background, new Action(delegate ()
                 {
                     UpdatePublicMessagesAsync(showLastMessage: true);
                 }));
@@ -375,7 +375,7 @@ namespace EVREDOR.COM.PL.ViewModels.Design
         {
             MessageToUserM singleMessage = null;
             List<MessageToUserM> filteredMessages = new List<MessageToUserM>();
-            List<MessageToUserM> orderdMessages = new List<MessageToUserM>();
+            List<MessageToUserM> orderedMessages = new List<MessageToUserM>();
 
             // A null status map is replaced with an empty one on the settings object itself, so
             // this call changes the settings it is given.
@@ -396,11 +396,11 @@ namespace EVREDOR.COM.PL.ViewModels.Design
             }
 
             //Now Filter time!
-            orderdMessages = filteredMessages.OrderByDescending(x => x.ModifiedDateAndTime).ToList();
+            orderedMessages = filteredMessages.OrderByDescending(x => x.ModifiedDateAndTime).ToList();
 
             //Get Last message that don't read
-            if (orderdMessages.Count > 0)
-                singleMessage = orderdMessages.First();
+            if (orderedMessages.Count > 0)
+                singleMessage = orderedMessages.First();
 
             return singleMessage;
         }
@@ -414,7 +414,7 @@ namespace EVREDOR.COM.PL.ViewModels.Design
         {
             MessageToUserM singleMessage = null;
             List<MessageToUserM> filteredMessages = new List<MessageToUserM>();
-            List<MessageToUserM> orderdMessages = new List<MessageToUserM>();
+            List<MessageToUserM> orderedMessages = new List<MessageToUserM>();
 
             if (appSettings.MessagesStatus == null)
                 appSettings.MessagesStatus = new Dictionary<string, bool>();
@@ -433,13 +433,13 @@ namespace EVREDOR.COM.PL.ViewModels.Design
             }
 
             //Now Filter time!
-            orderdMessages = filteredMessages.OrderByDescending(x => x.ModifiedDateAndTime).ToList();
+            orderedMessages = filteredMessages.OrderByDescending(x => x.ModifiedDateAndTime).ToList();
 
             //Get Last message that don't read
-            if (orderdMessages.Count > 0)
-                singleMessage = orderdMessages.First();
+            if (orderedMessages.Count > 0)
+                singleMessage = orderedMessages.First();
 
-            return orderdMessages;
+            return orderedMessages;
         }
 
         /// <summary>
@@ -636,7 +636,7 @@ namespace EVREDOR.COM.PL.ViewModels.Design
             bool retVal = true;
             HostVM host = GetParent() as HostVM;
 
-            Stopwatch aaa = Stopwatch.StartNew();
+            Stopwatch sw = Stopwatch.StartNew();
             // RunSync blocks the calling thread until the async call completes.
             List<MessageToUserM> msgs = AsyncHelpers.RunSync(() => Msg2UserSrv.Instance.GetPublicMessagesAsync());
             if (msgs != null)
@@ -647,7 +647,7 @@ namespace EVREDOR.COM.PL.ViewModels.Design
                 else
                     retVal = false;
             }
-            aaa.Stop();
+            sw.Stop();
             return retVal;
         }
 
