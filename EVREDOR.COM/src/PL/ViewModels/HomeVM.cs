@@ -50,7 +50,7 @@ namespace EVREDOR.COM.PL.ViewModels
             };
         }
 
-        #region Proipberties
+        #region Properties
         private ICommand _LinkClickCmd;
         private ICommand _SetNewClientIdCmd;
         private ICommand _ReadMessageCmd;
