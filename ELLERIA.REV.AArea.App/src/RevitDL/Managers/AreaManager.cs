@@ -30,10 +30,10 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
             {
                 ReleaseManagedResources();
             }
-            ReleaseUnmangedResources();
+            ReleaseUnmanagedResources();
         }
 
-        private void ReleaseUnmangedResources()
+        private void ReleaseUnmanagedResources()
         {
         }
 

@@ -65,10 +65,10 @@ public class ExportManager
         }
 
         // Free unmanaged objects 
-        ReleaseUnmangedResources();
+        ReleaseUnmanagedResources();
     }
 
-    private void ReleaseUnmangedResources()
+    private void ReleaseUnmanagedResources()
     {
 
     }

@@ -27,9 +27,9 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
             {
                 ReleaseManagedResources();
             }
-            ReleaseUnmangedResources();
+            ReleaseUnmanagedResources();
         }
-        private void ReleaseUnmangedResources()
+        private void ReleaseUnmanagedResources()
         {
 
         }
