@@ -66,8 +66,8 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
             List<AAreaAreaModel> AreaModels = new List<AAreaAreaModel>();
             foreach (Area area in areas)
             {
-                var areModel = ElementToModel(area);
-                AreaModels.Add(areModel);
+                var areaModel = ElementToModel(area);
+                AreaModels.Add(areaModel);
             }
 
             // SetAreasData calls First(), which throws on an empty list, so with no areas no
@@ -102,7 +102,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         /// </summary>
         public List<AAreaAreaModel> GetAreaModels()
         {
-            var areaList = GetAreaElemens();
+            var areaList = GetAreaElements();
             List<AAreaAreaModel> models = ElementsToModels(areaList);
             return models;
         }
@@ -115,7 +115,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         {
             // Appends to AAreaAreasColl and keeps existing entries, so a second call adds the same
             // areas again.
-            var areaList = GetAreaElemens();
+            var areaList = GetAreaElements();
             List<AAreaAreaModel> models = ElementsToModels(areaList);
             models.ForEach(x => Plan.AAreaAreasColl.Add(x));
         }
@@ -791,20 +791,20 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                         // than five characters is matched as a whole.
                         if (muniType == AAreaProjMuniType.TelAviv)
                         {
-                            var telAzvivModel = new AreaTelAvivModel();
+                            var telAvivModel = new AreaTelAvivModel();
                             var codesTA = AAreaBrowserVM.CodesTelAviv.AAreaSettingsCollection
                                 .Where(x => x.Name.StartsWith(dataCommon.UsageType.Name.Substring(0, Math.Min(5, dataCommon.UsageType.Name.Length))));
                             if (codesTA.Count() > 0)
                             {
-                                telAzvivModel.UsageType = codesTA.First();
+                                telAvivModel.UsageType = codesTA.First();
                             }
                             var codesPrevTA = AAreaBrowserVM.CodesTelAviv.AAreaSettingsCollection
                                 .Where(x => x.Name.StartsWith(dataCommon.UsageTypePrev.Name.Substring(0, Math.Min(5, dataCommon.UsageTypePrev.Name.Length))));
                             if (codesPrevTA.Count() > 0)
                             {
-                                telAzvivModel.UsageTypePrev = codesPrevTA.First();
+                                telAvivModel.UsageTypePrev = codesPrevTA.First();
                             }
-                            var json = BaseXmlProvider.XmlSerialize<AreaTelAvivModel>(telAzvivModel);
+                            var json = BaseXmlProvider.XmlSerialize<AreaTelAvivModel>(telAvivModel);
                             RvtElementData.DataStoreVer2.SaveData(Doc, areaElementId, json);
                         }
                         else
@@ -948,7 +948,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
 
         /// <summary>
         /// Lookup order: the current store, then the older Fix1 store, then the oldest store
-        /// through SetbyOldData, and finally an empty model of the project's scheme. Returns the
+        /// through SetByOldData, and finally an empty model of the project's scheme. Returns the
         /// scheme of the data found, defaulting to Common.
         /// </summary>
         private AAreaProjMuniType GetAreaModelSavedData(AAreaAreaModel model)
@@ -970,7 +970,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                 bool resRead = false;
                 try
                 {
-                    resRead = SetbyOldData(model);
+                    resRead = SetByOldData(model);
                 }
                 catch (Exception ex)
                 {
@@ -978,7 +978,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                     LogSrv.Instance.Error(ex.Message);
                 }
 
-                // SetbyOldData returns true whenever old data exists, even if its scheme was
+                // SetByOldData returns true whenever old data exists, even if its scheme was
                 // unknown and AttachedData was left unset. In that case the scheme is taken from
                 // whatever AttachedData already holds, or Common.
                 if (resRead)
@@ -1056,7 +1056,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         /// Reads the oldest format, a scheme tag plus a list of keyed fields. Returns true whenever
         /// that store holds any text.
         /// </summary>
-        private bool SetbyOldData(AAreaAreaModel areaModel)
+        private bool SetByOldData(AAreaAreaModel areaModel)
         {
             var schemaCommonStrFromOldData = RvtElementData.DataStoreVer1.GetData(Doc, areaModel.RvtId);
             if (!string.IsNullOrEmpty(schemaCommonStrFromOldData))
@@ -1258,7 +1258,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         {
         }
 
-        private List<Element> GetAreaElemens()
+        private List<Element> GetAreaElements()
         {
             List<Element> areaList = new List<Element>();
             // Plan.RvtId must name a ViewPlan. Otherwise viewPlan is null and reading .Id throws.

@@ -224,7 +224,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         /// stored. It returns true even for a type matched by no case, and then AttachedData is
         /// left as it was.
         /// </summary>
-        private bool SetbyOldData(AAreaProjectModel project)
+        private bool SetByOldData(AAreaProjectModel project)
         {
             string xmlData = DataStoreVer1.GetData(Doc, project.RvtId);
             if (!string.IsNullOrEmpty(xmlData))
@@ -511,8 +511,8 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
             if (string.IsNullOrEmpty(xmlData))
             {
                 // With old-format data, the type is recovered from the class of the model
-                // SetbyOldData attached.
-                if (this.SetbyOldData(treeItemModel as AAreaProjectModel))
+                // SetByOldData attached.
+                if (this.SetByOldData(treeItemModel as AAreaProjectModel))
                 {
                     if (treeItemModel.AttachedData is ProjCommonModel)
                     {
