@@ -119,7 +119,7 @@ public class ExportManager
     /// Sheet names go into the output file names, so two sheets with the same name would write the
     /// same files. The check stops at the first duplicate and reports only that one.
     /// </summary>
-    private bool IsValidSheetsNmaes(List<ViewSheet> sheetsList)
+    private bool IsValidSheetsNames(List<ViewSheet> sheetsList)
     {
         bool isValidSheetsList = true;
         List<string> addedSheetsNames = [];
@@ -149,7 +149,7 @@ public class ExportManager
         if (!IsAnySheetExists(projSheetsList))
             return;
 
-        if (!IsValidSheetsNmaes(projSheetsList))
+        if (!IsValidSheetsNames(projSheetsList))
             return;
 
         int sheetCounter = 1;
@@ -367,7 +367,7 @@ public class ExportManager
         // The sheet frame is added before the viewports.
         SheetToDxf(exportToDxf, sheetCounter);
 
-        ViewprotsToDxf(exportToDxf, areaPlanViewports);
+        ViewportsToDxf(exportToDxf, areaPlanViewports);
 
         string path = GetOutputPath();
         string fileName = GetOutputFileName(sheet.Name, "dxf");
@@ -425,7 +425,7 @@ public class ExportManager
         }
     }
 
-    private void ViewprotsToDxf(ExportToDxf exportToDxf, List<Viewport> areaPlanViewports)
+    private void ViewportsToDxf(ExportToDxf exportToDxf, List<Viewport> areaPlanViewports)
     {
         foreach (Viewport viewport in areaPlanViewports)
         {
@@ -442,10 +442,10 @@ public class ExportManager
             }
             try
             {
-                // ViewprotToDxf has to come first because it updates the move vector that
+                // ViewportToDxf has to come first because it updates the move vector that
                 // AreasToDxf relies on; any exception here skips only this viewport and the loop
                 // goes on with the next one.
-                AAreaPlanModel areaPlanModel = ViewprotToDxf(exportToDxf, viewport, view);
+                AAreaPlanModel areaPlanModel = ViewportToDxf(exportToDxf, viewport, view);
                 var areas = AreasToDxf(exportToDxf, viewport, view, areaPlanModel);
                 exportToDxf.RemoveDuplicatePoly(areas);
             }
@@ -539,19 +539,19 @@ public class ExportManager
         List<CurveArray> areasCollection = [];
 
         var boundariesList = area.GetBoundarySegments(opts);
-        var TransformTet = view.CropBox.Transform;
-        var tmp2 = TransformTet.OfVector(TransformTet.BasisX);
+        var cropTransform = view.CropBox.Transform;
+        var rotatedBasisX = cropTransform.OfVector(cropTransform.BasisX);
 
         // The angle between the crop X axis and that axis transformed once more equals the crop
         // box rotation about its Z axis; it is logged in degrees.
-        var angleRadians = TransformTet.BasisX.AngleOnPlaneTo(tmp2, TransformTet.BasisZ);
-        var asdf = angleRadians * (180.0 / Math.PI);
-        DebugInfo.DInfo($"{asdf}", "angle grad");
+        var angleRadians = cropTransform.BasisX.AngleOnPlaneTo(rotatedBasisX, cropTransform.BasisZ);
+        var angleDegrees = angleRadians * (180.0 / Math.PI);
+        DebugInfo.DInfo($"{angleDegrees}", "angle grad");
 
         // Only the outer boundary reaches the DXF; inner loops are not exported.
         UpdateAreaListExternalOnly(boundariesList, areasCollection);
         // areasCollection -  массив point, внешних границ аера ( внутренних границ нету)
-        AddAreaToDXF(exportToDxf, areaLayer, areaBlockLayer, areasCollection, areaParametersToExport, pArea, cropBoxMin, view, TransformTet, angleRadians).ForEach(viewObj.Add);
+        AddAreaToDXF(exportToDxf, areaLayer, areaBlockLayer, areasCollection, areaParametersToExport, pArea, cropBoxMin, view, cropTransform, angleRadians).ForEach(viewObj.Add);
     }
 
     //Creates Lines layer containing lines form area boundries.
@@ -868,8 +868,8 @@ public class ExportManager
         string representItemName = "#";
         foreach (var plan in dependedPlans)
         {
-            var tmpLevel = GetProjMuniType();
-            switch (tmpLevel)
+            var projMuniType = GetProjMuniType();
+            switch (projMuniType)
             {
                 case AAreaProjMuniType.Common:
                     var areaFloorPropOneCommon = plan.AttachedData as AreaPlanCommonModel;
@@ -908,7 +908,7 @@ public class ExportManager
     /// <param name="viewport"></param>
     /// <param name="view"></param>
     /// <returns></returns>
-    private AAreaPlanModel ViewprotToDxf(ExportToDxf exportToDxf, Viewport viewport, ViewPlan view)
+    private AAreaPlanModel ViewportToDxf(ExportToDxf exportToDxf, Viewport viewport, ViewPlan view)
     {
         double symbolHeight = 50;
         //find relevant AreaModel
@@ -927,7 +927,7 @@ public class ExportManager
                 string LayNameProjectFrameCommon = codesCommon.LayNameFloorFrame;
                 string LayNameAreaFrameCommon = codesCommon.LayNameAreaFrame;
                 string LayNameFloorBlockCommon = codesCommon.LayNameFloorBlock;
-                string LayNameAreBlockCommon = codesCommon.LayNameAreaBlock;
+                string LayNameAreaBlockCommon = codesCommon.LayNameAreaBlock;
 
                 // Throws before anything is drawn for a viewport whose data belongs to another
                 // municipality.
@@ -969,9 +969,9 @@ public class ExportManager
 
                 // Only Jerusalem scales the floor symbol: 400 * scale/100, so 1:200 gives 800.
                 // Common and Tel Aviv use a fixed 50.
-                double symbolHeightJeruslem = 400;
-                symbolHeightJeruslem = symbolHeightJeruslem * GetMultiplier(exportToDxf.Scale);
-                exportToDxf.AddFloorSymbol(aAreaFloorPropertiesJerusalem, LayNameFloorBlockJerusalem, view, viewport, symbolHeightJeruslem);
+                double symbolHeightJerusalem = 400;
+                symbolHeightJerusalem = symbolHeightJerusalem * GetMultiplier(exportToDxf.Scale);
+                exportToDxf.AddFloorSymbol(aAreaFloorPropertiesJerusalem, LayNameFloorBlockJerusalem, view, viewport, symbolHeightJerusalem);
                 exportToDxf.UpdateMoveDxfVector(viewport, view, vec);
 
                 break;
