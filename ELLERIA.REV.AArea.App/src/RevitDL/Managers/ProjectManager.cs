@@ -61,9 +61,9 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         {
             try
             {
-                List<Element> areaShemeList = GetAreaSchemeElements();
+                List<Element> areaSchemeList = GetAreaSchemeElements();
                 //
-                var modelsList = this.ElementsToModels(areaShemeList);
+                var modelsList = this.ElementsToModels(areaSchemeList);
                 //
                 foreach (var model in modelsList)
                 {
@@ -365,14 +365,14 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         {
             //
             HostForm hostPal = new HostForm();
-            ProjSettingsView treeView = new ProjSettingsView();
+            ProjSettingsView settingsView = new ProjSettingsView();
             ProjSettingsVM dataCtx = new ProjSettingsVM(hostPal);
 
             // Set the Model into the View's data context
             dataCtx.MuniType = muniType;
             dataCtx.AttachedData = treeItemModel.AttachedData;
-            treeView.DataContext = dataCtx;
-            hostPal.eHost.Child = treeView;
+            settingsView.DataContext = dataCtx;
+            hostPal.eHost.Child = settingsView;
             hostPal.Height = 550;
             hostPal.Width = 450;
 
@@ -443,11 +443,11 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                 // Cleared so the loop below sees only the plans found by this refresh.
                 project.AAreaPlansColl.Clear();
                 planManager.RefreshAll();
-                foreach (var area in project.AAreaPlansColl)
+                foreach (var plan in project.AAreaPlansColl)
                 {
                     try
                     {
-                        planManager.TryToUpdatePlansData(area);
+                        planManager.TryToUpdatePlansData(plan);
                     }
                     catch(Exception ex)
                     {
@@ -470,11 +470,11 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
             {
                 project.AAreaPlansColl.Clear();
                 planManager.RefreshAll();
-                foreach (var area in project.AAreaPlansColl)
+                foreach (var plan in project.AAreaPlansColl)
                 {
                     try
                     {
-                        planManager.TryToUpdatePlansAreasDataByParameters(area);
+                        planManager.TryToUpdatePlansAreasDataByParameters(plan);
                     }
                     catch (Exception ex)
                     {
@@ -562,11 +562,11 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         /// <summary>
         /// Elements that are not area schemes are skipped. The result keeps the collector's order.
         /// </summary>
-        private List<AAreaProjectModel> ElementsToModels(List<Element> areaShemeList)
+        private List<AAreaProjectModel> ElementsToModels(List<Element> areaSchemeList)
         {
             List<AAreaProjectModel> modelsList = new List<AAreaProjectModel>();
 
-            foreach (Element ele in areaShemeList)
+            foreach (Element ele in areaSchemeList)
             {
                 if (ele is AreaScheme)
                 {
@@ -621,8 +621,8 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
             List<Element> elementList;
             //
             FilteredElementCollector col = new FilteredElementCollector(Doc);
-            ElementClassFilter sheetFilter = new ElementClassFilter(typeof(AreaScheme));
-            col.WherePasses(sheetFilter);
+            ElementClassFilter schemeFilter = new ElementClassFilter(typeof(AreaScheme));
+            col.WherePasses(schemeFilter);
             elementList = col.ToElements().ToList();
 
             return elementList;
