@@ -75,11 +75,11 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         #endregion
 
         #region Tool Methods
-        private List<AAreaSheetModel> ElementsToModels(List<Element> viewAreaPlanList)
+        private List<AAreaSheetModel> ElementsToModels(List<Element> viewSheetList)
         {
             List<AAreaSheetModel> modelsList = new List<AAreaSheetModel>();
 
-            foreach (Element ele in viewAreaPlanList)
+            foreach (Element ele in viewSheetList)
             {
                 if (ele is ViewSheet)
                 {
@@ -116,7 +116,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
             List<Element> eleList = col.ToElements().ToList();
             foreach (var ele in eleList)
             {
-                if (IsViewSheetContaintAreaPlanViewport(ele as ViewSheet, areaScheme) == true)
+                if (IsViewSheetContainsAreaPlanViewport(ele as ViewSheet, areaScheme) == true)
                 {
                     resList.Add(ele);
                 }
@@ -128,7 +128,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         /// Stops at the first matching viewport. Views that are not plans, and plans that are not
         /// area plans, are skipped, since only area plans carry a scheme.
         /// </summary>
-        private bool IsViewSheetContaintAreaPlanViewport(ViewSheet sheet, AreaScheme areaScheme)
+        private bool IsViewSheetContainsAreaPlanViewport(ViewSheet sheet, AreaScheme areaScheme)
         {
             var vpIdsFromSheet = sheet.GetAllViewports();
             foreach (var vpId in vpIdsFromSheet.ToList())
@@ -136,16 +136,16 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                 var vp = Doc.GetElement(vpId) as Viewport;
                 if (vp != null)
                 {
-                    var vport = Doc.GetElement(vp.ViewId) as ViewPlan;
-                    if (vport != null)
+                    var viewPlan = Doc.GetElement(vp.ViewId) as ViewPlan;
+                    if (viewPlan != null)
                     {
                         //
-                        if (vport.ViewType == ViewType.AreaPlan)
+                        if (viewPlan.ViewType == ViewType.AreaPlan)
                         {
                             //
-                            var esheme = vport.AreaScheme;
+                            var viewScheme = viewPlan.AreaScheme;
                             //
-                            if (esheme.Id == areaScheme.Id)
+                            if (viewScheme.Id == areaScheme.Id)
                             {
                                 return true;
                             }
