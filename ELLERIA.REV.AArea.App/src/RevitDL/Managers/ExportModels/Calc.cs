@@ -14,22 +14,22 @@ public static class Calc
     public static XYZ GetCenterPointOnTheArc(IList<XYZ> points)
 
     {
-        XYZ[] pointsAss = new XYZ[points.Count];
+        XYZ[] pointsArray = new XYZ[points.Count];
         XYZ center = new XYZ();
         XYZ centerPoint = new XYZ();
         double x = 0;
         double y = 0;
         double z = 0;
 
-        for (int i = 0; i < pointsAss.Length; i++)
+        for (int i = 0; i < pointsArray.Length; i++)
         {
-            pointsAss[i] = points.ElementAt(i);
+            pointsArray[i] = points.ElementAt(i);
         }
-        if (pointsAss.Length % 2 == 0)
+        if (pointsArray.Length % 2 == 0)
         {
-            int index = pointsAss.Length / 2;
-            center = pointsAss[index - 1];
-            XYZ center2 = pointsAss[index];
+            int index = pointsArray.Length / 2;
+            center = pointsArray[index - 1];
+            XYZ center2 = pointsArray[index];
 
             double cX = center.X;
             double cX2 = center2.X;
@@ -46,8 +46,8 @@ public static class Calc
         }
         else
         {
-            int index = pointsAss.Length / 2;
-            center = pointsAss[index];
+            int index = pointsArray.Length / 2;
+            center = pointsArray[index];
             x = center.X;
             y = center.Y;
             z = center.Z;
