@@ -29,7 +29,6 @@ namespace ELLERIA.REV.AArea.App.Models.av4
 
         public override string ToString()
         {
-            var s = string.Empty; ;
             // Prints the two values around an ellipsis, e.g. 1…100.
             return $"{ScaleSrc}…{ScaleTrg}";
         }

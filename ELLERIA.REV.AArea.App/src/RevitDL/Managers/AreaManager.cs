@@ -103,8 +103,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         public List<AAreaAreaModel> GetAreaModels()
         {
             var areaList = GetAreaElements();
-            List<AAreaAreaModel> models = ElementsToModels(areaList);
-            return models;
+            return ElementsToModels(areaList);
         }
 
         /// <summary>
@@ -514,7 +513,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
             revitWin.Height = 450;
             revitWin.Width = 550;
             revitWin.Text = "Area Settings";
-            revitWin.ShowDialog((System.Windows.Forms.IWin32Window)HostApp.RvtNativeWindow);
+            revitWin.ShowDialog(HostApp.RvtNativeWindow);
             if (dataContext.DialogResult == System.Windows.Forms.DialogResult.OK)
             {
                 return true;
@@ -600,7 +599,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                                 model3TelAviv.UsageTypePrev = model2Common.UsageTypePrev;
                                 // The area number is taken from the Revit area Number. Heter,
                                 // Height and Apartment start empty.
-                                model3TelAviv.AreaIdNum = (elemArea as SpatialElement).Number;
+                                model3TelAviv.AreaIdNum = elemArea.Number;
                                 model3TelAviv.Heter = string.Empty;
                                 model3TelAviv.Height = string.Empty;
                                 model3TelAviv.Apartment = string.Empty;
@@ -611,7 +610,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                                 var model3TelAvivJ = new AreaTelAvivModel();
                                 model3TelAvivJ.UsageType = model2Jerusalem.UsageType;
                                 model3TelAvivJ.UsageTypePrev = model2Jerusalem.UsageTypePrev;
-                                model3TelAvivJ.AreaIdNum = (elemArea as SpatialElement).Number;
+                                model3TelAvivJ.AreaIdNum = elemArea.Number;
                                 model3TelAvivJ.Heter = string.Empty;
                                 model3TelAvivJ.Height = string.Empty;
                                 model3TelAvivJ.Apartment = string.Empty;
@@ -622,7 +621,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                                 // This runs after GetAreaModelSavedData has already set AreaIdNum
                                 // from the separately stored number. So on every load the Revit
                                 // area Number is what ends up in the model.
-                                model2TA.AreaIdNum = (elemArea as SpatialElement).Number;
+                                model2TA.AreaIdNum = elemArea.Number;
                                 break;
                             default:
                                 break;
@@ -738,8 +737,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
 
         private int StringToInt(string str)
         {
-            var iRes = Int32.Parse(str);
-            return iRes;
+            return Int32.Parse(str);
         }
 
         /// <summary>

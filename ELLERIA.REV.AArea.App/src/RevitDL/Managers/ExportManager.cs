@@ -123,7 +123,6 @@ public class ExportManager
     {
         bool isValidSheetsList = true;
         List<string> addedSheetsNames = [];
-        List<string> illegalSheets = [];
         foreach (var sheet in sheetsList)
         {
             if (addedSheetsNames.Contains(sheet.Name))
@@ -787,8 +786,7 @@ public class ExportManager
 
     private double ConvertRvtUnitsToCm(double num)
     {
-        double cm = UnitUtils.ConvertFromInternalUnits(num, UnitTypeId.Centimeters);
-        return cm;
+        return UnitUtils.ConvertFromInternalUnits(num, UnitTypeId.Centimeters);
     }
 
     /// <summary>
