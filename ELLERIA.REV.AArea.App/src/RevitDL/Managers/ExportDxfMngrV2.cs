@@ -27,7 +27,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         private ViewSheet _rvtSheet { get; set; }
         private ExportScale _scale { get; set; }
         /// <summary>
-        /// Never assigned in the shown code, so it stays at the Vector2 default.
+        /// Never assigned, so it stays at the Vector2 default.
         /// </summary>
         private netDxf.Vector2 _rvtSheetBoundary { get; set; }
         #endregion Properties
