@@ -43,7 +43,7 @@ namespace ELLERIA.REV.AArea.App.Data.Mock
 
         #endregion Private Members
 
-        #region Construstor
+        #region Constructor
 
         /// <summary>
         /// Sample data for the designer; levels are filled before the browser tree, and both
@@ -94,7 +94,7 @@ namespace ELLERIA.REV.AArea.App.Data.Mock
             LevelsColl.Add(l2);
         }
 
-        #endregion Construstor
+        #endregion Constructor
 
         #region Commands
 
