@@ -30,10 +30,10 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
             {
                 ReleaseManagedResources();
             }
-            ReleaseUnmangedResources();
+            ReleaseUnmanagedResources();
         }
 
-        private void ReleaseUnmangedResources()
+        private void ReleaseUnmanagedResources()
         {
         }
 
@@ -66,8 +66,8 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
             List<AAreaAreaModel> AreaModels = new List<AAreaAreaModel>();
             foreach (Area area in areas)
             {
-                var areModel = ElementToModel(area);
-                AreaModels.Add(areModel);
+                var areaModel = ElementToModel(area);
+                AreaModels.Add(areaModel);
             }
 
             // SetAreasData calls First(), which throws on an empty list, so with no areas no
@@ -102,9 +102,8 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         /// </summary>
         public List<AAreaAreaModel> GetAreaModels()
         {
-            var areaList = GetAreaElemens();
-            List<AAreaAreaModel> models = ElementsToModels(areaList);
-            return models;
+            var areaList = GetAreaElements();
+            return ElementsToModels(areaList);
         }
 
         /// <summary>
@@ -115,7 +114,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         {
             // Appends to AAreaAreasColl and keeps existing entries, so a second call adds the same
             // areas again.
-            var areaList = GetAreaElemens();
+            var areaList = GetAreaElements();
             List<AAreaAreaModel> models = ElementsToModels(areaList);
             models.ForEach(x => Plan.AAreaAreasColl.Add(x));
         }
@@ -514,7 +513,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
             revitWin.Height = 450;
             revitWin.Width = 550;
             revitWin.Text = "Area Settings";
-            revitWin.ShowDialog((System.Windows.Forms.IWin32Window)HostApp.RvtNativeWindow);
+            revitWin.ShowDialog(HostApp.RvtNativeWindow);
             if (dataContext.DialogResult == System.Windows.Forms.DialogResult.OK)
             {
                 return true;
@@ -600,7 +599,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                                 model3TelAviv.UsageTypePrev = model2Common.UsageTypePrev;
                                 // The area number is taken from the Revit area Number. Heter,
                                 // Height and Apartment start empty.
-                                model3TelAviv.AreaIdNum = (elemArea as SpatialElement).Number;
+                                model3TelAviv.AreaIdNum = elemArea.Number;
                                 model3TelAviv.Heter = string.Empty;
                                 model3TelAviv.Height = string.Empty;
                                 model3TelAviv.Apartment = string.Empty;
@@ -611,7 +610,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                                 var model3TelAvivJ = new AreaTelAvivModel();
                                 model3TelAvivJ.UsageType = model2Jerusalem.UsageType;
                                 model3TelAvivJ.UsageTypePrev = model2Jerusalem.UsageTypePrev;
-                                model3TelAvivJ.AreaIdNum = (elemArea as SpatialElement).Number;
+                                model3TelAvivJ.AreaIdNum = elemArea.Number;
                                 model3TelAvivJ.Heter = string.Empty;
                                 model3TelAvivJ.Height = string.Empty;
                                 model3TelAvivJ.Apartment = string.Empty;
@@ -622,7 +621,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                                 // This runs after GetAreaModelSavedData has already set AreaIdNum
                                 // from the separately stored number. So on every load the Revit
                                 // area Number is what ends up in the model.
-                                model2TA.AreaIdNum = (elemArea as SpatialElement).Number;
+                                model2TA.AreaIdNum = elemArea.Number;
                                 break;
                             default:
                                 break;
@@ -738,8 +737,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
 
         private int StringToInt(string str)
         {
-            var iRes = Int32.Parse(str);
-            return iRes;
+            return Int32.Parse(str);
         }
 
         /// <summary>
@@ -791,20 +789,20 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                         // than five characters is matched as a whole.
                         if (muniType == AAreaProjMuniType.TelAviv)
                         {
-                            var telAzvivModel = new AreaTelAvivModel();
+                            var telAvivModel = new AreaTelAvivModel();
                             var codesTA = AAreaBrowserVM.CodesTelAviv.AAreaSettingsCollection
                                 .Where(x => x.Name.StartsWith(dataCommon.UsageType.Name.Substring(0, Math.Min(5, dataCommon.UsageType.Name.Length))));
                             if (codesTA.Count() > 0)
                             {
-                                telAzvivModel.UsageType = codesTA.First();
+                                telAvivModel.UsageType = codesTA.First();
                             }
                             var codesPrevTA = AAreaBrowserVM.CodesTelAviv.AAreaSettingsCollection
                                 .Where(x => x.Name.StartsWith(dataCommon.UsageTypePrev.Name.Substring(0, Math.Min(5, dataCommon.UsageTypePrev.Name.Length))));
                             if (codesPrevTA.Count() > 0)
                             {
-                                telAzvivModel.UsageTypePrev = codesPrevTA.First();
+                                telAvivModel.UsageTypePrev = codesPrevTA.First();
                             }
-                            var json = BaseXmlProvider.XmlSerialize<AreaTelAvivModel>(telAzvivModel);
+                            var json = BaseXmlProvider.XmlSerialize<AreaTelAvivModel>(telAvivModel);
                             RvtElementData.DataStoreVer2.SaveData(Doc, areaElementId, json);
                         }
                         else
@@ -948,7 +946,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
 
         /// <summary>
         /// Lookup order: the current store, then the older Fix1 store, then the oldest store
-        /// through SetbyOldData, and finally an empty model of the project's scheme. Returns the
+        /// through SetByOldData, and finally an empty model of the project's scheme. Returns the
         /// scheme of the data found, defaulting to Common.
         /// </summary>
         private AAreaProjMuniType GetAreaModelSavedData(AAreaAreaModel model)
@@ -970,7 +968,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                 bool resRead = false;
                 try
                 {
-                    resRead = SetbyOldData(model);
+                    resRead = SetByOldData(model);
                 }
                 catch (Exception ex)
                 {
@@ -978,7 +976,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
                     LogSrv.Instance.Error(ex.Message);
                 }
 
-                // SetbyOldData returns true whenever old data exists, even if its scheme was
+                // SetByOldData returns true whenever old data exists, even if its scheme was
                 // unknown and AttachedData was left unset. In that case the scheme is taken from
                 // whatever AttachedData already holds, or Common.
                 if (resRead)
@@ -1056,7 +1054,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         /// Reads the oldest format, a scheme tag plus a list of keyed fields. Returns true whenever
         /// that store holds any text.
         /// </summary>
-        private bool SetbyOldData(AAreaAreaModel areaModel)
+        private bool SetByOldData(AAreaAreaModel areaModel)
         {
             var schemaCommonStrFromOldData = RvtElementData.DataStoreVer1.GetData(Doc, areaModel.RvtId);
             if (!string.IsNullOrEmpty(schemaCommonStrFromOldData))
@@ -1258,7 +1256,7 @@ namespace ELLERIA.REV.AArea.App.RevitDL.Managers
         {
         }
 
-        private List<Element> GetAreaElemens()
+        private List<Element> GetAreaElements()
         {
             List<Element> areaList = new List<Element>();
             // Plan.RvtId must name a ViewPlan. Otherwise viewPlan is null and reading .Id throws.
