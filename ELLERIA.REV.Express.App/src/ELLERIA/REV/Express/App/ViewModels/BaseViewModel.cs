@@ -31,9 +31,9 @@ public BaseViewModel()
             CoreDispatcher = Dispatcher.CurrentDispatcher;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-public BaseViewModel(Dispatcher dispacher)
+public BaseViewModel(Dispatcher dispatcher)
         {
-            CoreDispatcher = dispacher;
+            CoreDispatcher = dispatcher;
         }
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged
         {
