@@ -64,7 +64,7 @@ namespace ELLERIA.REV.Express.App.Helpers
 		{
 			try
 			{
-				if (!(value is string value2))
+				if (!(value is string valueText))
 				{
 					return base.ConvertFrom(context, culture, value);
 				}
@@ -76,15 +76,15 @@ namespace ELLERIA.REV.Express.App.Helpers
 					// Names are passed as strings, so ConvertTo looks each one up on the
 					// converter's EnumType; a name with a non-empty Description yields that text,
 					// otherwise the name itself.
-					string text = (string)ConvertTo(context, culture, item, destinationType);
-					if (text == value2)
+					string displayText = (string)ConvertTo(context, culture, item, destinationType);
+					if (displayText == valueText)
 					{
 						return Enum.Parse(enumType, item);
 					}
 				}
 				// When no name's display text matches, the input string is returned unchanged
 				// rather than an enum value.
-				return value2;
+				return valueText;
 			}
 			catch
 			{
