@@ -24,7 +24,7 @@ namespace dl4pTOyHsMQbSo8Rxd
 				binaryReader.BaseStream.Position = 0L;
 				byte[] data = binaryReader.ReadBytes((int)binaryReader.BaseStream.Length);
 
-				// placeholder key material
+				// The key and the IV start as zeros.
 				byte[] key = new byte[32];
 				byte[] iv = new byte[16];
 
