@@ -35,11 +35,11 @@ internal partial class Module1
   {
     // The slot holds one owning pointer. The object is destroyed by bah, then its 32-byte block is
     // freed, and the slot is zeroed so a second dispose does nothing.
-    FilterOperatorAndTextString* localCopyFilter = *(FilterOperatorAndTextString**) self;
-    if (localCopyFilter != null)
+    FilterOperatorAndTextString* filterOperator = *(FilterOperatorAndTextString**) self;
+    if (filterOperator != null)
     {
-      Module1.bah(localCopyFilter);
-      Module1.@delete((void*) localCopyFilter, (void*) 32UL);
+      Module1.bah(filterOperator);
+      Module1.@delete((void*) filterOperator, (void*) 32UL);
     }
     *(long*) self = 0L;
     // Bit 0 of flags asks for the 8-byte holder to be freed as well. Without that bit only its
@@ -258,30 +258,30 @@ internal partial class Module1
   internal static unsafe DesignOptionMgr* FindDesignOptionMgr(ADocument* pDoc, AppInfoType type, DesignOptionMgr** pAppInfo)
   {
     AObject* appInfo = (AObject*) Module1.bij(pDoc, type);
-    DesignOptionMgr* designOptionMgrPtr1;
+    DesignOptionMgr* designOptionMgr;
     // The app-info object is returned only when bbh confirms it is of the type from bif. Otherwise
     // the result is null, and the out pointer, if one is given, is set to the same value.
     if (appInfo != null && Module1.bbh(appInfo, Module1.bif()))
-      designOptionMgrPtr1 = (DesignOptionMgr*) appInfo;
+      designOptionMgr = (DesignOptionMgr*) appInfo;
     else
-      designOptionMgrPtr1 = null;
+      designOptionMgr = null;
     if (pAppInfo != null)
-      *pAppInfo = designOptionMgrPtr1;
-    return designOptionMgrPtr1;
+      *pAppInfo = designOptionMgr;
+    return designOptionMgr;
   }
 
   internal static unsafe DesignOptionMgr* FindDesignOptionMgrAlt(ADocument* pDoc, AppInfoType type, DesignOptionMgr** pAppInfo)
   {
     // Same check as FindDesignOptionMgr, but the lookup goes through bii instead of bij.
     AObject* appInfo = (AObject*) Module1.bii(pDoc, type);
-    DesignOptionMgr* designOptionMgrPtr1;
+    DesignOptionMgr* designOptionMgr;
     if (appInfo != null && Module1.bbh(appInfo, Module1.bif()))
-      designOptionMgrPtr1 = (DesignOptionMgr*) appInfo;
+      designOptionMgr = (DesignOptionMgr*) appInfo;
     else
-      designOptionMgrPtr1 = null;
+      designOptionMgr = null;
     if (pAppInfo != null)
-      *pAppInfo = designOptionMgrPtr1;
-    return designOptionMgrPtr1;
+      *pAppInfo = designOptionMgr;
+    return designOptionMgr;
   }
 
   internal static unsafe void ReleaseBufferBlock(ulong count, void* buffer)
@@ -304,24 +304,24 @@ internal partial class Module1
   internal static unsafe AString* InitAStringFromString(AString* self, string pString)
   {
     ATL.aw* objPtr = (ATL.aw*) self;
-    bool flag = false;
+    bool initialized = false;
     try
     {
       // A null self is marked as handled, so the finally block frees nothing. Only an exception
-      // from amy leaves flag false and triggers the @delete.
+      // from amy leaves initialized false and triggers the @delete.
       if (self == null)
       {
-        flag = true;
+        initialized = true;
       }
       else
       {
         Module1.amy((ATL.aw*) self, pString);
-        flag = true;
+        initialized = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!initialized)
         Module1.@delete((void*) objPtr, (void*) self);
     }
     return self;
@@ -452,16 +452,16 @@ internal partial class Module1
     Module1.ave(Module1.afa);
   }
 
-  internal static unsafe Autodesk.Windows.RibbonItem FindRibbonItemById(UIFrameworkServices.WebServiceWrapperImp* self, string Id, RibbonItemCollection items)
+  internal static unsafe Autodesk.Windows.RibbonItem FindRibbonItemById(UIFrameworkServices.WebServiceWrapperImp* self, string id, RibbonItemCollection items)
   {
     // Depth-first search: each item is checked before its children. Every entry is cast to
     // RibbonMenuItem, so an item of any other type throws InvalidCastException.
     for (int index = 0; index < items.Count; ++index)
     {
       RibbonMenuItem ribbonMenuItem = (RibbonMenuItem) items[index];
-      if (ribbonMenuItem.Id == Id)
+      if (ribbonMenuItem.Id == id)
         return ribbonMenuItem;
-      RibbonItem ribbonItem = Module1.FindRibbonItemById(self, Id, ribbonMenuItem.Items);
+      RibbonItem ribbonItem = Module1.FindRibbonItemById(self, id, ribbonMenuItem.Items);
       if (ribbonItem != null)
         return ribbonItem;
     }
