@@ -39,14 +39,14 @@ internal partial class Module1
     if (filterOperator != null)
     {
       Module1.bah(filterOperator);
-      Module1.@delete((void*) filterOperator, (void*) 32UL);
+      Module1.@delete(filterOperator, (void*) 32UL);
     }
     *(long*) self = 0L;
     // Bit 0 of flags asks for the 8-byte holder to be freed as well. Without that bit only its
     // contents are released.
     if ((flags & 1U) != 0U)
-      Module1.@delete((void*) self, (void*) 8UL);
-    return (void*) self;
+      Module1.@delete(self, (void*) 8UL);
+    return self;
   }
 
   internal static unsafe void CopyMemoryRegion(void* toObj, void* fromObj, ulong count, [MarshalAs(UnmanagedType.U1)] bool unusedFlag)
@@ -113,12 +113,12 @@ internal partial class Module1
     if (fieldGroup != null)
     {
       Module1.bdk(fieldGroup);
-      Module1.@delete((void*) fieldGroup, (void*) 32UL);
+      Module1.@delete(fieldGroup, (void*) 32UL);
     }
     *(long*) self = 0L;
     if ((flags & 1U) != 0U)
-      Module1.@delete((void*) self, (void*) 8UL);
-    return (void*) self;
+      Module1.@delete(self, (void*) 8UL);
+    return self;
   }
 
   internal static unsafe void ReleaseCrsCuSlot(crs.cu* self)
@@ -164,8 +164,8 @@ internal partial class Module1
   {
     Module1.bcd((ProxyLink*) self);
     if ((flags & 1U) != 0U)
-      Module1.@delete((void*) self, (void*) 8UL);
-    return (void*) self;
+      Module1.@delete(self, (void*) 8UL);
+    return self;
   }
 
   internal static unsafe void DisposeParamChangedObserver(ParametersProviderParameterChangedNativeObserver* self)
@@ -196,7 +196,7 @@ internal partial class Module1
       Module1.bfj(defComboNestedParams);
       // The nested params block is 64 bytes. The size passed to @delete must match the allocated
       // type.
-      Module1.@delete((void*) defComboNestedParams, (void*) 64UL);
+      Module1.@delete(defComboNestedParams, (void*) 64UL);
     }
     *(long*) self = 0L;
   }
@@ -216,7 +216,7 @@ internal partial class Module1
     if (recentFilePresenter != null)
     {
       Module1.bgu(recentFilePresenter);
-      Module1.@delete((void*) recentFilePresenter, (void*) 16UL);
+      Module1.@delete(recentFilePresenter, (void*) 16UL);
     }
     *(long*) self = 0L;
   }
@@ -322,7 +322,7 @@ internal partial class Module1
     finally
     {
       if (!initialized)
-        Module1.@delete((void*) objPtr, (void*) self);
+        Module1.@delete(objPtr, self);
     }
     return self;
   }
@@ -333,7 +333,7 @@ internal partial class Module1
     if (mutePtr != null)
     {
       Module1.bnl(mutePtr);
-      Module1.@delete((void*) mutePtr, (void*) 4UL);
+      Module1.@delete(mutePtr, (void*) 4UL);
     }
     *(long*) self = 0L;
   }
@@ -521,8 +521,8 @@ internal partial class Module1
     // 224 is the byte size of the wrapper. aug tears it down whether or not its memory is freed
     // here.
     if ((flags & 1U) != 0U)
-      Module1.@delete((void*) self, (void*) 224UL);
-    return (void*) self;
+      Module1.@delete(self, (void*) 224UL);
+    return self;
   }
 
   [SecuritySafeCritical]
@@ -628,7 +628,7 @@ internal partial class Module1
     GCHandle gcHandle = (GCHandle) new IntPtr((void*) *(long*) handle);
     // Replaces the target of the existing handle and allocates nothing new. The slot must already
     // hold a handle from Alloc.
-    gcHandle.Target = (object) value;
+    gcHandle.Target = value;
     return handle;
   }
 
@@ -647,7 +647,7 @@ internal partial class Module1
   {
     // Allocates an empty normal handle so the Set methods can fill in its target later. It must be
     // paired with the matching Free call, or the handle leaks.
-    IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
+    IntPtr intPtr = (IntPtr) GCHandle.Alloc(null);
     *(long*) handle = (long) intPtr.ToPointer();
     return handle;
   }
@@ -671,7 +671,7 @@ internal partial class Module1
   internal static unsafe ja* SetDispatcherTimerHandle(ja* handle, DispatcherTimer value)
   {
     GCHandle gcHandle = (GCHandle) new IntPtr((void*) *(long*) handle);
-    gcHandle.Target = (object) value;
+    gcHandle.Target = value;
     return handle;
   }
 
@@ -688,7 +688,7 @@ internal partial class Module1
   [DebuggerStepThrough]
   internal static unsafe ja* AllocDispatcherTimerHandle(ja* handle)
   {
-    IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
+    IntPtr intPtr = (IntPtr) GCHandle.Alloc(null);
     *(long*) handle = (long) intPtr.ToPointer();
     return handle;
   }
@@ -712,7 +712,7 @@ internal partial class Module1
   internal static unsafe jb* SetValueTypeHandle(jb* handle, ValueType value)
   {
     GCHandle gcHandle = (GCHandle) new IntPtr((void*) *(long*) handle);
-    gcHandle.Target = (object) value;
+    gcHandle.Target = value;
     return handle;
   }
 
@@ -744,7 +744,7 @@ internal partial class Module1
   internal static unsafe jc* SetWatcherHandle(jc* handle, UIFrameworkServices.Watcher value)
   {
     GCHandle gcHandle = (GCHandle) new IntPtr((void*) *(long*) handle);
-    gcHandle.Target = (object) value;
+    gcHandle.Target = value;
     return handle;
   }
 
@@ -761,7 +761,7 @@ internal partial class Module1
   [DebuggerStepThrough]
   internal static unsafe jc* AllocWatcherHandle(jc* handle)
   {
-    IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
+    IntPtr intPtr = (IntPtr) GCHandle.Alloc(null);
     *(long*) handle = (long) intPtr.ToPointer();
     return handle;
   }
@@ -785,7 +785,7 @@ internal partial class Module1
   internal static unsafe jd* SetWebServicesLoginButtonHandle(jd* handle, WebServicesLoginButton value)
   {
     GCHandle gcHandle = (GCHandle) new IntPtr((void*) *(long*) handle);
-    gcHandle.Target = (object) value;
+    gcHandle.Target = value;
     return handle;
   }
 
@@ -802,7 +802,7 @@ internal partial class Module1
   [SecuritySafeCritical]
   internal static unsafe jd* AllocWebServicesLoginButtonHandle(jd* handle)
   {
-    IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
+    IntPtr intPtr = (IntPtr) GCHandle.Alloc(null);
     *(long*) handle = (long) intPtr.ToPointer();
     return handle;
   }
@@ -819,7 +819,7 @@ internal partial class Module1
   internal static unsafe je* SetStringHandle(je* handle, string value)
   {
     GCHandle gcHandle = (GCHandle) new IntPtr((void*) *(long*) handle);
-    gcHandle.Target = (object) value;
+    gcHandle.Target = value;
     return handle;
   }
 
@@ -836,7 +836,7 @@ internal partial class Module1
   [DebuggerStepThrough]
   internal static unsafe je* AllocStringHandle(je* handle)
   {
-    IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
+    IntPtr intPtr = (IntPtr) GCHandle.Alloc(null);
     *(long*) handle = (long) intPtr.ToPointer();
     return handle;
   }
@@ -918,7 +918,7 @@ internal partial class Module1
   {
     // Touches a managed object so the call is a managed transition; the cookie is ignored and the
     // result is always 0.
-    GC.KeepAlive((object) int.MaxValue);
+    GC.KeepAlive(int.MaxValue);
     return 0;
   }
 
