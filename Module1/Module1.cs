@@ -35,18 +35,18 @@ internal partial class Module1
   {
     // The slot holds one owning pointer. The object is destroyed by bah, then its 32-byte block is
     // freed, and the slot is zeroed so a second dispose does nothing.
-    FilterOperatorAndTextString* localCopyFilter = *(FilterOperatorAndTextString**) self;
-    if (localCopyFilter != null)
+    FilterOperatorAndTextString* filterOperator = *(FilterOperatorAndTextString**) self;
+    if (filterOperator != null)
     {
-      Module1.bah(localCopyFilter);
-      Module1.@delete((void*) localCopyFilter, (void*) 32UL);
+      Module1.bah(filterOperator);
+      Module1.@delete(filterOperator, (void*) 32UL);
     }
     *(long*) self = 0L;
     // Bit 0 of flags asks for the 8-byte holder to be freed as well. Without that bit only its
     // contents are released.
     if ((flags & 1U) != 0U)
-      Module1.@delete((void*) self, (void*) 8UL);
-    return (void*) self;
+      Module1.@delete(self, (void*) 8UL);
+    return self;
   }
 
   internal static unsafe void CopyMemoryRegion(void* toObj, void* fromObj, ulong count, [MarshalAs(UnmanagedType.U1)] bool unusedFlag)
@@ -113,12 +113,12 @@ internal partial class Module1
     if (fieldGroup != null)
     {
       Module1.bdk(fieldGroup);
-      Module1.@delete((void*) fieldGroup, (void*) 32UL);
+      Module1.@delete(fieldGroup, (void*) 32UL);
     }
     *(long*) self = 0L;
     if ((flags & 1U) != 0U)
-      Module1.@delete((void*) self, (void*) 8UL);
-    return (void*) self;
+      Module1.@delete(self, (void*) 8UL);
+    return self;
   }
 
   internal static unsafe void ReleaseCrsCuSlot(crs.cu* self)
@@ -164,8 +164,8 @@ internal partial class Module1
   {
     Module1.bcd((ProxyLink*) self);
     if ((flags & 1U) != 0U)
-      Module1.@delete((void*) self, (void*) 8UL);
-    return (void*) self;
+      Module1.@delete(self, (void*) 8UL);
+    return self;
   }
 
   internal static unsafe void DisposeParamChangedObserver(ParametersProviderParameterChangedNativeObserver* self)
@@ -196,7 +196,7 @@ internal partial class Module1
       Module1.bfj(defComboNestedParams);
       // The nested params block is 64 bytes. The size passed to @delete must match the allocated
       // type.
-      Module1.@delete((void*) defComboNestedParams, (void*) 64UL);
+      Module1.@delete(defComboNestedParams, (void*) 64UL);
     }
     *(long*) self = 0L;
   }
@@ -216,7 +216,7 @@ internal partial class Module1
     if (recentFilePresenter != null)
     {
       Module1.bgu(recentFilePresenter);
-      Module1.@delete((void*) recentFilePresenter, (void*) 16UL);
+      Module1.@delete(recentFilePresenter, (void*) 16UL);
     }
     *(long*) self = 0L;
   }
@@ -258,30 +258,30 @@ internal partial class Module1
   internal static unsafe DesignOptionMgr* FindDesignOptionMgr(ADocument* pDoc, AppInfoType type, DesignOptionMgr** pAppInfo)
   {
     AObject* appInfo = (AObject*) Module1.bij(pDoc, type);
-    DesignOptionMgr* designOptionMgrPtr1;
+    DesignOptionMgr* designOptionMgr;
     // The app-info object is returned only when bbh confirms it is of the type from bif. Otherwise
     // the result is null, and the out pointer, if one is given, is set to the same value.
     if (appInfo != null && Module1.bbh(appInfo, Module1.bif()))
-      designOptionMgrPtr1 = (DesignOptionMgr*) appInfo;
+      designOptionMgr = (DesignOptionMgr*) appInfo;
     else
-      designOptionMgrPtr1 = null;
+      designOptionMgr = null;
     if (pAppInfo != null)
-      *pAppInfo = designOptionMgrPtr1;
-    return designOptionMgrPtr1;
+      *pAppInfo = designOptionMgr;
+    return designOptionMgr;
   }
 
   internal static unsafe DesignOptionMgr* FindDesignOptionMgrAlt(ADocument* pDoc, AppInfoType type, DesignOptionMgr** pAppInfo)
   {
     // Same check as FindDesignOptionMgr, but the lookup goes through bii instead of bij.
     AObject* appInfo = (AObject*) Module1.bii(pDoc, type);
-    DesignOptionMgr* designOptionMgrPtr1;
+    DesignOptionMgr* designOptionMgr;
     if (appInfo != null && Module1.bbh(appInfo, Module1.bif()))
-      designOptionMgrPtr1 = (DesignOptionMgr*) appInfo;
+      designOptionMgr = (DesignOptionMgr*) appInfo;
     else
-      designOptionMgrPtr1 = null;
+      designOptionMgr = null;
     if (pAppInfo != null)
-      *pAppInfo = designOptionMgrPtr1;
-    return designOptionMgrPtr1;
+      *pAppInfo = designOptionMgr;
+    return designOptionMgr;
   }
 
   internal static unsafe void ReleaseBufferBlock(ulong count, void* buffer)
@@ -304,25 +304,25 @@ internal partial class Module1
   internal static unsafe AString* InitAStringFromString(AString* self, string pString)
   {
     ATL.aw* objPtr = (ATL.aw*) self;
-    bool flag = false;
+    bool initialized = false;
     try
     {
       // A null self is marked as handled, so the finally block frees nothing. Only an exception
-      // from amy leaves flag false and triggers the @delete.
+      // from amy leaves initialized false and triggers the @delete.
       if (self == null)
       {
-        flag = true;
+        initialized = true;
       }
       else
       {
         Module1.amy((ATL.aw*) self, pString);
-        flag = true;
+        initialized = true;
       }
     }
     finally
     {
-      if (!flag)
-        Module1.@delete((void*) objPtr, (void*) self);
+      if (!initialized)
+        Module1.@delete(objPtr, self);
     }
     return self;
   }
@@ -333,7 +333,7 @@ internal partial class Module1
     if (mutePtr != null)
     {
       Module1.bnl(mutePtr);
-      Module1.@delete((void*) mutePtr, (void*) 4UL);
+      Module1.@delete(mutePtr, (void*) 4UL);
     }
     *(long*) self = 0L;
   }
@@ -452,16 +452,16 @@ internal partial class Module1
     Module1.ave(Module1.afa);
   }
 
-  internal static unsafe Autodesk.Windows.RibbonItem FindRibbonItemById(UIFrameworkServices.WebServiceWrapperImp* self, string Id, RibbonItemCollection items)
+  internal static unsafe Autodesk.Windows.RibbonItem FindRibbonItemById(UIFrameworkServices.WebServiceWrapperImp* self, string id, RibbonItemCollection items)
   {
     // Depth-first search: each item is checked before its children. Every entry is cast to
     // RibbonMenuItem, so an item of any other type throws InvalidCastException.
     for (int index = 0; index < items.Count; ++index)
     {
       RibbonMenuItem ribbonMenuItem = (RibbonMenuItem) items[index];
-      if (ribbonMenuItem.Id == Id)
+      if (ribbonMenuItem.Id == id)
         return ribbonMenuItem;
-      RibbonItem ribbonItem = Module1.FindRibbonItemById(self, Id, ribbonMenuItem.Items);
+      RibbonItem ribbonItem = Module1.FindRibbonItemById(self, id, ribbonMenuItem.Items);
       if (ribbonItem != null)
         return ribbonItem;
     }
@@ -521,8 +521,8 @@ internal partial class Module1
     // 224 is the byte size of the wrapper. aug tears it down whether or not its memory is freed
     // here.
     if ((flags & 1U) != 0U)
-      Module1.@delete((void*) self, (void*) 224UL);
-    return (void*) self;
+      Module1.@delete(self, (void*) 224UL);
+    return self;
   }
 
   [SecuritySafeCritical]
@@ -628,7 +628,7 @@ internal partial class Module1
     GCHandle gcHandle = (GCHandle) new IntPtr((void*) *(long*) handle);
     // Replaces the target of the existing handle and allocates nothing new. The slot must already
     // hold a handle from Alloc.
-    gcHandle.Target = (object) value;
+    gcHandle.Target = value;
     return handle;
   }
 
@@ -647,7 +647,7 @@ internal partial class Module1
   {
     // Allocates an empty normal handle so the Set methods can fill in its target later. It must be
     // paired with the matching Free call, or the handle leaks.
-    IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
+    IntPtr intPtr = (IntPtr) GCHandle.Alloc(null);
     *(long*) handle = (long) intPtr.ToPointer();
     return handle;
   }
@@ -671,7 +671,7 @@ internal partial class Module1
   internal static unsafe ja* SetDispatcherTimerHandle(ja* handle, DispatcherTimer value)
   {
     GCHandle gcHandle = (GCHandle) new IntPtr((void*) *(long*) handle);
-    gcHandle.Target = (object) value;
+    gcHandle.Target = value;
     return handle;
   }
 
@@ -688,7 +688,7 @@ internal partial class Module1
   [DebuggerStepThrough]
   internal static unsafe ja* AllocDispatcherTimerHandle(ja* handle)
   {
-    IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
+    IntPtr intPtr = (IntPtr) GCHandle.Alloc(null);
     *(long*) handle = (long) intPtr.ToPointer();
     return handle;
   }
@@ -712,7 +712,7 @@ internal partial class Module1
   internal static unsafe jb* SetValueTypeHandle(jb* handle, ValueType value)
   {
     GCHandle gcHandle = (GCHandle) new IntPtr((void*) *(long*) handle);
-    gcHandle.Target = (object) value;
+    gcHandle.Target = value;
     return handle;
   }
 
@@ -744,7 +744,7 @@ internal partial class Module1
   internal static unsafe jc* SetWatcherHandle(jc* handle, UIFrameworkServices.Watcher value)
   {
     GCHandle gcHandle = (GCHandle) new IntPtr((void*) *(long*) handle);
-    gcHandle.Target = (object) value;
+    gcHandle.Target = value;
     return handle;
   }
 
@@ -761,7 +761,7 @@ internal partial class Module1
   [DebuggerStepThrough]
   internal static unsafe jc* AllocWatcherHandle(jc* handle)
   {
-    IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
+    IntPtr intPtr = (IntPtr) GCHandle.Alloc(null);
     *(long*) handle = (long) intPtr.ToPointer();
     return handle;
   }
@@ -785,7 +785,7 @@ internal partial class Module1
   internal static unsafe jd* SetWebServicesLoginButtonHandle(jd* handle, WebServicesLoginButton value)
   {
     GCHandle gcHandle = (GCHandle) new IntPtr((void*) *(long*) handle);
-    gcHandle.Target = (object) value;
+    gcHandle.Target = value;
     return handle;
   }
 
@@ -802,7 +802,7 @@ internal partial class Module1
   [SecuritySafeCritical]
   internal static unsafe jd* AllocWebServicesLoginButtonHandle(jd* handle)
   {
-    IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
+    IntPtr intPtr = (IntPtr) GCHandle.Alloc(null);
     *(long*) handle = (long) intPtr.ToPointer();
     return handle;
   }
@@ -819,7 +819,7 @@ internal partial class Module1
   internal static unsafe je* SetStringHandle(je* handle, string value)
   {
     GCHandle gcHandle = (GCHandle) new IntPtr((void*) *(long*) handle);
-    gcHandle.Target = (object) value;
+    gcHandle.Target = value;
     return handle;
   }
 
@@ -836,7 +836,7 @@ internal partial class Module1
   [DebuggerStepThrough]
   internal static unsafe je* AllocStringHandle(je* handle)
   {
-    IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
+    IntPtr intPtr = (IntPtr) GCHandle.Alloc(null);
     *(long*) handle = (long) intPtr.ToPointer();
     return handle;
   }
@@ -918,7 +918,7 @@ internal partial class Module1
   {
     // Touches a managed object so the call is a managed transition; the cookie is ignored and the
     // result is always 0.
-    GC.KeepAlive((object) int.MaxValue);
+    GC.KeepAlive(int.MaxValue);
     return 0;
   }
 
