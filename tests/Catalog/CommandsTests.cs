@@ -72,7 +72,7 @@ namespace Suite.Tests.Catalog
         /// <summary>The catalog items the element holds, "-" for none.</summary>
         private static string Data(Element e)
         {
-            List<string> ids = new RvtExtDataStore().GetData(e.Document, e, true).SerializeRvtAttachedData().Ids;
+            List<string> ids = new RvtExtDataStore().GetData(e.Document, e, true).DeserializeRvtAttachedData().Ids;
             return ids.Count == 0 ? "-" : string.Join(",", ids);
         }
 

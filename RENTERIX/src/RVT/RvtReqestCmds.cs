@@ -217,7 +217,7 @@ namespace RENTERIX.RVT
             SelectedCatalogTreeViewItem result = new SelectedCatalogTreeViewItem();
             foreach (Element e in elmtsSelected)
             {
-                foreach (string id in dataStore.GetData(uiDoc.Document, e, true).SerializeRvtAttachedData().Ids)
+                foreach (string id in dataStore.GetData(uiDoc.Document, e, true).DeserializeRvtAttachedData().Ids)
                 {
                     result.SelectedTreeViewItems.Add(new SelectedTreeViewItem { Id = id, Value = e.Id.ToString() });
                 }
@@ -286,7 +286,7 @@ namespace RENTERIX.RVT
                 if (e is Group)
                 {
                     TaskDialog.Show(MSG.MSG_DLG_TITLE, string.Format(MSG.MSG_WRN_RVT_ELMNT_IS_GROUP,
-                        string.Join(", ", rule.Data.SerializeRvtAttachedData().Ids), e.Name));
+                        string.Join(", ", rule.Data.DeserializeRvtAttachedData().Ids), e.Name));
                     continue;
                 }
                 dataColl.Add(new object[] { e, rule.Data });

@@ -78,7 +78,7 @@ namespace RENTERIX.Utils
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static String UpdateRvtAttachedData(this String inData, String newItemId)
         {
-            RvtAttachedData rvtAttachedData = inData.SerializeRvtAttachedData();
+            RvtAttachedData rvtAttachedData = inData.DeserializeRvtAttachedData();
             if (!rvtAttachedData.IsContainId(newItemId))
             {
                 rvtAttachedData.Ids.Add(newItemId);
@@ -95,7 +95,7 @@ namespace RENTERIX.Utils
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static String RemoveRvtAttachedData(this String inData, String newItemId)
         {
-            RvtAttachedData rvtAttachedData = inData.SerializeRvtAttachedData();
+            RvtAttachedData rvtAttachedData = inData.DeserializeRvtAttachedData();
             rvtAttachedData.Ids.Remove(newItemId);
             return toXml(rvtAttachedData);
         }
@@ -104,7 +104,7 @@ namespace RENTERIX.Utils
         /// Reads the items from an element's stored string; an empty string holds none.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static RvtAttachedData SerializeRvtAttachedData(this String strRvtAttachedData)
+        public static RvtAttachedData DeserializeRvtAttachedData(this String strRvtAttachedData)
         {
             if (String.IsNullOrEmpty(strRvtAttachedData))
             {
