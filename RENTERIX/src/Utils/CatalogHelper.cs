@@ -93,10 +93,10 @@ namespace RENTERIX.Utils
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static String RemoveRvtAttachedData(this String inData, String newItemId)
+        public static String RemoveRvtAttachedData(this String inData, String itemId)
         {
             RvtAttachedData rvtAttachedData = inData.DeserializeRvtAttachedData();
-            rvtAttachedData.Ids.Remove(newItemId);
+            rvtAttachedData.Ids.Remove(itemId);
             return toXml(rvtAttachedData);
         }
 
