@@ -65,11 +65,11 @@ namespace RENTERIX.RVT
         /// <summary>
         /// Result: the properties of each selected element.
         /// </summary>
-        internal void Test2Cmd(UIApplication uiapp, RvtRequestHandler rvtRequestHandler)
+        internal void GetActiveRvtDocSelection(UIApplication uiapp, RvtRequestHandler rvtRequestHandler)
         {
             UIDocument uiDoc = uiapp.ActiveUIDocument;
             rvtRequestHandler.ReqestResult = uiDoc.Selection.GetElementIds()
-                .Select(id => (object)_testRvtElement(uiDoc, uiDoc.Document.GetElement(id))).ToList();
+                .Select(id => (object)_getRvtElementProps(uiDoc, uiDoc.Document.GetElement(id))).ToList();
         }
 
         /// <summary>
@@ -193,7 +193,7 @@ namespace RENTERIX.RVT
         /// <summary>
         /// The element's id and name, and its parameters' values by name.
         /// </summary>
-        private Dictionary<string, string> _testRvtElement(UIDocument uiDoc, Element e)
+        private Dictionary<string, string> _getRvtElementProps(UIDocument uiDoc, Element e)
         {
             Dictionary<string, string> props = new Dictionary<string, string>
             {

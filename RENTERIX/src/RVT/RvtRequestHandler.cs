@@ -55,7 +55,7 @@ namespace RENTERIX.RVT
                     cmds.ExportSelectedElements(uiapp, this);
                     break;
                 case RvtRequestActionId.GET_ACTIVE_RVT_DOC_SELECTION:
-                    cmds.Test2Cmd(uiapp, this);
+                    cmds.GetActiveRvtDocSelection(uiapp, this);
                     break;
                 case RvtRequestActionId.ADD_CATALOG_DATA:
                     cmds.UpdateCatalogData(uiapp, this);
