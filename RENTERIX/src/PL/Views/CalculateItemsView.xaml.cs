@@ -133,13 +133,10 @@ namespace RENTERIX.PL.Views
                         }
                     }
 
-                    double output1 = dubleQTY;
-                    double output2 = dubleVolume;
-
                     var tds = coll.Where(x => x.ROOM_NAME == item);
                     // Values are rounded to three decimals, so 2.71828 becomes 2.718.
-                    dRt[$"ROOM {item}"] = Math.Round((double)(tds.Any() ? output1 : 0), 3);
-                    dRt1[$"ROOM {item}"] = Math.Round((double)(tds.Any() ? output2 : 0), 3);
+                    dRt[$"ROOM {item}"] = Math.Round(tds.Any() ? dubleQTY : 0, 3);
+                    dRt1[$"ROOM {item}"] = Math.Round(tds.Any() ? dubleVolume : 0, 3);
                 }
 
                 troca[2]["CATEGORY"] = "QUANTITY";
@@ -191,8 +188,7 @@ namespace RENTERIX.PL.Views
         /// </summary>
         private List<string> getRooms(List<Result1M> model)
         {
-            var ressult = model.Select(x => x.ROOM_NAME).Distinct();
-            return ressult.ToList();
+            return model.Select(x => x.ROOM_NAME).Distinct().ToList();
         }
 
         private void columnToReadOnly(DataColumnCollection columns)
