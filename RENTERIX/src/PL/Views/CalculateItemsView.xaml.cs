@@ -147,17 +147,17 @@ namespace RENTERIX.PL.Views
                 dtF.Rows.Add(dRt.ItemArray);
                 dtF.Rows.Add(dRt1.ItemArray);
                 // The QUANTITY and VOLUME rows just added are the last two rows of the table.
-                var LIST1 = dtF.Rows.Cast<DataRow>().Skip(dtF.Rows.Count - 2).Take(2).Where(x => x.ItemArray.Skip(1).Any(x => double.TryParse($"{x}", out var c))).Select(x => x.ItemArray.Skip(1).Where(x => double.TryParse($"{x}", out var c))).ToList();
+                var quantityAndVolume = dtF.Rows.Cast<DataRow>().Skip(dtF.Rows.Count - 2).Take(2).Where(x => x.ItemArray.Skip(1).Any(x => double.TryParse($"{x}", out var c))).Select(x => x.ItemArray.Skip(1).Where(x => double.TryParse($"{x}", out var c))).ToList();
                 troca[0]["CATEGORY"] = "TOTAL";
                 troca[1]["CATEGORY"] = "TOTAL";
                 troca[2]["CATEGORY"] = "QUANTITY";
                 troca[3]["CATEGORY"] = "VOLUME";
                 List<object> Maxes = new List<object>();
                 // Maxes holds each room's QUANTITY value followed by its VOLUME value.
-                for (int i = 0; i < (LIST1.FirstOrDefault()?.Count() ?? 0); i++)
+                for (int i = 0; i < (quantityAndVolume.FirstOrDefault()?.Count() ?? 0); i++)
                 {
-                    double outputMax = Math.Round(double.Parse($"{LIST1.First().ElementAt(i)}"), 3);
-                    double outputMax2 = Math.Round(double.Parse($"{LIST1.Last().ElementAt(i)}"), 3);
+                    double outputMax = Math.Round(double.Parse($"{quantityAndVolume.First().ElementAt(i)}"), 3);
+                    double outputMax2 = Math.Round(double.Parse($"{quantityAndVolume.Last().ElementAt(i)}"), 3);
 
                     Maxes.Add(outputMax);
                     Maxes.Add(outputMax2);
