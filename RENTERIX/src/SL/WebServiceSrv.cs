@@ -73,9 +73,7 @@ namespace RENTERIX.SL
                 using (HttpResponseMessage response = await httpClient.GetAsync(uri))
                 using (HttpContent content = response.Content)
                 {
-                    var dataObjects = await content.ReadAsStringAsync();
-
-                    return dataObjects;
+                    return await content.ReadAsStringAsync();
                 }
             }
         }
@@ -94,9 +92,7 @@ namespace RENTERIX.SL
                 // catch turns into null.
                 catalog = GetCatFromWebViaStream(strUri);
 
-                var catInfo = JsonConvert.DeserializeObject<CatalogInfo>(catalog);
-
-                return catInfo;
+                return JsonConvert.DeserializeObject<CatalogInfo>(catalog);
 
             }
             catch (WebException we)
