@@ -92,9 +92,9 @@ namespace RENTERIX.SL
             {
                 string strFileName = Path.GetFileName(appender.File);
 
-                strFileName = RemovePlaceholder(strFileName, "$(REV)", "2019");
-                strFileName = RemovePlaceholder(strFileName, "$(VERS)", "1.0.0");
-                strFileName = RemovePlaceholder(strFileName, "$(USER)", Environment.UserName);
+                strFileName = ReplacePlaceholder(strFileName, "$(REV)", "2019");
+                strFileName = ReplacePlaceholder(strFileName, "$(VERS)", "1.0.0");
+                strFileName = ReplacePlaceholder(strFileName, "$(USER)", Environment.UserName);
 
                 appender.File = GetLogFileFullName(strFileName);
 
@@ -135,7 +135,7 @@ namespace RENTERIX.SL
             return fileName;
         }
 
-        private static string RemovePlaceholder(string fileName, string placeholder, string value)
+        private static string ReplacePlaceholder(string fileName, string placeholder, string value)
         {
             return fileName.Replace(placeholder, value);
         }
