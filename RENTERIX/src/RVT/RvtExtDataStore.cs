@@ -39,10 +39,10 @@ namespace RENTERIX.RVT
         public string SchemaDescription { get => schemaDescription; set => schemaDescription = value; }
 
         public RvtExtDataStore
-            (string uid = "47416513-1915-40A9-80CD-FA88F925B0E5",
-            string schemaName = "ELLERIA_SCHEME_NAME",
-            string fieldName = "ELLERIA_DATA_FIELD_NAME",
-            string fieldDoc = "ELLERIA_DATA_FIELD_DOC",
+            (string uid = SD.RVT_DATA_STORE_UID,
+            string schemaName = SD.RVT_DATA_SCHEMA_NAME,
+            string fieldName = SD.RVT_DATA_FIELD_NAME,
+            string fieldDoc = SD.RVT_DATA_FIELD_DOC,
             AccessLevel readAccess = AccessLevel.Public,
             AccessLevel writeAccess = AccessLevel.Public)
             {
