@@ -126,7 +126,7 @@ namespace RENTERIX.PL.Models
         {
             object canvas = new cProp(VisualsProvider.GetPathCanvas(PathPath), PathPath).Canvas;
             Brush res_brush = Application.Current.Resources["Panel_SelectedBackgroundBrush"] as Brush;
-            ((canvas as cCanvas).Children[0] as System.Windows.Shapes.Path).Data = Geometry.Parse((string)PathPath);
+            ((canvas as cCanvas).Children[0] as System.Windows.Shapes.Path).Data = Geometry.Parse(PathPath);
             ((canvas as cCanvas).Children[0] as System.Windows.Shapes.Path).Stroke = brush;
             Image image = new Image();
             image.SetBinding(Image.SourceProperty, new Binding { Converter = new cVectorImageDrawingConverter(), Source = canvas });
