@@ -118,15 +118,15 @@ namespace RENTERIX.PL.Models
         }
 
         /// <summary>
-        /// The same string is used both to fetch the canvas and as path geometry, so PathPath must
+        /// The same string is used both to fetch the canvas and as path geometry, so pathData must
         /// be valid path-markup syntax or Geometry.Parse throws. It assumes the canvas's first
         /// child is a Path.
         /// </summary>
-        private Image ConvertPathToImage(string PathPath, Brush brush)
+        private Image ConvertPathToImage(string pathData, Brush brush)
         {
-            object canvas = new cProp(VisualsProvider.GetPathCanvas(PathPath), PathPath).Canvas;
+            object canvas = new cProp(VisualsProvider.GetPathCanvas(pathData), pathData).Canvas;
             Brush res_brush = Application.Current.Resources["Panel_SelectedBackgroundBrush"] as Brush;
-            ((canvas as cCanvas).Children[0] as System.Windows.Shapes.Path).Data = Geometry.Parse(PathPath);
+            ((canvas as cCanvas).Children[0] as System.Windows.Shapes.Path).Data = Geometry.Parse(pathData);
             ((canvas as cCanvas).Children[0] as System.Windows.Shapes.Path).Stroke = brush;
             Image image = new Image();
             image.SetBinding(Image.SourceProperty, new Binding { Converter = new cVectorImageDrawingConverter(), Source = canvas });
