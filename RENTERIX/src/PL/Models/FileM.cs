@@ -237,7 +237,7 @@ namespace RENTERIX.PL.Models
         private void OnShowElements()
         {
             // The filter settings are taken at the current SelectedFilterSettingIndex, which is
-            // read before line 370 sets it to 1.
+            // read before the end of this method sets it to 1.
             var catalog_filter_setting =
                 _dataProvider.DataContext.ActiveView.ViewFilterSettingsM[_dataProvider.DataContext.ActiveView.SelectedFilterSettingIndex].CatalogFilterSettings;
             // The flag names, filtered and sorted ids, and the tri-state AllChecked are reset so
