@@ -97,10 +97,7 @@ public partial class SelectedTreeViewCtrl
     {
         // With no sub-node whose IDChild matches, or a match that is not a SubNode, the result is
         // None, which gives a record with no catalog data.
-        RvtCmdType result =
-            ((SubNode)MvMdl.SubNodeMs!.FirstOrDefault(m => m.IDChild == model.OwnerSubNode))?.RvtCmdType ?? RvtCmdType.None;
-
-        return result;
+        return ((SubNode)MvMdl.SubNodeMs!.FirstOrDefault(m => m.IDChild == model.OwnerSubNode))?.RvtCmdType ?? RvtCmdType.None;
     }
     
     private void selectedTreeView_GotFocus(object sender, RoutedEventArgs e)
