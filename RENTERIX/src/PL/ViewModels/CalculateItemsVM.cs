@@ -21,7 +21,7 @@ namespace RENTERIX.PL.ViewModels
         /// <summary>
         /// Backs CurDocument.
         /// </summary>
-        private ActiveViewDocument pi;
+        private ActiveViewDocument curDocument;
         private System.Data.DataTable dataReut;
         private string calcReportHeader;
         private ObservableCollection<CalculateItemM> _calculateItemCollM;
@@ -37,11 +37,11 @@ namespace RENTERIX.PL.ViewModels
         {
             get
             {
-                return pi;
+                return curDocument;
             }
             set
             {
-                pi = value;
+                curDocument = value;
             }
         }
         public System.Data.DataTable DataReut
