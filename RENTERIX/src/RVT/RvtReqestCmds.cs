@@ -65,11 +65,11 @@ namespace RENTERIX.RVT
         /// <summary>
         /// Result: the properties of each selected element.
         /// </summary>
-        internal void Test2Cmd(UIApplication uiapp, RvtRequestHandler rvtRequestHandler)
+        internal void GetActiveRvtDocSelection(UIApplication uiapp, RvtRequestHandler rvtRequestHandler)
         {
             UIDocument uiDoc = uiapp.ActiveUIDocument;
             rvtRequestHandler.ReqestResult = uiDoc.Selection.GetElementIds()
-                .Select(id => (object)_testRvtElement(uiDoc, uiDoc.Document.GetElement(id))).ToList();
+                .Select(id => (object)_getRvtElementProps(uiDoc, uiDoc.Document.GetElement(id))).ToList();
         }
 
         /// <summary>
@@ -193,7 +193,7 @@ namespace RENTERIX.RVT
         /// <summary>
         /// The element's id and name, and its parameters' values by name.
         /// </summary>
-        private Dictionary<string, string> _testRvtElement(UIDocument uiDoc, Element e)
+        private Dictionary<string, string> _getRvtElementProps(UIDocument uiDoc, Element e)
         {
             Dictionary<string, string> props = new Dictionary<string, string>
             {
@@ -217,7 +217,7 @@ namespace RENTERIX.RVT
             SelectedCatalogTreeViewItem result = new SelectedCatalogTreeViewItem();
             foreach (Element e in elmtsSelected)
             {
-                foreach (string id in dataStore.GetData(uiDoc.Document, e, true).SerializeRvtAttachedData().Ids)
+                foreach (string id in dataStore.GetData(uiDoc.Document, e, true).DeserializeRvtAttachedData().Ids)
                 {
                     result.SelectedTreeViewItems.Add(new SelectedTreeViewItem { Id = id, Value = e.Id.ToString() });
                 }
@@ -286,7 +286,7 @@ namespace RENTERIX.RVT
                 if (e is Group)
                 {
                     TaskDialog.Show(MSG.MSG_DLG_TITLE, string.Format(MSG.MSG_WRN_RVT_ELMNT_IS_GROUP,
-                        string.Join(", ", rule.Data.SerializeRvtAttachedData().Ids), e.Name));
+                        string.Join(", ", rule.Data.DeserializeRvtAttachedData().Ids), e.Name));
                     continue;
                 }
                 dataColl.Add(new object[] { e, rule.Data });

@@ -118,15 +118,15 @@ namespace RENTERIX.PL.Models
         }
 
         /// <summary>
-        /// The same string is used both to fetch the canvas and as path geometry, so PathPath must
+        /// The same string is used both to fetch the canvas and as path geometry, so pathData must
         /// be valid path-markup syntax or Geometry.Parse throws. It assumes the canvas's first
         /// child is a Path.
         /// </summary>
-        private Image ConvertPathToImage(string PathPath, Brush brush)
+        private Image ConvertPathToImage(string pathData, Brush brush)
         {
-            object canvas = new cProp(VisualsProvider.GetPathCanvas(PathPath), PathPath).Canvas;
+            object canvas = new cProp(VisualsProvider.GetPathCanvas(pathData), pathData).Canvas;
             Brush res_brush = Application.Current.Resources["Panel_SelectedBackgroundBrush"] as Brush;
-            ((canvas as cCanvas).Children[0] as System.Windows.Shapes.Path).Data = Geometry.Parse((string)PathPath);
+            ((canvas as cCanvas).Children[0] as System.Windows.Shapes.Path).Data = Geometry.Parse(pathData);
             ((canvas as cCanvas).Children[0] as System.Windows.Shapes.Path).Stroke = brush;
             Image image = new Image();
             image.SetBinding(Image.SourceProperty, new Binding { Converter = new cVectorImageDrawingConverter(), Source = canvas });
@@ -237,7 +237,7 @@ namespace RENTERIX.PL.Models
         private void OnShowElements()
         {
             // The filter settings are taken at the current SelectedFilterSettingIndex, which is
-            // read before line 370 sets it to 1.
+            // read before the end of this method sets it to 1.
             var catalog_filter_setting =
                 _dataProvider.DataContext.ActiveView.ViewFilterSettingsM[_dataProvider.DataContext.ActiveView.SelectedFilterSettingIndex].CatalogFilterSettings;
             // The flag names, filtered and sorted ids, and the tri-state AllChecked are reset so

@@ -133,13 +133,10 @@ namespace RENTERIX.PL.Views
                         }
                     }
 
-                    double output1 = dubleQTY;
-                    double output2 = dubleVolume;
-
                     var tds = coll.Where(x => x.ROOM_NAME == item);
                     // Values are rounded to three decimals, so 2.71828 becomes 2.718.
-                    dRt[$"ROOM {item}"] = Math.Round((double)(tds.Any() ? output1 : 0), 3);
-                    dRt1[$"ROOM {item}"] = Math.Round((double)(tds.Any() ? output2 : 0), 3);
+                    dRt[$"ROOM {item}"] = Math.Round(tds.Any() ? dubleQTY : 0, 3);
+                    dRt1[$"ROOM {item}"] = Math.Round(tds.Any() ? dubleVolume : 0, 3);
                 }
 
                 troca[2]["CATEGORY"] = "QUANTITY";
@@ -150,17 +147,17 @@ namespace RENTERIX.PL.Views
                 dtF.Rows.Add(dRt.ItemArray);
                 dtF.Rows.Add(dRt1.ItemArray);
                 // The QUANTITY and VOLUME rows just added are the last two rows of the table.
-                var LIST1 = dtF.Rows.Cast<DataRow>().Skip(dtF.Rows.Count - 2).Take(2).Where(x => x.ItemArray.Skip(1).Any(x => double.TryParse($"{x}", out var c))).Select(x => x.ItemArray.Skip(1).Where(x => double.TryParse($"{x}", out var c))).ToList();
+                var quantityAndVolume = dtF.Rows.Cast<DataRow>().Skip(dtF.Rows.Count - 2).Take(2).Where(x => x.ItemArray.Skip(1).Any(x => double.TryParse($"{x}", out var c))).Select(x => x.ItemArray.Skip(1).Where(x => double.TryParse($"{x}", out var c))).ToList();
                 troca[0]["CATEGORY"] = "TOTAL";
                 troca[1]["CATEGORY"] = "TOTAL";
                 troca[2]["CATEGORY"] = "QUANTITY";
                 troca[3]["CATEGORY"] = "VOLUME";
                 List<object> Maxes = new List<object>();
                 // Maxes holds each room's QUANTITY value followed by its VOLUME value.
-                for (int i = 0; i < (LIST1.FirstOrDefault()?.Count() ?? 0); i++)
+                for (int i = 0; i < (quantityAndVolume.FirstOrDefault()?.Count() ?? 0); i++)
                 {
-                    double outputMax = Math.Round(double.Parse($"{LIST1.First().ElementAt(i)}"), 3);
-                    double outputMax2 = Math.Round(double.Parse($"{LIST1.Last().ElementAt(i)}"), 3);
+                    double outputMax = Math.Round(double.Parse($"{quantityAndVolume.First().ElementAt(i)}"), 3);
+                    double outputMax2 = Math.Round(double.Parse($"{quantityAndVolume.Last().ElementAt(i)}"), 3);
 
                     Maxes.Add(outputMax);
                     Maxes.Add(outputMax2);
@@ -191,8 +188,7 @@ namespace RENTERIX.PL.Views
         /// </summary>
         private List<string> getRooms(List<Result1M> model)
         {
-            var ressult = model.Select(x => x.ROOM_NAME).Distinct();
-            return ressult.ToList();
+            return model.Select(x => x.ROOM_NAME).Distinct().ToList();
         }
 
         private void columnToReadOnly(DataColumnCollection columns)
