@@ -35,7 +35,7 @@ namespace JALVORO
 		private static HostVM _hostVM;
 		// The pane's view is a WPF page; it is held as an object so that this class loads where WPF is missing.
 		private static object _hostView;
-		public static nint WinHendler;
+		public static nint WinHandle;
 		public static NativeWindow RvtNativeWindow;
 		private readonly ILogSrv _log=null;
 		public readonly string CURR_DIR=null;
@@ -174,8 +174,8 @@ namespace JALVORO
 
 		private void RevitInit(UIControlledApplication application)
 		{
-			WinHendler = application.MainWindowHandle;
-			RvtMainWindow = new RvtWindow(WinHendler);
+			WinHandle = application.MainWindowHandle;
+			RvtMainWindow = new RvtWindow(WinHandle);
 			RvtAppEvents = new RvtEvents(application);
 			RvtAppEvents.RegisterOnApplicationChange();
 		}
@@ -215,13 +215,13 @@ namespace JALVORO
 		/// </summary>
 		private T SetMainPanelView<T, U>()
 		{
-			T val = GetService<T>();
-			nint num = WindowHelper.FindInRevitMainWindow(ResourceDecryption.PayloadLoader.DecryptResourceString(1390));
-			if (num != IntPtr.Zero)
+			T viewModel = GetService<T>();
+			nint panelHandle = WindowHelper.FindInRevitMainWindow(ResourceDecryption.PayloadLoader.DecryptResourceString(1390));
+			if (panelHandle != IntPtr.Zero)
 			{
-				((System.Windows.FrameworkElement)(object)(U)JALVORO.RVT.Events.DckPane.Control).DataContext = val;
+				((System.Windows.FrameworkElement)(object)(U)JALVORO.RVT.Events.DckPane.Control).DataContext = viewModel;
 			}
-			return val;
+			return viewModel;
 		}
 
 		public string GetCurrentDir()
