@@ -9,21 +9,21 @@ namespace JALVORO.RVT
     /// </summary>
     public class RvtWindow
     {
-        private readonly IntPtr _intPtr;
+        private readonly IntPtr _handle;
 
         private readonly NativeWindow _rvtNativeWindow;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public RvtWindow(IntPtr intPtr)
+        public RvtWindow(IntPtr handle)
         {
             // Initialize internal fields
-            this._intPtr = intPtr;
+            this._handle = handle;
             // AssignHandle attaches to an existing window without creating one; the handle stays
             // owned by its creator.
             this._rvtNativeWindow = new NativeWindow();
 
-            // Assign the handle of the NativeWindow to intPtr
-            this._rvtNativeWindow.AssignHandle(intPtr);
+            // Attach the NativeWindow to the handle
+            this._rvtNativeWindow.AssignHandle(handle);
         }
     }
 }
