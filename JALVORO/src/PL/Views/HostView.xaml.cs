@@ -5,7 +5,6 @@ using JALVORO.PL.ModelViews;
 using JALVORO.PL.UICustomControls;
 using JALVORO.RVT;
 using RENTERIX.RVT;
-using RevitDockablePaneView = Autodesk.Revit.UI.DockablePaneProviderData;
 
 namespace JALVORO.PL.Views
 {
@@ -26,7 +25,7 @@ namespace JALVORO.PL.Views
         /// </summary>
         public int DummyHostView { get; set; }
 
-        private RevitDockablePaneView _data = null;
+        private Autodesk.Revit.UI.DockablePaneProviderData _data = null;
 
         /// <summary>
         /// The external event and handler are accepted but not stored.
