@@ -48,7 +48,7 @@ namespace JALVORO.Utils
 				Wall wall = (Wall)rvtElmnt;
 				return new List<long>
 				{
-					(long)wall.Id.Value
+					wall.Id.Value
 				};
 			}
 			if (rvtElmnt is FamilyInstance)
@@ -56,7 +56,7 @@ namespace JALVORO.Utils
 				FamilyInstance familyInstance = (FamilyInstance)rvtElmnt;
 				return new List<long>
 				{
-					(long)familyInstance.Id.Value
+					familyInstance.Id.Value
 				};
 			}
 			if (rvtElmnt is FamilySymbol)
@@ -64,7 +64,7 @@ namespace JALVORO.Utils
 				FamilySymbol familySymbol = (FamilySymbol)rvtElmnt;
 				return new List<long>
 				{
-					(long)familySymbol.Id.Value
+					familySymbol.Id.Value
 				};
 			}
 			return null;
