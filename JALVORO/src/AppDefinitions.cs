@@ -45,6 +45,6 @@ namespace JALVORO
 
 		public const string RVT_DATA_FIELD_DOC = "ELLERIA_DATA_FIELD_DOC";
 
-		public const string RVT_DATA_SCEMA_DESC = "ELLERIA_CATALOG";
+		public const string RVT_DATA_SCHEMA_DESC = "ELLERIA_CATALOG";
 	}
 }
