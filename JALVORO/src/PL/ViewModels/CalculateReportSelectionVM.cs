@@ -12,7 +12,7 @@ public partial class CalculateReportSelectionVM : BaseDialogVM
     private string _selectionType;
     private bool _isCheckedSelectedElement;
     private bool _isCheckedVisibleElements;
-    private bool _isCheckedAllProgectElements;
+    private bool _isCheckedAllProjectElements;
 
     #endregion // Private
 
@@ -34,7 +34,7 @@ public partial class CalculateReportSelectionVM : BaseDialogVM
     {
         IsCheckedSelectedElement    = false;
         IsCheckedVisibleElements    = false;
-        IsCheckedAllProgectElements = false;
+        IsCheckedAllProjectElements = false;
 
         switch(selectedType)
         {
@@ -50,7 +50,7 @@ public partial class CalculateReportSelectionVM : BaseDialogVM
             }
             case "allProgectElements":
             {
-                IsCheckedAllProgectElements = true;
+                IsCheckedAllProjectElements = true;
                 break;
             }
         }
@@ -74,12 +74,12 @@ public partial class CalculateReportSelectionVM : BaseDialogVM
         }
     }
 
-    public bool IsCheckedAllProgectElements
+    public bool IsCheckedAllProjectElements
     {
-        get => _isCheckedAllProgectElements;
+        get => _isCheckedAllProjectElements;
         set
         {
-            _isCheckedAllProgectElements = value; OnPropertyChanged(nameof(IsCheckedAllProgectElements));
+            _isCheckedAllProjectElements = value; OnPropertyChanged(nameof(IsCheckedAllProjectElements));
         }
     }
     #endregion // Public
@@ -96,7 +96,7 @@ public partial class CalculateReportSelectionVM : BaseDialogVM
 
     public RelayCommand SelectedElementsCmd    { get; private set; }
     public RelayCommand VisibleElementsCmd     { get; private set; }
-    public RelayCommand AllProgectElementsCmd  { get; private set; }
+    public RelayCommand AllProjectElementsCmd  { get; private set; }
 
     #endregion // Public Commands
 
@@ -108,7 +108,7 @@ public partial class CalculateReportSelectionVM : BaseDialogVM
     {
         SelectedElementsCmd     = new RelayCommand(OnSelectedElement, CanSelectedElement);
         VisibleElementsCmd      = new RelayCommand(OnVisibleElements, CanVisibleElements);
-        AllProgectElementsCmd   = new RelayCommand(OnAllProgectElements, CanAllProgectElements);
+        AllProjectElementsCmd   = new RelayCommand(OnAllProjectElements, CanAllProjectElements);
     }
 
     void OnSelectedElement()
@@ -131,13 +131,13 @@ public partial class CalculateReportSelectionVM : BaseDialogVM
     }
     bool CanVisibleElements() => true;
 
-    void OnAllProgectElements()
+    void OnAllProjectElements()
     {
         isAccepted = true;
         SelectionType = "allProgectElements";
         Close();
     }
-    bool CanAllProgectElements() => true;
+    bool CanAllProjectElements() => true;
 
     #endregion // Methods
 }
