@@ -28,7 +28,7 @@ namespace JALVORO.PL.ViewModels
         private ObservableCollection<SheetColumn> sheetColumnColl;
         private int numericUpDownMaxVal;
         private int headerRowNum;
-        public string ExcelFileFoolPath;
+        public string ExcelFileFullPath;
 
         public ExcelConfigurationM ExcelConfigurationM
         {
@@ -63,7 +63,7 @@ namespace JALVORO.PL.ViewModels
             {
                 this.selectedSheet = value;
                 this.OnMPropertyChanged();
-                this.updatSheetData();
+                this.updateSheetData();
             }
         }
 
@@ -71,7 +71,7 @@ namespace JALVORO.PL.ViewModels
         /// The column count is taken from the first row. For example, five cells in row 0 give a
         /// maximum column index of 4. Every later row is then read up to that index.
         /// </summary>
-        private void updatSheetData()
+        private void updateSheetData()
         {
             NumericUpDownMaxVal = this.sheetData[0].Count - 1;
             this.fillSheetColumnColl(sheetData[HeaderRowNum]);
@@ -141,9 +141,9 @@ namespace JALVORO.PL.ViewModels
             }
         }
 
-        public ExcelConfigurationVM(string excelFileFoolPath)
+        public ExcelConfigurationVM(string excelFileFullPath)
         {
-            this.ExcelFileFoolPath = excelFileFoolPath;
+            this.ExcelFileFullPath = excelFileFullPath;
             this.SheetColumnColl = new ObservableCollection<SheetColumn>();
             _initCommands();
             OnMPropertyChanged();
@@ -211,7 +211,7 @@ namespace JALVORO.PL.ViewModels
         public ExcelConfigurationM GetExcelConfigurationM()
         {
             ExcelConfigurationM excelConfigurationM = new ExcelConfigurationM();
-            excelConfigurationM.Path = this.ExcelFileFoolPath;
+            excelConfigurationM.Path = this.ExcelFileFullPath;
             excelConfigurationM.SheetName = this.SelectedSheet;
 
             int partCodeColumnIndex = this.getSelectedColumnIndexColumn(ColumnTypeColl.PARTCODE);
