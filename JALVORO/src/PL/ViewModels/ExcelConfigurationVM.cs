@@ -194,14 +194,12 @@ namespace JALVORO.PL.ViewModels
 
         private bool IsContainColumnTypeColl(ColumnTypeColl columnType)
         {
-            bool result = this.SheetColumnColl.Any(x => x.ColumnType == columnType);
-            return result;
+            return this.SheetColumnColl.Any(x => x.ColumnType == columnType);
         }
 
         private bool IsContainDuplicateColumnType(ColumnTypeColl columnType)
         {
-            bool result = this.SheetColumnColl.Count(x => x.ColumnType == columnType) > 1;
-            return result;
+            return this.SheetColumnColl.Count(x => x.ColumnType == columnType) > 1;
         }
 
         /// <summary>
@@ -234,11 +232,8 @@ namespace JALVORO.PL.ViewModels
         /// </summary>
         private int getSelectedColumnIndexColumn(ColumnTypeColl columnType)
         {
-            int result = 0;
-            result = this.SheetColumnColl.Where(x => x.ColumnType == columnType)
+            return this.SheetColumnColl.Where(x => x.ColumnType == columnType)
                    .Select(x => int.Parse(x.ColumnId)).SingleOrDefault();
-
-            return result;
         }
     }
 }

@@ -57,8 +57,7 @@ namespace JALVORO.PL.ViewModels
 
         private bool IsContainColumnTypeColl(ColumnTypeColl columnType)
         {
-            bool result = this.SheetColumnColl.Any(x => x.columnType == columnType);
-            return result;
+            return this.SheetColumnColl.Any(x => x.columnType == columnType);
         }
 
         /// <summary>
