@@ -117,7 +117,7 @@ namespace RENTERIX
         }
         #endregion
 
-        public static nint WinHendler;
+        public static nint WinHandle;
         public static System.Windows.Forms.NativeWindow RvtNativeWindow;
 
         #region Private

@@ -29,7 +29,7 @@ namespace RENTERIX
         public const string RVT_DATA_SCHEMA_NAME = "ELLERIA_SCHEME_NAME";
         public const string RVT_DATA_FIELD_NAME = "ELLERIA_DATA_FIELD_NAME";
         public const string RVT_DATA_FIELD_DOC = "ELLERIA_DATA_FIELD_DOC";
-        public const string RVT_DATA_SCEMA_DESC = "ELLERIA_CATALOG";
+        public const string RVT_DATA_SCHEMA_DESC = "ELLERIA_CATALOG";
 
         public const string HEXADECIMAL_BLACK_COLOR = "#FF000000";
 

@@ -58,7 +58,7 @@ namespace Suite.Tests.Catalog
             handler.Request.Make(id);
             requestEvent.Raise();
             ExternalEvent.ExecutePending(app);
-            return handler.ReqestResult;
+            return handler.RequestResult;
         }
 
         private static T Add<T>(Document doc, T element, string name, Category category = null, Element type = null) where T : Element

@@ -53,7 +53,7 @@ namespace RENTERIX.RVT
             this.readAccess = readAccess;
             this.writeAccess = writeAccess;
             this.vendorId = SD.RVT_VENDOR_ID;
-            this.schemaDescription = SD.RVT_DATA_SCEMA_DESC;
+            this.schemaDescription = SD.RVT_DATA_SCHEMA_DESC;
         }
 
         /// <summary>

@@ -68,7 +68,7 @@ namespace RENTERIX.RVT
         internal void GetActiveRvtDocSelection(UIApplication uiapp, RvtRequestHandler rvtRequestHandler)
         {
             UIDocument uiDoc = uiapp.ActiveUIDocument;
-            rvtRequestHandler.ReqestResult = uiDoc.Selection.GetElementIds()
+            rvtRequestHandler.RequestResult = uiDoc.Selection.GetElementIds()
                 .Select(id => (object)_getRvtElementProps(uiDoc, uiDoc.Document.GetElement(id))).ToList();
         }
 
@@ -183,7 +183,7 @@ namespace RENTERIX.RVT
         internal void GetRvtSelectedItemsProps(UIApplication uiapp, RvtRequestHandler rvtRequestHandler)
         {
             UIDocument uiDoc = uiapp.ActiveUIDocument;
-            rvtRequestHandler.ReqestResult = new List<object>
+            rvtRequestHandler.RequestResult = new List<object>
             {
                 GetRvtSelectedItemsProps(uiDoc, (string)rvtRequestHandler.ActiveDataObjectArgs[0],
                     uiDoc.Selection.GetElementIds().Select(uiDoc.Document.GetElement).ToList())

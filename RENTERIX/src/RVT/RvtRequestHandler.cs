@@ -7,7 +7,7 @@ namespace RENTERIX.RVT
 {
     /// <summary>
     /// Runs queued requests on the Revit API thread when the external event is raised; results are
-    /// handed back through ReqestResult.
+    /// handed back through RequestResult.
     /// </summary>
     public class RvtRequestHandler : IExternalEventHandler, INotifyPropertyChanged
     {
@@ -15,13 +15,13 @@ namespace RENTERIX.RVT
         /// <summary>
         /// Null until a request stores a result.
         /// </summary>
-        private List<object> _ReqestResult;
+        private List<object> _RequestResult;
         public JALVORO.RVT.RvtRequestAction Request => m_request;
 
-        public List<object> ReqestResult
+        public List<object> RequestResult
         {
-            get { return _ReqestResult; }
-            set { _ReqestResult = value; Notify(); }
+            get { return _RequestResult; }
+            set { _RequestResult = value; Notify(); }
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -15,7 +15,7 @@ namespace RENTERIX.PL.ViewModels
 		private string _selectionType;
 		private bool _isCheckedSelectedElement;
 		private bool _isCheckedVisibleElements;
-		private bool _isCheckedAllProgectElements;
+		private bool _isCheckedAllProjectElements;
 		#endregion Private Props
 
 		#region Public Props
@@ -55,12 +55,12 @@ namespace RENTERIX.PL.ViewModels
 				_isCheckedVisibleElements = value;
             }
         }
-		public bool IsCheckedAllProgectElements
+		public bool IsCheckedAllProjectElements
         {
-            get => _isCheckedAllProgectElements;
+            get => _isCheckedAllProjectElements;
             set
             { 
-                _isCheckedAllProgectElements = value;
+                _isCheckedAllProjectElements = value;
             }
         }
         #endregion Public Props
@@ -84,10 +84,10 @@ namespace RENTERIX.PL.ViewModels
         /// <value>The VisibleElementsCmd</value>
         public RelayCommand VisibleElementsCmd { get; private set; }
         /// <summary>
-        /// Gets the AllProgectElementsCmd
+        /// Gets the AllProjectElementsCmd
         /// </summary>
-        /// <value>The AllProgectElementsCmd</value>
-        public RelayCommand AllProgectElementsCmd { get; private set; }
+        /// <value>The AllProjectElementsCmd</value>
+        public RelayCommand AllProjectElementsCmd { get; private set; }
         #endregion Commands
 
         #region Command Methods
@@ -97,7 +97,7 @@ namespace RENTERIX.PL.ViewModels
             // none of the three options is ever disabled by its command.
             SelectedElementsCmd = new RelayCommand(OnSelectedElement, CanSelectedElement);
             VisibleElementsCmd = new RelayCommand(OnVisibleElements, CanVisibleElements);
-            AllProgectElementsCmd = new RelayCommand(OnAllProgectElements, CanAllProgectElements);
+            AllProjectElementsCmd = new RelayCommand(OnAllProjectElements, CanAllProjectElements);
         }
 
         /// <summary>
@@ -125,15 +125,15 @@ namespace RENTERIX.PL.ViewModels
             return true;
         }
 
-        private void OnAllProgectElements()
+        private void OnAllProjectElements()
         {
         }
 
         /// <summary>
-        /// Method to check whether the AllProgectElementsCmd command can be executed
+        /// Method to check whether the AllProjectElementsCmd command can be executed
         /// </summary>
         /// <returns><c>true</c> if command can be executed; otherwise, <c>false</c></returns>
-        private bool CanAllProgectElements()
+        private bool CanAllProjectElements()
         {
             return true;
         }

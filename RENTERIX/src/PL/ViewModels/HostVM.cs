@@ -50,14 +50,14 @@ public class HostVM : BaseVM
   /// </summary>
   /// <param name="exEvent">Внешнее событие Revit.</param>
   /// <param name="handler">Обработчик запросов Revit.</param>
-  /// <param name="dispacher">Диспетчер хоста.</param>
-  public HostVM(Autodesk.Revit.UI.ExternalEvent exEvent, RvtRequestHandler handler, Dispatcher dispacher)
+  /// <param name="dispatcher">Диспетчер хоста.</param>
+  public HostVM(Autodesk.Revit.UI.ExternalEvent exEvent, RvtRequestHandler handler, Dispatcher dispatcher)
   {
     // The Revit external event, the request handler and the dispatcher are combined into one model
     // handler, so requests from the panel can reach Revit through that handler. Only this
     // constructor sets GemsModelHandler; the parameterless one leaves it unset.
     this.GemsModelHandler =
-      new GemsModelHandler(handler, exEvent, dispacher);
+      new GemsModelHandler(handler, exEvent, dispatcher);
   }
   /// <summary>
   /// Метод _initCommands вызывается из конструкторов ViewModels как правило.

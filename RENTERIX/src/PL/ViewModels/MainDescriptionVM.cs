@@ -12,18 +12,18 @@ namespace RENTERIX.PL.ViewModels
 /// </summary>
 public class MainDescriptionVM : BaseVM
 {
-  private string _errMassege;
-  public string ErrMassege
+  private string _errMessage;
+  public string ErrMessage
   {
-    get => this._errMassege;
+    get => this._errMessage;
     set
     {
       // The comparison is by value, so setting the same text again raises no change notification.
-      if (value == this._errMassege)
+      if (value == this._errMessage)
         return;
 
-      this._errMassege = value;
-      this.OnPropertyChanged(nameof(this.ErrMassege));
+      this._errMessage = value;
+      this.OnPropertyChanged(nameof(this.ErrMessage));
     }
   }
 
