@@ -1,4 +1,4 @@
-// Stand-in of the catalog server that the catalog add-in calls (011 SL/WebServiceSrv); the real server
+// Stand-in of the catalog server that the catalog add-in calls (RENTERIX SL/WebServiceSrv); the real server
 // can't be had. Serves the files under a folder as they are, by their path:
 //   GET artifacts/elleria_family_catalog.meta.json     the catalog's metadata
 //   GET artifacts/Catalog/elleria_family_catalog.json  the catalog; files under artifacts/Catalog need

@@ -1,4 +1,4 @@
-// Stand-in of the user-message web server that 012's Msg2UserSrv calls; the real server can't be had.
+// Stand-in of the user-message web server that EVREDOR.COM's Msg2UserSrv calls; the real server can't be had.
 // Keeps messages, their view counts, the clients' posted data and client actions in memory (in the
 // client's own models where it has them), and answers the calls the client makes:
 //   GET  api/messages                  all messages
